@@ -1,0 +1,53 @@
+using UnityEngine;
+
+public class Key : MonoBehaviour {
+	
+	
+	public ActionTutorial actionTutorial;
+	
+	private bool isWarningSpawned = false;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+	
+	void OnPickedUp(GameObject other){
+		if(other.tag == "Player"){
+			GameState.Instance.gotKey = true;
+
+			CagedAnimals cageAnimals = FindObjectOfType(typeof(CagedAnimals)) as CagedAnimals;
+			// Throws if the scene has no CagedAnimals.
+			cageAnimals.AnimalCageShake();
+			
+			Debug.Log("To The Rescue, Here I Come!");
+			//send achievement
+			SocialLeaderboardAchievementComunicator socialAchievement = FindObjectOfType(typeof(SocialLeaderboardAchievementComunicator)) as SocialLeaderboardAchievementComunicator;
+			
+			socialAchievement.SendMessage("UpdateKeybladeMasterAchievement");
+
+			// Blocks a second tutorial popup until the first is closed.
+			if(isWarningSpawned == false)
+			{
+				isWarningSpawned = true;
+				
+				if(actionTutorial != null)
+				{
+					actionTutorial.OnSetActive();
+					// A listener is added each time the tutorial opens, so the callback list grows
+					// with every pickup.
+					actionTutorial.CallbackEvent.AddListener(OnTutorialClosed);		
+				}
+			}
+		}
+	}
+	
+	public void OnTutorialClosed()
+	{
+		isWarningSpawned = false;
+	}
+}

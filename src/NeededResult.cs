@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class NeededResult : MonoBehaviour
+{
+
+    /// <summary>
+    /// Platform values in the order the player must tap them.
+    /// </summary>
+    public int[] neededResult;
+
+}
