@@ -9,13 +9,13 @@ public class BunnyAnimatePickup : MonoBehaviour {
 	
 	public AudioClip gettingKey;
 	
-	public LinearMovement _linearMovement;
+	public PlatformerBunnyMovement _linearMovement;
 	
 	// Use this for initialization
 	void Start () 
 	{
 		anim = GetComponentInChildren<Animator>();
-		_linearMovement = this.GetComponent<LinearMovement>();
+		_linearMovement = this.GetComponent<PlatformerBunnyMovement>();
 	}
 	
 	// Update is called once per frame

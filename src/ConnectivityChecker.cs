@@ -4,6 +4,11 @@ using System.IO;
 
 public class ConnectivityChecker : MonoBehaviour
 {
+    // The address probed; a setting, so that a host or test can point it at this machine.
+    public static string probeUri = "http://google.com";
+
+    // Read by GameIntro before the social login; each read probes the network again.
+    public bool isInternetAvailable { get { return HasValidConnection(); } }
 
     /// <summary>
     /// Makes a blocking request. Returns the first 80 characters of a 2xx body, or empty on a
@@ -51,7 +56,7 @@ public class ConnectivityChecker : MonoBehaviour
     public static bool HasValidConnection()
     {
 
-        string s = ConnectivityChecker.GetHtmlFromUri("http://google.com");
+        string s = ConnectivityChecker.GetHtmlFromUri(probeUri);
         if (s == string.Empty)
         {
             return false;

@@ -7,7 +7,7 @@ public class EventNewTiger : MonoBehaviour
     public bool isGreen;
     public bool isHorizontal;
     public bool isVertical;
-    LinearMovement[] movingObjects;
+    PlatformerBunnyMovement[] movingObjects;
 
     void OnTriggerEnter2D(Collider2D other)
     {
@@ -15,9 +15,9 @@ public class EventNewTiger : MonoBehaviour
         {
             // Kept in a field so the coroutine removes this disruptor from the same objects it was
             // added to. Objects created after this point are not included.
-            movingObjects = FindObjectsOfType(typeof(LinearMovement)) as LinearMovement[];
+            movingObjects = FindObjectsOfType(typeof(PlatformerBunnyMovement)) as PlatformerBunnyMovement[];
 
-            foreach (LinearMovement movingObject in movingObjects)
+            foreach (PlatformerBunnyMovement movingObject in movingObjects)
             {
                 movingObject.AddDisruptor(this);
             }
@@ -56,7 +56,7 @@ public class EventNewTiger : MonoBehaviour
         // This calls MirrorScreen by name, so renaming that method breaks the call.
         myRingMasterEvents.SendMessage("MirrorScreen");
 
-        foreach (LinearMovement movingObject in movingObjects)
+        foreach (PlatformerBunnyMovement movingObject in movingObjects)
         {
             movingObject.RemoveDisruptor(this);
         }
@@ -81,7 +81,7 @@ public class EventNewTiger : MonoBehaviour
 
         myRingMasterEvents.SendMessage("FlipScreen");
 
-        foreach (LinearMovement movingObject in movingObjects)
+        foreach (PlatformerBunnyMovement movingObject in movingObjects)
         {
             movingObject.RemoveDisruptor(this);
         }

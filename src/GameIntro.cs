@@ -150,14 +150,14 @@ public class GameIntro : MonoBehaviour
 
     void SocialLogIn()
     {
-        InternetChecker chkInternet = FindObjectOfType(typeof(InternetChecker)) as InternetChecker;
+        ConnectivityChecker chkInternet = FindObjectOfType(typeof(ConnectivityChecker)) as ConnectivityChecker;
         SocialLeaderboardSystem lbScript = FindObjectOfType(typeof(SocialLeaderboardSystem)) as SocialLeaderboardSystem;
         // Without a checker or internet, or when already logged in, the menu unlocks at once. The
         // leaderboard script is only read once the first two checks pass.
         if (chkInternet && chkInternet.isInternetAvailable && !lbScript.isLoggedIn)
         {
             loadingPanel.SetActive(false);
-            SocialLeaderboardAchievementComunicator lbSocial = FindObjectOfType(typeof(SocialLeaderboardAchievementComunicator)) as SocialLeaderboardAchievementComunicator;
+            SocialAchievementSystem lbSocial = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
             lbSocial.StartMenuLgin(yGameIntro);
         }
         else
@@ -234,7 +234,6 @@ public class GameIntro : MonoBehaviour
     {
         // A missing key reads as 0, meaning the story has not been played.
         isFirstTimePlaying = ObscuredPrefs.GetInt("FIRSTTIMEPLAYING", 0);
-		isFirstTimePlaying = 0;
     }
 
     /// <summary>

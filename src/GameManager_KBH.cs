@@ -188,7 +188,7 @@ public class GameManager_KBH : MonoBehaviour
             GAManager.instance.ResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Coins", BunnyBank.REWARD_VIRTUAL_CURRENCY_BASE_MG, "MiniGameReward", "Coin");
         }
 
-        SocialLeaderboardAchievementComunicator myScript = (SocialLeaderboardAchievementComunicator)FindObjectOfType(typeof(SocialLeaderboardAchievementComunicator)) as SocialLeaderboardAchievementComunicator;
+        SocialAchievementSystem myScript = (SocialAchievementSystem)FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
         myScript.SendMessage("UnlockPlayMGAchievement");
 
         StartCoroutine(PlayCoinAnimation());

@@ -305,7 +305,7 @@ public class GameState : MonoBehaviour
         // The enabled check keeps a disabled GameState from driving the spawner through the static
         // event.
         if(enabled)
-        levelSpawner.updateBunnyBankCount();
+        levelSpawner.updateBunnyBankCount(false);
     }
 
     void CaughtAnimals(){
@@ -744,6 +744,8 @@ public class GameState : MonoBehaviour
 	
 	public void invokeLevelCOmplete()
 	{
+        // Saves between reaching the target and the win screen queue this again; only the first runs.
+        if (levelComplete || levelLost) { return; }
         // Progress is written before levelComplete is set and before the result UI is shown, so it
         // is stored even if the UI step throws.
         MarkLevelComplete();

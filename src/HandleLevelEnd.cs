@@ -52,7 +52,7 @@ public class HandleLevelEnd : MonoBehaviour
         _lvlRcing.SendMessage("OnLevelComplete");
 
 
-        SocialLeaderboardAchievementComunicator _mySocialCommunicator = ((SocialLeaderboardAchievementComunicator)FindObjectOfType(typeof(SocialLeaderboardAchievementComunicator)));
+        SocialAchievementSystem _mySocialCommunicator = ((SocialAchievementSystem)FindObjectOfType(typeof(SocialAchievementSystem)));
         _mySocialCommunicator.SendMessage("UpdateOverAllGameScoreAchievemnts");
         //-----------Achievements unlock for boss levels-------
         // Win the boss 1;

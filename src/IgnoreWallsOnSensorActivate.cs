@@ -7,7 +7,7 @@ public class IgnoreWallsOnSensorActivate : MonoBehaviour {
     /// <summary>
     /// The animal that'll ignore the walls.
     /// </summary>
-    public LinearMovement movingAnimal;
+    public PlatformerBunnyMovement movingAnimal;
     public Animator animator;
     public bool isFacingRight = false;
 

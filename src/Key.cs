@@ -26,7 +26,7 @@ public class Key : MonoBehaviour {
 			
 			Debug.Log("To The Rescue, Here I Come!");
 			//send achievement
-			SocialLeaderboardAchievementComunicator socialAchievement = FindObjectOfType(typeof(SocialLeaderboardAchievementComunicator)) as SocialLeaderboardAchievementComunicator;
+			SocialAchievementSystem socialAchievement = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
 			
 			socialAchievement.SendMessage("UpdateKeybladeMasterAchievement");
 

@@ -38,7 +38,7 @@ public class LifeManager : MonoBehaviour
     {
 
     }
-    int calculateReward() {
+    public int calculateReward() {
 
 		// The integer overload excludes 100, so the bands 0-50, 51-85 and 86-99 give 5, 7 and 10
 		// with chances of 51%, 35% and 14%.

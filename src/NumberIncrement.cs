@@ -46,7 +46,7 @@ public class NumberIncrement : MonoBehaviour {
 			_text.text = (counter ++).ToString();
 		}
 		sound.Stop();
-		gameObject.SendMessage("startDisappear");
+		gameObject.SendMessage("startDisappear", SendMessageOptions.DontRequireReceiver);
 	}
 
 	// Update is called once per frame

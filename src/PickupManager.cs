@@ -278,7 +278,7 @@ public class PickupManager : MonoBehaviour {
 		pickUpPieController.LoseState();
 		// The achievement update is sent only on the first failure per level.
 		if(!isOrderBroken){
-			SocialLeaderboardAchievementComunicator slac = FindObjectOfType(typeof(SocialLeaderboardAchievementComunicator)) as SocialLeaderboardAchievementComunicator;
+			SocialAchievementSystem slac = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
 			slac.SendMessage("UpdateBreakingBadAchievement");
 			isOrderBroken = true;
 		}

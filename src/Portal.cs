@@ -72,7 +72,7 @@ public class Portal : MonoBehaviour {
 			StartCoroutine(StartTeleportation());
 
 
-			SocialLeaderboardAchievementComunicator portalLogComunicator = FindObjectOfType(typeof(SocialLeaderboardAchievementComunicator)) as SocialLeaderboardAchievementComunicator;
+			SocialAchievementSystem portalLogComunicator = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
 			portalLogComunicator.SendMessage("UnlockEnterPortalAchievement");
 			portalLogComunicator.SendMessage("UpdateThinkingWithPortalsAchievement");
 		}

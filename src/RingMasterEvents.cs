@@ -13,7 +13,7 @@ public class RingMasterEvents : MonoBehaviour {
 	
 	public GameObject myFalingDanger;
 	
-	private LinearMovement[] movingObjects;
+	private PlatformerBunnyMovement[] movingObjects;
 	
 	public HatCageKey myHatCageKey;
 	
@@ -100,14 +100,14 @@ public class RingMasterEvents : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Pauses every LinearMovement, plays the intro, then calls the event by name. Total delay
+	/// Pauses every PlatformerBunnyMovement, plays the intro, then calls the event by name. Total delay
 	/// before the event is 0.8 + 3 = 3.8 seconds.
 	/// </summary>
 	IEnumerator RingMasterAnimation(string function){
 		// The disruptor list is kept in a field because each event releases the same objects
 		// later. A second overlapping event overwrites it with a new search.
-		movingObjects = FindObjectsOfType(typeof(LinearMovement)) as LinearMovement[];
-        foreach(LinearMovement o in movingObjects)
+		movingObjects = FindObjectsOfType(typeof(PlatformerBunnyMovement)) as PlatformerBunnyMovement[];
+        foreach(PlatformerBunnyMovement o in movingObjects)
         {
             o.AddDisruptor(this);
         }
@@ -146,7 +146,7 @@ public class RingMasterEvents : MonoBehaviour {
 		
 		
 		/// Play MOVEMENT AGAIN!!
-		foreach(LinearMovement o in movingObjects)
+		foreach(PlatformerBunnyMovement o in movingObjects)
         {
             o.RemoveDisruptor(this);
         }
@@ -187,7 +187,7 @@ public class RingMasterEvents : MonoBehaviour {
 		GetComponent<AudioSource>().Play();
 	
 		/// Play MOVEMENT AGAIN!!
-		foreach(LinearMovement o in movingObjects)
+		foreach(PlatformerBunnyMovement o in movingObjects)
         {
             o.RemoveDisruptor(this);
         }
@@ -224,7 +224,7 @@ public class RingMasterEvents : MonoBehaviour {
 		GameObject tmpFallingDanger = Instantiate(myFalingDanger, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity) as GameObject;
 		
 		/// Play MOVEMENT AGAIN!!
-		foreach(LinearMovement o in movingObjects)
+		foreach(PlatformerBunnyMovement o in movingObjects)
         {
             o.RemoveDisruptor(this);
         }
@@ -249,7 +249,7 @@ public class RingMasterEvents : MonoBehaviour {
 		}
 		
 		/// Play MOVEMENT AGAIN!!
-		foreach(LinearMovement o in movingObjects)
+		foreach(PlatformerBunnyMovement o in movingObjects)
         {
             o.RemoveDisruptor(this);
         }
@@ -290,7 +290,7 @@ public class RingMasterEvents : MonoBehaviour {
 		yield return new WaitForSeconds(0.5f);
 		
 		/// Play MOVEMENT AGAIN!!
-		foreach(LinearMovement o in movingObjects)
+		foreach(PlatformerBunnyMovement o in movingObjects)
         {
             o.RemoveDisruptor(this);
         }
@@ -348,7 +348,7 @@ public class RingMasterEvents : MonoBehaviour {
 		hnf.ChangeRotation();
 		
 		/// Play MOVEMENT AGAIN!!
-		foreach(LinearMovement o in movingObjects)
+		foreach(PlatformerBunnyMovement o in movingObjects)
         {
             o.RemoveDisruptor(this);
         }

@@ -40,14 +40,14 @@ public class Sensor : MonoBehaviour {
 	private Vector2 worldDestination;
 	private Vector2 worldDir;
 	
-	public LinearMovement myParentMovement;
+	public PlatformerBunnyMovement myParentMovement;
 	
 	public float sphereGizmoRadius;
 	
 	// Use this for initialization
 	void Start () {
 		// Expects a parent object; throws if the sensor sits at the root.
-		myParentMovement = this.transform.parent.gameObject.GetComponent<LinearMovement>();
+		myParentMovement = this.transform.parent.gameObject.GetComponent<PlatformerBunnyMovement>();
 		Reset ();
 	}
 	

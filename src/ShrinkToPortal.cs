@@ -19,7 +19,7 @@ public class ShrinkToPortal : MonoBehaviour {
 	/// </summary>
 	IEnumerator ShrinkFromPoint(Vector3 point)
 	{
-		GetComponent<LinearMovement>().enabled = false;
+		GetComponent<PlatformerBunnyMovement>().enabled = false;
 		
 		GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		GetComponent<Rigidbody2D>().isKinematic = true;
@@ -54,7 +54,7 @@ public class ShrinkToPortal : MonoBehaviour {
         // snapped, so it can end slightly off.
         transform.localScale = finalScale;
 		
-		GetComponent<LinearMovement>().enabled = true;
+		GetComponent<PlatformerBunnyMovement>().enabled = true;
 		GetComponent<Rigidbody2D>().isKinematic = false;
 		GetComponent<Collider2D>().enabled = true;
 	}
@@ -89,7 +89,7 @@ public class ShrinkToPortal : MonoBehaviour {
 	
 	void OnEnterPortal(GameObject portal)
 	{
-		GetComponent<LinearMovement>().enabled = false;
+		GetComponent<PlatformerBunnyMovement>().enabled = false;
 		GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 		GetComponent<Rigidbody2D>().isKinematic = true;
 

@@ -1,7 +1,9 @@
 using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// Holds each achievement's ID for Android and for iOS; none of the methods below send anything.
+/// Holds each achievement's ID for Android and for iOS, signs the player in for the start menu, and
+/// reports each achievement whose method is sent to it by name.
 /// </summary>
 public class SocialAchievementSystem : MonoBehaviour {
 
@@ -98,92 +100,162 @@ public class SocialAchievementSystem : MonoBehaviour {
 
     void ShowAchievements(){
     }
+
+    /// <summary>
+    /// GameIntro is called back (FinishedLoggingIn, by message) whether the sign-in worked or not, so
+    /// the menu never stays locked.
+    /// </summary>
+    public void StartMenuLgin(GameIntro gameIntro) {
+        Social.localUser.Authenticate((bool success) => {
+            Debug.Log("Social login: " + success);
+            gameIntro.SendMessage("FinishedLoggingIn");
+        });
+    }
+
+    /// <summary>
+    /// Reports the achievement as fully done, with the iOS ID on an iPhone and the Android ID elsewhere.
+    /// </summary>
+    void ReportAchievement(string androidID, string iosID) {
+        string id = Application.platform == RuntimePlatform.IPhonePlayer ? iosID : androidID;
+        Social.ReportProgress(id, 100.0, (bool success) => {
+            Debug.Log("Achievement " + id + " reported: " + success);
+        });
+    }
+
+    /// <summary>
+    /// The global game score as LevelsMenuScores shows it: the stored scores (0 to 100) of the four
+    /// worlds' levels, indices 1 to their total size, averaged. Each percent achievement checks it.
+    /// </summary>
+    private void UpdateOverAllGameScoreAchievemnts() {
+        LevelPlayerPrefsStrings levelStrings = FindObjectOfType(typeof(LevelPlayerPrefsStrings)) as LevelPlayerPrefsStrings;
+        int amountOfLevels = 0;
+        for (int world = 0; world < 4; world++) {
+            amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(world);
+        }
+        float totalScore = 0;
+        for (int i = 1; i <= amountOfLevels; i++) {
+            totalScore += ObscuredPrefs.GetFloat(levelStrings.playerPrefsLevelStrings[i]);
+        }
+        int score = Mathf.FloorToInt(totalScore / amountOfLevels);
+        UnlockFinishGlobal25PercentAchievement(score);
+        UnlockFinishGlobal50PercentAchievement(score);
+        UnlockFinishGlobal75PercentAchievement(score);
+        UnlockFinishGlobal100PercentAchievement(score);
+    }
     
     private void UnlockFinishCircusWorldAchievement() {
+        ReportAchievement(androidFinishCircusWorldAchievementID, iosFinishCircusWorldAchievementID);
     }
 
     private void UnlockFinishCityWorldAchievement() {
+        ReportAchievement(androidFinishCityWorldAchievementID, iosFinishCityWorldAchievementID);
     }
     
     private void UnlockFinishForestWorldAchievement() {
+        ReportAchievement(androidFinishForestWorldAchievementID, iosFinishForestWorldAchievementID);
     }
     
     private void UnlockFinishHappyFarmWorldAchievement() {
+        ReportAchievement(androidFinishHappyFarmWorldAchievementID, iosFinishHappyFarmWorldAchievementID);
     }
 
     private void UnlockFinishTheGameWorldAchievement() {
+        ReportAchievement(androidFinishTheGameAchievementID, iosFinishTheGameAchievementID);
     }
 
+    // score is the global game score in percent.
     private void UnlockFinishGlobal25PercentAchievement( int score ) {
+        if (score >= 25) ReportAchievement(androidFinishGlobal25PercentAchievementID, iosFinishGlobal25PercentAchievementID);
     }
     
     private void UnlockFinishGlobal50PercentAchievement( int score ) {
+        if (score >= 50) ReportAchievement(androidFinishGlobal50PercentAchievementID, iosFinishGlobal50PercentAchievementID);
     }
     
     private void UnlockFinishGlobal75PercentAchievement( int score ) {
+        if (score >= 75) ReportAchievement(androidFinishGlobal75PercentAchievementID, iosFinishGlobal75PercentAchievementID);
     }
     
     private void UnlockFinishGlobal100PercentAchievement( int score ) {
+        if (score >= 100) ReportAchievement(androidFinishGlobal100PercentAchievementID, iosFinishGlobal100PercentAchievementID);
     }
     
     private void UnlockFinishBossLevel01Achievement(){
+        ReportAchievement(androidBossLevel01AchievementID, iosBossLevel01AchievementID);
     }
     
     private void UnlockFinishBossLevel02Achievement(){
+        ReportAchievement(androidBossLevel02AchievementID, iosBossLevel02AchievementID);
     }
     
     private void UnlockFinishBossLevel03Achievement(){
+        ReportAchievement(androidBossLevel03AchievementID, iosBossLevel03AchievementID);
     }
     
     private void UnlockFinishBossLevel04Achievement(){
+        ReportAchievement(androidBossLevel04AchievementID, iosBossLevel04AchievementID);
     }
     
     private void UnlockSaveAnimalsAchievement()
     {
+        ReportAchievement(androidSaveAnimalsAchievementID, iosSaveAnimalsAchievementID);
     }
     
     private void UnlockEnterPortalAchievement()
     {
+        ReportAchievement(androidEnterPortalAchievementID, iosEnterPortalAchievementID);
     }
     
     private void UnlockGettingElectrocutedAchievement()
     {
+        ReportAchievement(androidGetElectrocutedAchievementID, iosGetElectrocutedAchievementID);
     }
     
     private void UnlockGetHitHedgehogAchievement()
     {
+        ReportAchievement(androidHitHedgehogAchievementID, iosHitHedgehogAchievementID);
     }
     
     private void UnlockGetRMEventAchievement()
     {
+        ReportAchievement(androidRMEventAchievementID, iosRMEventAchievementID);
     }
     
     private void UnlockPlayMGAchievement()
     {
+        ReportAchievement(androidPlayMGAchievementID, iosPlayMGAchievementID);
     }
     
     private void UnlockShareGameAchievement()
     {
+        ReportAchievement(androidShareGameAchievementID, iosShareGameAchievementID);
     }
     
     private void UnlockShareScoreAchievement()
     {
+        ReportAchievement(androidShareScoreAchievementID, iosShareScoreAchievementID);
     }
     
-    private void UpdateBreakingBadAchievement(int score)
+    // The Update methods are sent with no argument; the default lets SendMessage reach them.
+    private void UpdateBreakingBadAchievement(int score = 0)
     {
+        ReportAchievement(androidBreakingBadAchievementID, iosBreakingBadAchievementID);
     }
     
-    private void UpdateKeybladeMasterAchievement(int score)
+    private void UpdateKeybladeMasterAchievement(int score = 0)
     {
+        ReportAchievement(androidKeybladeMasterAchievementID, iosKeybladeMasterAchievementID);
     }
     
-    private void UpdateThinkingWithPortalsAchievement(int score)
+    // Thinking with portals has no ID of its own; it reports the Still Alive one (both name the game Portal).
+    private void UpdateThinkingWithPortalsAchievement(int score = 0)
     {
+        ReportAchievement(androidStillAliveAchievementID, iosStillAliveAchievementID);
     }
     
-    private void UpdateNotSoInfamousAchievement(int score)
+    private void UpdateNotSoInfamousAchievement(int score = 0)
     {
+        ReportAchievement(androidNotSoInfamousAchievementID, iosNotSoInfamousAchievementID);
     }
 
 }

@@ -138,8 +138,7 @@ public class SpawnHatLevelIntro : MonoBehaviour {
 
     IEnumerator SpawnBunnies()
     {
-        // Spawns exactly spawnAmmount bunnies. With zero, none spawn and PlusOneBunny never runs
-        // its closing step.
+        // Spawns exactly spawnAmmount bunnies.
         while (spawnAmmount - 1 >= spawningCount)
         {
             int RandomNum = 0;
@@ -154,14 +153,16 @@ public class SpawnHatLevelIntro : MonoBehaviour {
             RandomNum = Random.Range(-40, 50);
 
             bunny.gameObject.GetComponent<BoxCollider2D>().offset = new Vector2(0, RandomNum);
-            bunny.GetComponent<LinearMovement>().ChangeDirection(true);
-            bunny.GetComponent<LinearMovement>().movingSpeed = 10;
+            bunny.GetComponent<PlatformerBunnyMovement>().ChangeDirection(true);
+            bunny.GetComponent<PlatformerBunnyMovement>().movingSpeed = 10;
 
             var RandomFloat = Random.Range(0.2f, .4f);
             // Spawns are 0.2 to 0.4 seconds apart.
             yield return new WaitForSeconds(RandomFloat);
             spawningCount++;
         }
+        // With an empty bank no bunny comes to the hat, so the intro is closed here.
+        if (spawnAmmount <= 0) { finishIntro(); }
     }
     /// <summary>
     /// Called when a BunnyBank object reaches the hat. The pitch grows with every arrival and is
@@ -180,13 +181,18 @@ public class SpawnHatLevelIntro : MonoBehaviour {
         // Finishes the intro once the hat count equals the number spawned so far.
         if (spawningCount == hatCount)
         {
-            floorObject.SetActive(false);
-            animationCounter.gameObject.SetActive(false);
-            sourceCouner.gameObject.SetActive(false);
-            showBunnyPoping();
-            spawnHat.maxScale = new Vector3(1f, 1f, 1f);
-            spawnHat.startAnimation();
+            finishIntro();
         }
+    }
+
+    void finishIntro()
+    {
+        floorObject.SetActive(false);
+        animationCounter.gameObject.SetActive(false);
+        sourceCouner.gameObject.SetActive(false);
+        showBunnyPoping();
+        spawnHat.maxScale = new Vector3(1f, 1f, 1f);
+        spawnHat.startAnimation();
     }
 
     /// <summary>

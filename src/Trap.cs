@@ -46,8 +46,8 @@ public class Trap : MonoBehaviour {
 			
 			if(isElectricWire)
 			{
-				// Throws if no SocialLeaderboardAchievementComunicator exists in the scene.
-				SocialLeaderboardAchievementComunicator socialAchievement = FindObjectOfType(typeof(SocialLeaderboardAchievementComunicator)) as SocialLeaderboardAchievementComunicator;
+				// Throws if no SocialAchievementSystem exists in the scene.
+				SocialAchievementSystem socialAchievement = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
 				
 				socialAchievement.SendMessage("UnlockGettingElectrocutedAchievement");
 				socialAchievement.SendMessage("UpdateNotSoInfamousAchievement");
@@ -55,7 +55,7 @@ public class Trap : MonoBehaviour {
 			
 			if(isHedgehog)
 			{
-				SocialLeaderboardAchievementComunicator socialAchievement = FindObjectOfType(typeof(SocialLeaderboardAchievementComunicator)) as SocialLeaderboardAchievementComunicator;
+				SocialAchievementSystem socialAchievement = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
 				
 				socialAchievement.SendMessage("UnlockGetHitHedgehogAchievement");
 			}

@@ -81,7 +81,7 @@ public class UIManager_inGame : MonoBehaviour {
 	
 	public TurnOffParticle[] winScreenParticleEffects;
 	
-	public SocialLeaderboardAchievementComunicator slac;
+	public SocialAchievementSystem slac;
 	
 	public GameObject myPopUpMiniGameNotice;
 	public Text txtPopUpMiniGameName;
@@ -287,8 +287,7 @@ public class UIManager_inGame : MonoBehaviour {
         // Throws if the scene has no LevelRecordingManager.
         levelRecManage.levelScore = (int)HMpoints;
 
-        // Writes the current score unconditionally, so a lower result overwrites a higher earlier
-        // one.
+        // Keeps the higher of the stored score and this one.
         SaveHighScore();
 
 		CheckMiniGamePopUp();
@@ -311,6 +310,7 @@ public class UIManager_inGame : MonoBehaviour {
         currentLevelHighScore = ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[currentLevelIndex], HMpoints);
     }
     void SaveHighScore(){
+        if (HMpoints >= currentLevelHighScore)
         ObscuredPrefs.SetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[currentLevelIndex], HMpoints);
     }
 
@@ -343,7 +343,7 @@ public class UIManager_inGame : MonoBehaviour {
     }
 	
 	void UpdateAchievements(){
-		slac = FindObjectOfType(typeof(SocialLeaderboardAchievementComunicator)) as SocialLeaderboardAchievementComunicator;
+		slac = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
 		// SendMessage by name: a misspelt or renamed method only logs an error at runtime, and a
 		// missing communicator throws here.
 		slac.SendMessage("UpdateOverAllGameScoreAchievemnts");

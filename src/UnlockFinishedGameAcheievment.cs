@@ -3,7 +3,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 public class UnlockFinishedGameAcheievment : MonoBehaviour 
 {
-	public SocialLeaderboardAchievementComunicator slac;
+	public SocialAchievementSystem slac;
 	public string[] miniGamesIndexes;
 	public int numberOfMGsUnlocked;
 

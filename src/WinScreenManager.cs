@@ -78,10 +78,9 @@ public class WinScreenManager : MonoBehaviour
     }
     public void setPickUpIndicators()
     {     
-      // The meter animation starts before its points are set from the in-game manager.
-      _winScreenStats.startAnimatingHappyMeter();
       Debug.Log("Happy Points " + UIManager_inGame.instance.getHappyMeterPoints());
       _winScreenStats.setHappyMeterPoints(UIManager_inGame.instance.getHappyMeterPoints());
+      _winScreenStats.startAnimatingHappyMeter();
     }
 
     void startSettingPickUps()

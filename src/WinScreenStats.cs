@@ -285,6 +285,8 @@ public class WinScreenStats : MonoBehaviour {
         else if (happyMeter.fillAmount >= happyMeterPoints && canFillScoreBar)
         {
             canFillScoreBar = false;
+            // A meter with nothing to fill (points of 0 or less) is done at once.
+            if (happyMeterPoints <= 0) { onFillingDone(); }
         }
     }
 
