@@ -81,6 +81,9 @@ namespace GameHost
 		/// <summary>Puts the build list into the engine (replacing any earlier one).</summary>
 		public static void Register()
 		{
+			// Nothing here reaches the internet: the network probe asks this machine, where nothing
+			// answers, so the game sees itself offline (shared/design.md).
+			ConnectivityChecker.probeUri = "http://127.0.0.1:9/";
 			Engine.ClearScenes();
 			foreach (KeyValuePair<string, Action> scene in Entries())
 			{

@@ -16,14 +16,13 @@ public class ElectricWireController : MonoBehaviour {
 	}
 
 	IEnumerator DangerCycle() {
-		// A null argument reaches the handlers that take none, as in Unity.
 		while (true) {
 			yield return new WaitForSeconds(safeTime);
-			BroadcastMessage("OnWarning", null, SendMessageOptions.DontRequireReceiver);
+			BroadcastMessage("OnWarning", SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(warningTime);
-			BroadcastMessage("OnDangerActivate", null, SendMessageOptions.DontRequireReceiver);
+			BroadcastMessage("OnDangerActivate", SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(dangerTime);
-			BroadcastMessage("OnDangerDeactivate", null, SendMessageOptions.DontRequireReceiver);
+			BroadcastMessage("OnDangerDeactivate", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace UnityEngine.Advertisements
 	{
 		const string Service = "Ads";
 
-		static bool initialized;
+		internal static bool initialized;
 
 		/// <summary>How many ads were shown; tests read and reset it.</summary>
 		public static int ShowCount;

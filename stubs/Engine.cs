@@ -52,7 +52,7 @@ namespace UnityEngine
 			routines.Clear();
 			destroyQueue.Clear();
 			Log.Clear();
-			StandIn.Records.Clear();
+			StandIn.Reset();
 			loading = false;
 			activeIndex = -1;
 			pendingScene = -1;

@@ -11,7 +11,7 @@ namespace GameAnalyticsSDK
 	{
 		const string Service = "GameAnalytics";
 
-		static bool initialized;
+		internal static bool initialized;
 
 		public static void Initialize()
 		{

@@ -12,7 +12,7 @@ namespace UnityEngine
 
 		public delegate void UpdatedEventHandler();
 
-		static UpdatedEventHandler updated;
+		internal static UpdatedEventHandler updated;
 
 		/// <summary>Kept, but never raised: no remote settings reach the stand-in.</summary>
 		public static event UpdatedEventHandler Updated

@@ -56,7 +56,7 @@ namespace UnityEngine
 	{
 		internal const string Service = "Social";
 
-		static readonly StandInLocalUser user = new StandInLocalUser();
+		internal static StandInLocalUser user = new StandInLocalUser();
 
 		public static ILocalUser localUser
 		{

@@ -9,6 +9,19 @@ namespace UnityEngine
 	{
 		public static readonly List<string> Records = new List<string>();
 
+		// A new launch: the services forget what the last one told them.
+		internal static void Reset()
+		{
+			Records.Clear();
+			Social.user = new SocialPlatforms.StandInLocalUser();
+			Advertisements.Advertisement.initialized = false;
+			Advertisements.Advertisement.ShowCount = 0;
+			Purchasing.StandInStore.payNext = false;
+			Handheld.activityIndicatorRunning = false;
+			RemoteSettings.updated = null;
+			GameAnalyticsSDK.GameAnalytics.initialized = false;
+		}
+
 		public static void Record(string service, string what)
 		{
 			string line = "[" + service + "] " + what;

@@ -16,6 +16,36 @@ namespace GameTests
 	{
 	}
 
+	// Each test is a new launch of the game: the game's static fields go back to the values
+	// they had before any test ran (an empty collection anew), as a new process would have them.
+	static class GameStatics
+	{
+		static List<KeyValuePair<System.Reflection.FieldInfo, object>> initial;
+
+		public static void Restore()
+		{
+			const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
+			if (initial == null)
+			{
+				initial = new List<KeyValuePair<System.Reflection.FieldInfo, object>>();
+				foreach (Type type in typeof(GameState).Assembly.GetTypes())
+				{
+					if (type.IsGenericTypeDefinition) continue;
+					System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+					foreach (System.Reflection.FieldInfo f in type.GetFields(flags))
+					{
+						if (!f.IsLiteral && !f.IsInitOnly) initial.Add(new KeyValuePair<System.Reflection.FieldInfo, object>(f, f.GetValue(null)));
+					}
+				}
+			}
+			foreach (KeyValuePair<System.Reflection.FieldInfo, object> field in initial)
+			{
+				System.Collections.ICollection empty = field.Value as System.Collections.ICollection;
+				field.Key.SetValue(null, empty != null && empty.Count == 0 && !(empty is Array) ? Activator.CreateInstance(empty.GetType()) : field.Value);
+			}
+		}
+	}
+
 	public sealed class HostRun : IDisposable
 	{
 		public readonly string PrefsPath = Path.Combine(Path.GetTempPath(), "game-host-tests", Guid.NewGuid().ToString("N"));
@@ -24,6 +54,7 @@ namespace GameTests
 		/// <summary>A fresh run on this test's prefs (kept from an earlier Start of the same test).</summary>
 		public void Start(string scene = null)
 		{
+			GameStatics.Restore();
 			Engine.Reset(PrefsPath);
 			BuildList.Register();
 			Engine.Output = null;

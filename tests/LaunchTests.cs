@@ -103,18 +103,70 @@ namespace GameTests
 				Assert.True(HostRun.Shown("btn_TapToStart"));
 				Assert.True(HostRun.Shown("LoadingPanel"));
 
-				// The social login a second later: the network check first. The stand-in phone is
-				// offline (shared/design.md), so the menu unlocks at once, without a sign-in.
-				run.Do("wait 1");
+				// The social login a second later: the network check first (here it asks a server on
+				// this machine that answers), then the sign-in through the stand-in unlocks the menu.
+				using (LocalServer online = new LocalServer())
+				{
+					ConnectivityChecker.probeUri = online.Uri;
+					run.Do("wait 1");
+				}
 				Assert.True(intro.isFinishedLogIn);
 				Assert.False(HostRun.Shown("LoadingPanel"));
-				Assert.NotNull(Object.FindObjectOfType<ConnectivityChecker>());
-				Assert.DoesNotContain(StandIn.Records, r => r.StartsWith("[Social] Authenticate"));
+				Assert.Contains(StandIn.Records, r => r.StartsWith("[Social] Authenticate"));
 
 				run.Do("tap btn_TapToStart");
 				Assert.True(run.Until(() => Application.loadedLevelName == "Scene__LevelsMenu", 12f));
 				Assert.Equal(new[] { "Scene__LogoIntro", "Scene_EmptyLoading", "Scene__LevelsMenu" }, run.SceneLoads());
 			}
+		}
+
+		[Fact]
+		public void OfflineTheMenuUnlocksWithoutSignIn()
+		{
+			using (HostRun run = new HostRun())
+			{
+				FirstLaunch(run);
+				run.Start();
+				run.Do("wait 5.5");
+				Assert.True(StartMenuIntro().isFinishedLogIn);
+				Assert.False(HostRun.Shown("LoadingPanel"));
+				Assert.DoesNotContain(StandIn.Records, r => r.StartsWith("[Social] Authenticate"));
+			}
+		}
+
+		// An HTTP server on this machine that answers every request with a page.
+		sealed class LocalServer : System.IDisposable
+		{
+			readonly System.Net.HttpListener listener = new System.Net.HttpListener();
+			public readonly string Uri;
+
+			public LocalServer()
+			{
+				System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+				probe.Start();
+				Uri = "http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port + "/";
+				probe.Stop();
+				listener.Prefixes.Add(Uri);
+				listener.Start();
+				System.Threading.Tasks.Task.Run(Serve);
+			}
+
+			void Serve()
+			{
+				try
+				{
+					while (true)
+					{
+						System.Net.HttpListenerContext context = listener.GetContext();
+						byte[] page = System.Text.Encoding.ASCII.GetBytes("<html>online</html>");
+						context.Response.OutputStream.Write(page, 0, page.Length);
+						context.Response.Close();
+					}
+				}
+				catch (System.Exception) { }
+			}
+
+			public void Dispose() { listener.Close(); }
 		}
 
 		[Fact]

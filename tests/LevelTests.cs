@@ -1,7 +1,6 @@
 // Issue 4: an ordinary level played from its setup with host input (taps on the hat and the
 // buttons, simulated time): win, lose, pause/resume/restart/menu, then the rules those rest on.
 using System;
-using System.IO;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameHost;
