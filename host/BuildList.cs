@@ -12,10 +12,9 @@
 //   (world sizes 13, 15, 17, 19, then the mini games). There are nine (UIManager's cr_MG01..09;
 //   Portal's secretLvlName names the same scenes, loaded with LoadLevelMinigame): "Sc_MG_01".."09",
 //   65 to 73.
-//   Disagreeing scripts, not followed: ShowAdManager.playMiniGame loads a random index 21-27 and
-//   WorldLevelManager counts 21-28 as the mini game world (an older order); here those indices are
-//   levels of the second world. WorldLevelManager.myLevelSizes {19,19,19,19,10} is not the order
-//   either (it is only used for the unlock-all and score totals).
+//   Disagreeing script, not followed: ShowAdManager.playMiniGame loads a random index 21-27 (an
+//   older order); here those indices are levels of the second world. WorldLevelManager's sizes
+//   (worlds, scores, music, unlock-all) were mended to this order: {13, 15, 17, 19, 9}.
 // - The other scenes are loaded by name, so they follow in any order: the end result, the loading
 //   scene, the levels menu, the story, the world map transitions ("Scene_EnvTransition_01".."03",
 //   MusicManager), the ending cutscenes (LoadThisLevel) and the end credits.
@@ -57,6 +56,11 @@ namespace GameHost
 				int n = level;
 				int boss = Array.IndexOf(BossLevels, n);
 				if (boss >= 0) add(LevelName(n), () => GameHost.Scenes.BossLevel(boss + 1));
+				else if (RingMasterLevel.Has(n)) add(LevelName(n), () => RingMasterLevel.Build(n));
+				else if (TutorialLevel.Has(n)) add(LevelName(n), () => TutorialLevel.Build(n));
+				else if (ToolsLevels.Has(n)) add(LevelName(n), () => ToolsLevels.Build(n));
+				else if (PlatformerLevel.Has(n)) add(LevelName(n), () => PlatformerLevel.Build(n));
+				else if (TreatsLevel.Has(n)) add(LevelName(n), () => TreatsLevel.Build(n));
 				else add(LevelName(n), () => LevelScene.Build(n));
 			}
 			for (int mg = 1; mg <= MiniGameCount; mg++)
@@ -64,17 +68,17 @@ namespace GameHost
 				int n = mg;
 				add(MiniGameName(n), () => GameHost.Scenes.MiniGame(n));
 			}
-			add("Scene_EndGameResult_01", GameHost.Scenes.Empty);
+			add("Scene_EndGameResult_01", StoryAndEnding.EndGameResult);
 			add("Scene_EmptyLoading", GameHost.Scenes.EmptyLoading);
 			add("Scene__LevelsMenu", GameHost.Scenes.LevelsMenu);
-			add("Scene__Story", GameHost.Scenes.Empty);
-			add("Scene_EnvTransition_01", GameHost.Scenes.Empty);
-			add("Scene_EnvTransition_02", GameHost.Scenes.Empty);
-			add("Scene_EnvTransition_03", GameHost.Scenes.Empty);
-			add("Scene_EndingCutscene_01", GameHost.Scenes.Empty);
-			add("Scene_EndingCutscene_02", GameHost.Scenes.Empty);
-			add("Scene_EndingCutscene_03", GameHost.Scenes.Empty);
-			add("Scene_EndCredits_01", GameHost.Scenes.Empty);
+			add("Scene__Story", StoryAndEnding.Story);
+			add("Scene_EnvTransition_01", () => StoryAndEnding.EnvTransition(1));
+			add("Scene_EnvTransition_02", () => StoryAndEnding.EnvTransition(2));
+			add("Scene_EnvTransition_03", () => StoryAndEnding.EnvTransition(3));
+			add("Scene_EndingCutscene_01", () => StoryAndEnding.EndingCutscene(1));
+			add("Scene_EndingCutscene_02", () => StoryAndEnding.EndingCutscene(2));
+			add("Scene_EndingCutscene_03", () => StoryAndEnding.EndingCutscene(3));
+			add("Scene_EndCredits_01", StoryAndEnding.EndCredits);
 			return list;
 		}
 

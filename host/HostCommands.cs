@@ -13,7 +13,7 @@ namespace GameHost
 {
 	public static class HostCommands
 	{
-		public const string Usage = "commands: wait S | tap NAME | tapat X Y | drag NAME DX DY | key K | press B | look | pause | resume | quit";
+		public const string Usage = "commands: wait S | tap NAME | tapat X Y | drag NAME DX DY | key K | press B | axis NAME V | look | pause | resume | quit";
 
 		/// <summary>Where the commands' own lines go (look, errors).</summary>
 		public static Action<string> Print = line => { if (Engine.Output != null) Engine.Output(line); };
@@ -36,6 +36,7 @@ namespace GameHost
 					case "drag": Drag(Named(w[1]), Number(w[2]), Number(w[3])); break;
 					case "key": Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Engine.Frame(); break;
 					case "press": Engine.VirtualButton(w[1]); Engine.Frame(); break;
+					case "axis": Engine.Axis(w[1], Number(w[2])); break;
 					case "look": foreach (string l in Look()) Print(l); break;
 					case "pause": Engine.ApplicationPause(true); break;
 					case "resume": Engine.ApplicationPause(false); break;
@@ -76,7 +77,7 @@ namespace GameHost
 			Button button = go.GetComponent<Button>();
 			if (button != null && button.interactable && button.isActiveAndEnabled)
 			{
-				button.onClick.Invoke();
+				Engine.Click(button.onClick.Invoke);
 				Engine.Frame();
 				return;
 			}

@@ -127,6 +127,8 @@ public class AdsManager : MonoBehaviour {
 		if (isPlayedTrue) {
 			isLoading = false;
 			Debug.Log ("Add Watched");
+			// Counts the watched ad, so the bank's count-up (NumberIncrement) shows the reward.
+			onVideoPlayed (1);
 			if (onAdSuccess != null) {
 				onAdSuccess.Invoke ();
 				// Listeners are removed after one success, so every reward must be subscribed

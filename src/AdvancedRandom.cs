@@ -23,9 +23,10 @@ public class AdvancedRandom : MonoBehaviour
         int myRandomNumber = -1;
 
         myRandomNumber = Random.Range(beginRange, endRange);
-        // With endRange under 3 only slot one is avoided, so two possible values can still
-        // alternate.
-        if (endRange < 3) { while (myRandomNumber == PreviousNumberOne) { myRandomNumber = Random.Range(beginRange, endRange); } }
+        // A range of one value has nothing to avoid; with two values only slot one is avoided, so
+        // they alternate.
+        if (endRange - beginRange < 2) { }
+        else if (endRange - beginRange < 3) { while (myRandomNumber == PreviousNumberOne) { myRandomNumber = Random.Range(beginRange, endRange); } }
         else { while (myRandomNumber == PreviousNumberOne || myRandomNumber == PreviousNumberTwo ) { myRandomNumber = Random.Range(beginRange, endRange); } }
 
         if (randomCount == 1)

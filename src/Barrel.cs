@@ -29,9 +29,9 @@ public class Barrel : MonoBehaviour {
 	void Update () {
 		if (this.transform.localPosition.y < -25) {
 			
-			// Needs an object named "bossLvl_RingMaster" that carries a BossContinuations.
+			// The boss ("bossLvl_RingMaster" with a BossContinuations) is gone once he is beaten.
 			GameObject ringMaster = GameObject.Find("bossLvl_RingMaster"); 
-			if(ringMaster.GetComponent<BossContinuations>().barrelShouldTrigger) {
+			if(ringMaster != null && ringMaster.GetComponent<BossContinuations>() != null && ringMaster.GetComponent<BossContinuations>().barrelShouldTrigger) {
 				ringMaster.GetComponent<BossContinuations>().OnStopMoving();
 			} else {
 				Destroy (this.gameObject);

@@ -13,14 +13,15 @@ public class BossContinuations : MonoBehaviour {
     public ShuffleButtons _shuffleButtons;
 
 	public void BarrelHit() {
-		// Button interaction is switched back on only after a hit, not when the boss just stops
-		// moving.
-		ContinueGame(true);
+		// Sent by PathFollower when the boss reaches his node after a failed round: the same size
+		// again, and the buttons the clock switched off come back on.
+		ContinueGame(false);
         _shuffleButtons.ButtonInteractivity(true);
 	}
 
 	public void OnStopMoving() {
-		ContinueGame(false);
+		// A completed round's barrel hit the boss (DieByBarrels) or fell past him (Barrel).
+		ContinueGame(true);
 	}
 
 	void ContinueGame(bool advance) {

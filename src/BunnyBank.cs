@@ -2,7 +2,7 @@ using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
-/// Static bank of lives and coins kept in ObscuredPrefs; while ads are unlocked both read as 100.
+/// Static bank of lives and coins kept in ObscuredPrefs; while ads are unlocked the lives read as 100.
 /// </summary>
 public class BunnyBank {
 
@@ -30,8 +30,8 @@ public class BunnyBank {
 
 	public static int GetBunnyCount()
 	{
-		// With the unlock flag set the saved count is not read, so adding and reducing work from
-		// 100.
+		// With the unlock flag set the bank reads 100 (shown as infinite); adding and reducing still
+		// work on the saved count.
 		if (AdsManager.isAdUnlock == 0)
 		{
 			int bunny_count = ObscuredPrefs.GetInt(CURRENT_BUNNY_COUNT_KEY, INITIAL_BUNNY_COUNT);
@@ -49,7 +49,7 @@ public class BunnyBank {
 		// Stores the last reward so the count-up display can start from the total minus this
 		// amount.
 		REWARD_BUNNY_COUNT_TOTAL = reward;
-		ObscuredPrefs.SetInt(CURRENT_BUNNY_COUNT_KEY, GetBunnyCount() + REWARD_BUNNY_COUNT_TOTAL);
+		ObscuredPrefs.SetInt(CURRENT_BUNNY_COUNT_KEY, ObscuredPrefs.GetInt(CURRENT_BUNNY_COUNT_KEY, INITIAL_BUNNY_COUNT) + REWARD_BUNNY_COUNT_TOTAL);
 
 
 		if (onBunnyAddEvent != null)
@@ -60,7 +60,7 @@ public class BunnyBank {
 
 	public static void ReduceToBunniesBank(int n) 
 	{
-		ObscuredPrefs.SetInt(CURRENT_BUNNY_COUNT_KEY, GetBunnyCount() - n);
+		ObscuredPrefs.SetInt(CURRENT_BUNNY_COUNT_KEY, ObscuredPrefs.GetInt(CURRENT_BUNNY_COUNT_KEY, INITIAL_BUNNY_COUNT) - n);
 
 		// Floors the saved lives at zero, e.g. 2 minus 5 saves 0.
 		if(ObscuredPrefs.GetInt(CURRENT_BUNNY_COUNT_KEY, INITIAL_BUNNY_COUNT) < 0)
@@ -72,7 +72,7 @@ public class BunnyBank {
 	public static int getVirtualCurrencyCount() 
 	{
 
-		if (AdsManager.isAdUnlock == 0)
+		// Coins are kept whether or not ads were removed.
 		{
 			int virtual_currency_count = ObscuredPrefs.GetInt(CURRENT_VIRTUAL_CURRENCY_KEY, INITIAL_VIRTUAL_CURRENCY_COUNT); 
 
@@ -85,11 +85,6 @@ public class BunnyBank {
 				return virtual_currency_count;
 			}
 
-		}
-		else
-		{
-
-			return 100;
 		}
 	}
 

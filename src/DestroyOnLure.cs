@@ -18,7 +18,8 @@ public class DestroyOnLure : MonoBehaviour
 		if (other.tag == "MovingAnimal" ) {
 			if(enabled) 
 			{
-				other.gameObject.SendMessage("OnTouchLure", gameObject, SendMessageOptions.DontRequireReceiver);
+				// The animal slips and rests on the lure (LureAnimationController, ColorOnRest).
+				other.gameObject.SendMessage("OnRest", SendMessageOptions.DontRequireReceiver);
 				SendMessage("LureSlip");
 			}
 		}

@@ -49,9 +49,10 @@ public class DestroyOnTrap : MonoBehaviour
 
 	/// <summary>
 	/// Traps tagged with ignoreTag are skipped. Names are checked in order, so the first match
-	/// wins: a name with both "Fire" and "Trap" gets the fire effects.
+	/// wins: a name with both "Fire" and "Trap" gets the fire effects. Sent by a Trap or an
+	/// ElectricWire.
 	/// </summary>
-	void OnTouchTrap (Trap trap) {
+	void OnTouchTrap (Component trap) {
 
 		if (trap.tag == ignoreTag) { return; }
 

@@ -28,14 +28,16 @@ public class DieByBarrels : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D(Collider2D other) {
-		if(other.tag.EndsWith("Barrel")) {
+		// A dead boss takes no more hits (Win is sent once).
+		if(other.tag.EndsWith("Barrel") && !dead) {
 			hp--;
 			
-			// heartCounter only advances when a heart's shrink finishes, so two hits close
-			// together can both work on the same heart.
+			// Each hit shrinks its own heart, so two hits close together remove two.
 			heartSprites[heartCounter].GetComponent<ParticleSystem>().Play();
 
-			StartCoroutine(DestroyHeart());
+			StartCoroutine(DestroyHeart(heartCounter++));
+			// This barrel hit: falling on past him, it must not count as a miss (Barrel.Update).
+			GetComponent<BossContinuations>().barrelShouldTrigger = false;
 				
 			// CheckDeath has to run first because it sets `dead`, which the branch below reads.
 			CheckDeath();
@@ -45,40 +47,25 @@ public class DieByBarrels : MonoBehaviour {
 				//Die from barrels sound
 				gameObject.GetComponent<AudioSource>().Play();
 
-				// Only a surviving boss stops and clears barrelShouldTrigger. On the killing hit
-				// the shrink and Win take over.
+				// Only a surviving boss stops. On the killing hit the shrink and Win take over.
 				SendMessage("OnStopMoving");
-				GetComponent<BossContinuations>().barrelShouldTrigger = false;
 			}
 		}
 	}
 
-	private bool lerpingDone = false;
-	private float lerpCount = 0;
-	
 	/// <summary>
 	/// Destroys the heart UI
 	/// </summary>
-	IEnumerator DestroyHeart()
+	IEnumerator DestroyHeart(int heart)
 	{
-		// The lerpingDone and lerpCount fields are shared, so every running copy of this coroutine
-		// reads and changes the same state.
-		while(!lerpingDone)
+		float lerpCount = 0;
+		while(lerpCount < 1f)
 		{
 			lerpCount = lerpCount + (Time.deltaTime * explodeSpeed);
-			heartSprites[heartCounter].transform.localScale = Vector3.Lerp(new Vector3(heartSprites[heartCounter].transform.localScale.x + 0.5f, heartSprites[heartCounter].transform.localScale.y + 0.5f, heartSprites[heartCounter].transform.localScale.z),new Vector3(0,0,1), lerpCount);
-			
-			if(lerpCount >= 1f)
-			{
-				lerpingDone = true;
-				heartSprites[heartCounter].SetActive(false);
-				lerpCount = 0;
-				heartCounter++;
-			}
+			heartSprites[heart].transform.localScale = Vector3.Lerp(new Vector3(heartSprites[heart].transform.localScale.x + 0.5f, heartSprites[heart].transform.localScale.y + 0.5f, heartSprites[heart].transform.localScale.z),new Vector3(0,0,1), lerpCount);
 			yield return null;
 		}
-		lerpingDone = false;
-		StopCoroutine(DestroyHeart());
+		heartSprites[heart].SetActive(false);
 	}
 	
 	void CheckDeath() {

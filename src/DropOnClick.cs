@@ -48,6 +48,7 @@ public class DropOnClick : MonoBehaviour
                     {
                         hasMessageSent = true;
                         SendMessage("DropLure");
+                        GetComponent<SwingMovement>().Stop();
                     }
 				}
 			}

@@ -17,6 +17,7 @@ public class EndCreditsRoller : MonoBehaviour
 	void Start () 
 	{
 		creditsRollAnim = gameObject.GetComponent<Animator>();
+		isStart = true;
 	}
 	
 	// Update is called once per frame

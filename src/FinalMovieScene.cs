@@ -25,11 +25,11 @@ public class FinalMovieScene : MonoBehaviour
 
 			GAManager.instance.DesignEvent(GAManager.instance.tutorialString);
 
-		// 0 (the stored default) goes on to the first level. Any other value returns to the levels
-		// menu.
+		// 0 (the stored default) goes on to the first level (build index 1). Any other value returns
+		// to the levels menu.
 		if(ObscuredPrefs.GetInt("STORYPLAYONLY") == 0)
 		{
-			Application.LoadLevel("New1-01");
+			Application.LoadLevel(1);
 		}
 		else
 		{

@@ -23,6 +23,7 @@ public class FruitGameMechanics : MonoBehaviour {
 
     bool canFire = true;
     bool hasClicked;
+    bool isOver; // the game ended (time or lives); turning the visuals on again starts the next
     float timeCount;
 
     void Start()
@@ -32,8 +33,17 @@ public class FruitGameMechanics : MonoBehaviour {
         ammoNo.text = "Loaded";
     }
 
+    void OnEnable()
+    {
+        isOver = false;
+    }
+
     void Update()
     {
+        if (isOver)
+        {
+            return;
+        }
         timeCount += Time.deltaTime;
 
         // The fire cooldown counts from the last shot; timeCount is reset to zero when a shot
@@ -75,11 +85,11 @@ public class FruitGameMechanics : MonoBehaviour {
             DrawCrosshair();
         }
 
-        // This reads the timer from its label text, and it costs a life on every frame while the
-        // shown time is below zero.
+        // This reads the timer from its label text; once the shown time is below zero the game ends.
         if(float.Parse(timer.text) < 0)
         {
-            DeductLife();
+            lifeValue = lives.Length;
+            Restart();
         }
 
 
@@ -127,7 +137,8 @@ public class FruitGameMechanics : MonoBehaviour {
     void Restart()
     {
         // Fruit still in the air is removed without being scored.
-        BroadcastMessage("DestroyInstantly");
+        isOver = true;
+        BroadcastMessage("DestroyInstantly", SendMessageOptions.DontRequireReceiver);
         directorScript.GameOver();
         
     }

@@ -51,8 +51,8 @@ public class GameHatIntro : MonoBehaviour
 		// first.
 		Time.timeScale = 1;
 
-		// The first run loads scene index 1, while later runs load the levels menu by name.
-		if (isFirstTime) { myUIManager.SendMessage("LoadLevel", 1); }
+		// When the story is due it loads the UIManager's story scene, otherwise the levels menu by name.
+		if (isFirstTime) { myUIManager.SendMessage("LoadLevel", myUIManager.storylvl); }
 		else { myUIManager.SendMessage("LoadLevel", "Scene__LevelsMenu"); }
 
 		MusicSpawner msScript = FindObjectOfType(typeof(MusicSpawner)) as MusicSpawner;

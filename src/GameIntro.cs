@@ -211,7 +211,8 @@ public class GameIntro : MonoBehaviour
         yield return new WaitForSeconds(0.25f);
         myRainbows.SetActive(true);
 		
-		if(isFirstTimePlaying == 0)
+		// The story is due on a first run, or when the settings' "replay story" cleared FIRSTTIMESTORY.
+		if(isFirstTimePlaying == 0 || ObscuredPrefs.GetInt("FIRSTTIMESTORY", 1) == 0)
        {
           myGameHatIntro.SendMessage("StartHatIntro", true);
        }

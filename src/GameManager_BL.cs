@@ -41,8 +41,8 @@ public class GameManager_BL : MonoBehaviour {
 	/// <summary>
 	/// Both bounds of the respawn delay drop by 0.25 in MakeFaster.
 	/// </summary>
-	private float randomTimeMax = 2f;
-	private float randomTimeMin = 3f;
+	private float randomTimeMax = 3f;
+	private float randomTimeMin = 2f;
 
 	/// <summary>
 	/// Rough count of live flies. It goes down on each swat and up on each counted spawn;
@@ -76,6 +76,8 @@ public class GameManager_BL : MonoBehaviour {
 	void WinScreen() {
 		GiveSocialComunicatorData();
 		isGameActive = false;
+		StopAllCoroutines();	// no respawn after the end
+		CancelInvoke();
 		winScreen.SetActive (true);
 		winScreen.GetComponent<Animation>().Play("anim_WinScreenMG");
 		winScreen.SendMessage("StartFadeEffect");
@@ -180,8 +182,9 @@ public class GameManager_BL : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Keeps only one SlowRespawn running; the coroutine clears the flag when it ends.
-		if (!isSpawning) {
+		// Keeps only one SlowRespawn running while the game is on; the coroutine clears the flag
+		// when it ends.
+		if (!isSpawning && isGameActive) {
 			StartCoroutine(SlowRespawn());
 			isSpawning = true;
 		}
@@ -193,8 +196,8 @@ public class GameManager_BL : MonoBehaviour {
 		if (randomTimeMin == 0f) {
 			return;
 		}
-		// randomTimeMin goes 3, 2.75, ... 0.25 and then stops. That is 11 steps, which is 66
-		// swats.
+		// randomTimeMin goes 2, 1.75, ... 0.25 and then stops (randomTimeMax 3 down to 1.25). That
+		// is 7 steps, which is 42 swats.
 		if (randomTimeMin > 0.3f) {
 			randomTimeMin = randomTimeMin - 0.25f;
 			randomTimeMax = randomTimeMax - 0.25f;

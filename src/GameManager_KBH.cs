@@ -86,10 +86,6 @@ public class GameManager_KBH : MonoBehaviour
         firstRandom = -1;
         secondRandom = -1;
 
-        // Gameplay is frozen on load; the round clock only runs once isGameActive and
-        // isRoundActive are set, and frame timing stays off until something restores timeScale.
-        Time.timeScale = 0;
-
         myScore = 0;
         Clock = clockTime;
 

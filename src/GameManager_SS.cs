@@ -56,6 +56,7 @@ public class GameManager_SS : MonoBehaviour
         gameRound = 1;
 
         gameRoundTxt.text = gameRound.ToString();
+        gameWinRoundTxt.text = gameRound.ToString();
 
         // Chain slots start at 0, so the first horn goes in slot 0.
         currentChainContainer = 0;
@@ -180,8 +181,8 @@ public class GameManager_SS : MonoBehaviour
 
     void LoadHighScore()
     {
-        // With no saved score the start round of 1 is used.
-        currentLevelHighScore = ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[currentLevelIndex], gameRound);
+        // With no saved score the best is 0, so the first game's round is saved as a new best.
+        currentLevelHighScore = ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[currentLevelIndex], 0);
     }
 
     void SaveHighScore()

@@ -243,6 +243,7 @@ public class GameManager_WAM : MonoBehaviour
 		// The list is created in Awake, so it exists before any Start or coroutine asks for a
 		// piece.
 		nextWave = new List<int>();
+		instance = this;
 	}
 
 	/// <summary>
@@ -250,9 +251,6 @@ public class GameManager_WAM : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		//Sets this class as the instance (to be used by other classes)
-		instance = this;
-
 		myScore = 0; // current score
 
 		// The scene build index picks this level's high-score key below.
@@ -273,6 +271,7 @@ public class GameManager_WAM : MonoBehaviour
 
 		// Started by name, so the coroutine can also be stopped by name.
 		StartCoroutine ("Countdown");
+		StartCoroutine (GameLoop ());
 	}
 
 	/// <summary>

@@ -155,7 +155,7 @@ public class GameState : MonoBehaviour
         // The active scene name must be set as the flow string before the design event below is
         // sent.
         GAManager.instance.gameFlowString = SceneManager.GetActiveScene().name;
-        GAManager.instance.DesignEvent(GAManager.instance.tutorialString);
+        GAManager.instance.DesignEvent(GAManager.instance.gameFlowString);
 
         UIManager_inGame.instance.ScoringCalculation();
         UIManager_inGame.instance.SendMessage("UpdateInterface");
@@ -798,7 +798,7 @@ public class GameState : MonoBehaviour
 		if (UIManager_inGame.instance == null)
 			return;
 		
-		GameAnalyticsSDK.GameAnalytics.NewProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Complete, SceneManager.GetActiveScene().name, Mathf.RoundToInt(UIManager_inGame.instance.HMpoints));
+		GameAnalyticsSDK.GameAnalytics.NewProgressionEvent (GameAnalyticsSDK.GAProgressionStatus.Complete, episodeName, SceneManager.GetActiveScene().name, Mathf.RoundToInt(UIManager_inGame.instance.HMpoints));
 	}
 
 	void GAFail() {

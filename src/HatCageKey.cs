@@ -8,8 +8,9 @@ public class HatCageKey : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		// The key starts hidden and cannot be touched until KeyOn is called.
-		KeyOff();
+		// The key starts hidden and cannot be touched until KeyOn is called (a key shown before its
+		// Start, by GameState's restore, stays).
+		if(!isKeyOn) KeyOff();
 	}
 	
 	void KeyOn()

@@ -10,6 +10,8 @@ public class HatGoalCage : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
+		// A cage locked before its Start (GameState's restore) stays locked.
+		if(isCageOn) return;
 		// Start calls UnlockCage to set the broken state, and isFirstTime keeps that first call
 		// from playing the key sound.
 		isFirstTime = true;

@@ -212,14 +212,13 @@ public class IAPManager : MonoBehaviour, IStoreListener
     }
 
     /// <summary>
-    /// Returns Complete even when validation fails, so the store will not redeliver a rejected
-    /// purchase.
+    /// Only a purchase whose receipt passes the check is confirmed (Complete); a rejected one is
+    /// left Pending.
     /// </summary>
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
     {
         var product = args.purchasedProduct;
-        ValidatePurchase(product);
-        return PurchaseProcessingResult.Complete;
+        return ValidatePurchase(product) ? PurchaseProcessingResult.Complete : PurchaseProcessingResult.Pending;
     }
     #region Purchase Validation
 
@@ -229,7 +228,7 @@ public class IAPManager : MonoBehaviour, IStoreListener
         Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product.definition.storeSpecificId, failureReason));
 
     }
-    void ValidatePurchase(Product _product)
+    bool ValidatePurchase(Product _product)
     {
                     #region receipt validation
                     Debug.Log("IAP    PurchaseSUCCESSFUL .... next up verify");
@@ -283,12 +282,12 @@ public class IAPManager : MonoBehaviour, IStoreListener
 
                                 productNotFoundCounter++;
                             }
-                        
+                            return true;
         }
         catch (IAPSecurityException)
         {
             Debug.Log("IAP    Invalid receipt, not unlocking content");
-
+            return false;
         }
         #endregion
 
@@ -361,8 +360,8 @@ public class IAPManager : MonoBehaviour, IStoreListener
 
             Debug.Log("Bought Remove Ads");
 
-            // The amount is passed as a fixed 99 in USD rather than the localized price.
-            GAManager.instance.BussinessEvent("USD", 99, "removeAds", _product.definition.id, "RemoveAds", GetReceipt(_product), GetSignature(_product)); 
+            // The store's currency and price, in cents.
+            GAManager.instance.BussinessEvent(_product.metadata.isoCurrencyCode, (int)(_product.metadata.localizedPrice * 100), "removeAds", _product.definition.id, "RemoveAds", GetReceipt(_product), GetSignature(_product)); 
 
 
         }

@@ -8,14 +8,8 @@ public class Level0102CircusIntro : MonoBehaviour
 	
 	void Awake()
 	{
-		
-	}
-	
-	// Use this for initialization
-	void Start () 
-	{
-		// Both intro flags are cleared first, so only the level that sets them gets them. A
-		// LevelIntro must exist in the scene.
+		// Set in Awake, before LevelIntro reads them in its Start. Both intro flags are cleared
+		// first, so only the level that sets them gets them. A LevelIntro must exist in the scene.
 		LevelIntro myLevelIntro = FindObjectOfType(typeof(LevelIntro)) as LevelIntro;
 		
 		myLevelIntro.isNoPickUpUI = false;
@@ -25,6 +19,11 @@ public class Level0102CircusIntro : MonoBehaviour
 		{
 			myLevelIntro.isNoPickUpUI = true;
 		}
+	}
+	
+	// Use this for initialization
+	void Start () 
+	{
 		if(isCircusLevel02)
 		{
 			// All three singleton flags are set together for circus level 2.

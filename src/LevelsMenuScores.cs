@@ -37,6 +37,7 @@ public class LevelsMenuScores : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        CheckAllScore();
     }
     /// <summary>
     /// Each world total is computed before its meter and text are set below. The global score must
@@ -53,6 +54,9 @@ public class LevelsMenuScores : MonoBehaviour
         //Circus Happy Meter
         circusHappyMeter.fillAmount = Mathf.Floor(circusOverAllScore) / 100;
         circusHappyMeterText.text = Mathf.Floor(circusOverAllScore).ToString();
+        if (cityHappyMeter != null) cityHappyMeter.fillAmount = Mathf.Floor(cityOverAllScore) / 100;
+        if (forestHappyMeter != null) forestHappyMeter.fillAmount = Mathf.Floor(forestOverAllScore) / 100;
+        if (happyFarmHappyMeter != null) happyFarmHappyMeter.fillAmount = Mathf.Floor(happyFarmOverAllScore) / 100;
 
 
         globalBunnyLostToll = ObscuredPrefs.GetInt("BUNNYLOSTTOLL", 0);
@@ -120,6 +124,7 @@ public class LevelsMenuScores : MonoBehaviour
     void GetCircusScores()
     {
         int amountOfLevels = WorldLevelManager.WhatsWorldLevelSize(0);
+        circusOverAllScore = 0;
         for (int i = 1; i <= amountOfLevels; i++)
         {
             circusOverAllScore = circusOverAllScore + ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[i]);
@@ -139,6 +144,7 @@ public class LevelsMenuScores : MonoBehaviour
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(0);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(1);
 
+        cityOverAllScore = 0;
         for (int i = firstLevel; i <= amountOfLevels; i++)
         {
             cityOverAllScore = cityOverAllScore + ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[i]);
@@ -160,6 +166,7 @@ public class LevelsMenuScores : MonoBehaviour
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(0);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(1);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(2);
+        forestOverAllScore = 0;
         for (int i = firstLevel; i <= amountOfLevels; i++)
         {
             forestOverAllScore = forestOverAllScore + ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[i]);
@@ -182,6 +189,7 @@ public class LevelsMenuScores : MonoBehaviour
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(1);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(2);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(3);
+        happyFarmOverAllScore = 0;
         for (int i = firstLevel; i <= amountOfLevels; i++)
         {
             happyFarmOverAllScore = happyFarmOverAllScore + ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[i]);
@@ -201,6 +209,7 @@ public class LevelsMenuScores : MonoBehaviour
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(1);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(2);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(3);
+        globalGameScore = 0;
         for (int i = 1; i <= amountOfLevels; i++)
         {
             globalGameScore = globalGameScore + ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[i]);

@@ -42,24 +42,22 @@ public class LoadThisLevel : MonoBehaviour
 	}
     
     /// <summary>
-    /// Picks an ending from the global score: up to 49 gives the first, 50 to 89 the second, and 90
+    /// Picks an ending from the global score: below 50 gives the first, 50 up to 90 the second, and 90
     /// or more the third.
     /// </summary>
     public void LoadTheEndingLevel()
     {
         myOverAllScores = FindObjectOfType(typeof(LevelsMenuScores)) as LevelsMenuScores;
         
-        if (myOverAllScores.globalGameScore <= 49)
+        if (myOverAllScores.globalGameScore < 50)
         {
             myLoadingManager.SendMessage("LoadLevel", "Scene_EndingCutscene_01");
         } 
-        
-        if (myOverAllScores.globalGameScore >= 50 && myOverAllScores.globalGameScore <= 89)
+        else if (myOverAllScores.globalGameScore < 90)
         {
             myLoadingManager.SendMessage("LoadLevel", "Scene_EndingCutscene_02");
         } 
-        
-        if (myOverAllScores.globalGameScore >= 90)
+        else
         {
             myLoadingManager.SendMessage("LoadLevel", "Scene_EndingCutscene_03");
         }

@@ -90,7 +90,7 @@ public class MapMovementManager : MonoBehaviour {
 	        	StartTween(forest, 1);
 		    }
 	
-			if (count == 3) {
+			if (count >= 3) {
 				localIdleRef.ShrinkMaskSize((int)MapMovementManager.transition.FarmComplete, 1f);
 				currentScene = transition.FarmComplete;
 	     	   	bunny.rectTransform.position = new Vector3(farm.rectTransform.position.x,
@@ -120,8 +120,8 @@ public class MapMovementManager : MonoBehaviour {
 		                                              startNextTo.rectTransform.position.z), 2.5f).setEase (bunnyBegin);
 		}
 		LeanTween.scale (bunny.rectTransform, new Vector3 (1, 1, 1), 2.5f).setEase (bunnyBegin);
-	    // The next hop starts 2 s into the 2.5 s entrance, so the two overlap. From FarmComplete
-	    // the next hop goes to the city.
+	    // The next hop starts 2 s into the 2.5 s entrance, so the two overlap. The farm is the last
+	    // location: from there the bunny finishes where it is.
 	    if(currentScene == transition.CircusComplete){
                Invoke("MoveToCity", 2f);
 		} else if (currentScene == transition.CityComplete){
@@ -129,7 +129,7 @@ public class MapMovementManager : MonoBehaviour {
         } else if (currentScene == transition.ForestComplete){
               Invoke("MoveToFarm", 2f);
         } else if (currentScene == transition.FarmComplete){
-              Invoke("MoveToCity", 2f);
+              Invoke("StopHop", 2f);
         }
 		
 	}
@@ -202,13 +202,11 @@ public class MapMovementManager : MonoBehaviour {
 		}
 		if (currentScene == transition.ForestComplete) {
 			bunny.rectTransform.localRotation = new Quaternion(0f, 180f, 0f, 1f);
-			nextScene.nextEnvLevelName = "New3-01";
 			LeanTween.move (bunny.gameObject, forest.rectTransform.position, 1f).setEase (bunnyFinish);
 			LeanTween.scale (bunny.rectTransform, new Vector3 (0, 0, 0), 1f).setOnComplete (TriggerNextLevel).setEase (bunnyBegin);
 			count++;
 		}
 		if (currentScene == transition.FarmComplete) {
-			nextScene.nextEnvLevelName = "New4-01";
 			LeanTween.move (bunny.gameObject, farm.rectTransform.position, 1f).setEase (bunnyFinish);
 			LeanTween.scale (bunny.rectTransform, new Vector3 (0, 0, 0), 1f).setOnComplete (TriggerNextLevel).setEase (bunnyBegin);
 			count++;

@@ -76,10 +76,11 @@ public class MeterPointer_WB : MonoBehaviour
     /// </summary>
     public void PlayResetAnimation()
 	{
+		StartCoroutine(ResetAnimation());
 	}
 
     /// <summary>
-    /// NOT BEING USED
+    /// Stops the swing, waits a second, then starts it over.
     /// </summary>
     /// <returns></returns>
 	IEnumerator ResetAnimation()

@@ -30,7 +30,7 @@ public class MonatizationUI : MonoBehaviour
 
 	}
 
-	void SetRestore ()
+	public void SetRestore ()
 	{
 
 		Debug.Log ("Restore");

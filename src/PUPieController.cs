@@ -100,8 +100,9 @@ public class PUPieController : MonoBehaviour
             yield return new WaitForSeconds(1.5f);
         }
 
-        arrow.SendMessage("GrayOut");
-		arrowBase.SendMessage("GrayOut");
+        // The arrow and its base gray out only if they have a receiver (Arrow has none).
+        arrow.SendMessage("GrayOut", SendMessageOptions.DontRequireReceiver);
+		arrowBase.SendMessage("GrayOut", SendMessageOptions.DontRequireReceiver);
         arrow.SendMessage("AccelerometerControl");
 
         for (int i = 0; i < slices.Length; i++)

@@ -23,8 +23,7 @@ public class PersistentLevelData : MonoBehaviour {
 	public bool goalCageTriggered;
 
 	/// <summary>
-	/// The flags from hatsSwitched onward keep their values. The list is replaced rather than
-	/// cleared, so references held elsewhere keep the old entries.
+	/// The list is replaced rather than cleared, so references held elsewhere keep the old entries.
 	/// </summary>
 	public void ResetData () {
 		savedLevel = false;
@@ -37,6 +36,12 @@ public class PersistentLevelData : MonoBehaviour {
 		freedAnimals = false;
 		gotKey = false;
 		bunnyKillers = new List<string> ();
+		hatsSwitched = false;
+		screenFlipped = false;
+		invertedScreen = false;
+		dangerShown = false;
+		isGoalCaged = false;
+		goalCageTriggered = false;
 	}
 
 	// Use this for initialization

@@ -30,8 +30,12 @@ public class Pickup : MonoBehaviour
 		boxCollider.enabled = false;
 		PickupManager.Instance.RegisterPickup(seq.type, transform);
 
-		PUIndicator = PickupManager.Instance.indicators[seq.type];
-		PUIndicator.SendMessage("TurnOn");
+		// A treat whose type is not in the target sequence has no slot on the pie: it comes out
+		// where it stands.
+		PickupManager.Instance.indicators.TryGetValue(seq.type, out PUIndicator);
+		if(PUIndicator == null)
+			PUIndicator = transform;
+		PUIndicator.SendMessage("TurnOn", SendMessageOptions.DontRequireReceiver);
 
 		startingPosition = PUIndicator.position;
 		finalPosition = transform.position;
@@ -58,7 +62,7 @@ public class Pickup : MonoBehaviour
 		float waitTime = 0.5f + positionInSquence * 0.5f;
 		yield return new WaitForSeconds(waitTime);
 		mySpriteRenderer.gameObject.SetActive(true);
-		PUIndicator.SendMessage("TurnOff");
+		PUIndicator.SendMessage("TurnOff", SendMessageOptions.DontRequireReceiver);
 		Transform particle = Instantiate(PickupManager.Instance.pickupTrail);
 		particle.position = transform.position;
 		particle.SetParent(transform, true);

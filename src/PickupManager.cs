@@ -149,7 +149,8 @@ public class PickupManager : MonoBehaviour {
 	IEnumerator AnimatePickupTrail(SequentialPickup pickup) {
 		Transform trail = Instantiate(pickupTrail, pickup.transform.position, Quaternion.identity) as Transform;
 		Vector3 startPosition = pickup.transform.position;
-		Vector3 endPosition = indicators[pickup.type].transform.position;
+		// A treat outside the sequence has no slot: its trail stays where it was caught.
+		Vector3 endPosition = indicators.ContainsKey(pickup.type) ? indicators[pickup.type].transform.position : startPosition;
 
 		// Order is checked when the catch happens, not when the trail lands, so a second catch
 		// during the trail is judged in sequence.
@@ -197,6 +198,13 @@ public class PickupManager : MonoBehaviour {
 	}
 	
 	public void CatchPickup(SequentialPickup.Type type) {
+		// A treat outside the sequence has no indicator to light; its catch has broken the chain
+		// (unless the sequence was already complete).
+		if(!indicators.ContainsKey(type)) {
+			if(isChainBroken)
+				SendMessage("OnPickupSequenceFailed", SendMessageOptions.DontRequireReceiver);
+			return;
+		}
 		if(!isChainBroken){
 			if(!isPUChained){
 				indicators[type].SendMessage("TurnOn");
@@ -253,7 +261,14 @@ public class PickupManager : MonoBehaviour {
 		
 	}
 	
+	/// <summary>
+	/// Shows the win screen's indicators one after another, waitingTime apart; the caught ones
+	/// pulse.
+	/// </summary>
 	public void AnimateWinIndicators(){
+		for(int i = 0; i < targetSequence.Length; i++) {
+			StartCoroutine(WaitShowAnimate(waitingTime * (i + 1), winIndicators[targetSequence[i]], currentSequence.Contains(targetSequence[i])));
+		}
 	}
 	
 	void OnLevelComplete(){

@@ -31,6 +31,8 @@ public class RewardPanel : MonoBehaviour {
 
 	void updateBunnyBankText()
 	{
+		bunniesCount.text = AdsManager.isAdUnlock == 1 ? "∞" : BunnyBankText + BunnyBank.GetBunnyCount().ToString();
+		rewardedCountText.text = BunnyBank.REWARD_BUNNY_COUNT_TOTAL.ToString();
 	}
 
 	// Use this for initialization
@@ -47,7 +49,8 @@ public class RewardPanel : MonoBehaviour {
 	public void watchAdd()
 	{
 		GameObject.Find("UIButtonSounds").GetComponent<SetSoundVolume>().PlayUIButtonSound();
-		// The listener is added on every call, so repeated taps give several callbacks per ad.
+		// Removed first, so repeated taps still give one callback per ad.
+		AdsManager.instance.onAdSuccess.RemoveListener(AdWatchedSuccessfully);
 		AdsManager.instance.onAdSuccess.AddListener(AdWatchedSuccessfully);
 		AdsManager.instance.ShowRewardedVideoAd();
 	}
@@ -57,7 +60,8 @@ public class RewardPanel : MonoBehaviour {
 		Debug.Log("Watched Ad ");
 		RewardsPanel.SetActive(true);
 		WatchAdPanel.SetActive(false);
-		// Listener is added on each success, so the spin reward can be granted more than once.
+		// Removed first, so the spin reward is granted once per spin.
+		bonusController.onWatchAddForLivesDone.RemoveListener(RewardWheelSpun);
 		bonusController.onWatchAddForLivesDone.AddListener(RewardWheelSpun);
 
 	}
@@ -74,6 +78,7 @@ public class RewardPanel : MonoBehaviour {
 	public void OnDailyReward()
 	{
 			RewardsPanel.SetActive(true);
+			bonusController.onWatchAddForLivesDone.RemoveListener(DailyRewardWheelSpun);
 			bonusController.onWatchAddForLivesDone.AddListener(DailyRewardWheelSpun);
 
 	}

@@ -61,8 +61,8 @@ public class RingMasterEvents : MonoBehaviour {
 
 		
 		// Hidden dangers start inactive and are only switched on by ShowHiddenDanger or
-		// ExecuteShowHiddenDanger.
-		for(int i = 0; i < myHiddenDagers.Length; i++){
+		// ExecuteShowHiddenDanger (which GameState's restore may have run before this Start).
+		for(int i = 0; i < myHiddenDagers.Length && !hiddenDangerShown; i++){
 			myHiddenDagers[i].gameObject.SetActive(false);
 		}
 	}
@@ -207,14 +207,15 @@ public class RingMasterEvents : MonoBehaviour {
 	
 	///////// SHAKE DEVICE ///////// 
 	void ShakeDevice(){
-		// These two events only clear the pause. They never remove the disruptors that the intro
-		// added.
+		// These two events clear the pause and release the walkers the intro held.
 		GameState.Instance.isPaused = false;
+		foreach(PlatformerBunnyMovement o in movingObjects) o.RemoveDisruptor(this);
 	}
 	
 	///////// INK SPLASH ///////// 
 	void InkSplash(){
 		GameState.Instance.isPaused = false;
+		foreach(PlatformerBunnyMovement o in movingObjects) o.RemoveDisruptor(this);
 	}
 	
 	///////// FALLING DANGER ///////// 

@@ -42,17 +42,16 @@ public class ScrollMenuStateManager : MonoBehaviour {
 
 		List<LevelButton> levelBtnList = new List<LevelButton> ();
 
-		// Collects every LevelButton under each parent; the list is built but not read afterwards
-		// in this method.
+		// Collects every LevelButton under each parent; the one at indexOfBossLevel is the circus
+		// boss.
 		for (int i = 0; i < levelObjParent.Count; i++) {
 			LevelButton[] lBtns = levelObjParent[i].GetComponentsInChildren<LevelButton>();
 			for (int j = 0; j < lBtns.Length; j++) {
 				levelBtnList.Add(lBtns[j]);
 			}
 		}
-		// Always sets up the post-completion layout here, so onSetStateDone listeners see that
-		// layout.
-		SetUpMenu(true);
+		// The post-completion layout once the circus boss level has a score.
+		SetUpMenu(indexOfBossLevel < levelBtnList.Count && levelBtnList[indexOfBossLevel].myLevelScore > 0);
 		onSetStateDone.Invoke ();
 	}
 

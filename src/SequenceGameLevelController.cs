@@ -27,6 +27,7 @@ public class SequenceGameLevelController : MonoBehaviour {
 		{
 			bunny.SendMessage("OnLevelComplete");
 			barrelDrop.SendMessage("DoInstantiation");
+			boss.GetComponent<BossContinuations>().barrelShouldTrigger = true;
 			NextLevel(true);
 		}
 	}

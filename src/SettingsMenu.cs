@@ -159,9 +159,9 @@ public class SettingsMenu : MonoBehaviour {
     }
 
     public void ChangeMusicVolume() {
-        // The toggle follows the stored value, not the field: a stored 0 turns music on at volume
-        // 1, and anything else mutes it.
-        if (ObscuredPrefs.GetFloat("MUSICVOLUME", 0f) == 0f) {
+        // The toggle follows the stored value (1 when unset, as Start reads it), not the field: a
+        // stored 0 turns music on at volume 1, and anything else mutes it.
+        if (ObscuredPrefs.GetFloat("MUSICVOLUME", 1f) == 0f) {
             musicVolume = 1f;
             LockMusic.SetActive(false);
             myMusicManager.GetComponent<AudioSource>().volume = 1;
@@ -174,7 +174,7 @@ public class SettingsMenu : MonoBehaviour {
     }
 
     public void ChangeSoundVolume() {
-        if (ObscuredPrefs.GetFloat("SOUNDVOLUME", 0f) == 0f) {
+        if (ObscuredPrefs.GetFloat("SOUNDVOLUME", 1f) == 0f) {
             soundVolume = 1f;
             LockSound.SetActive(false);
         }

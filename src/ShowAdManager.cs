@@ -28,7 +28,7 @@ public class ShowAdManager : MonoBehaviour
 	public Color clickedColor, originalColor;                                   // color holders for original and when its clicked
 	private bool isBeingClicked;
 	private float seconds = 60;
-    int mgStartlvlNumber = 21;
+    int mgStartlvlNumber = 65;
     
 	/// <summary>
 	/// Sound volume is read once here, so a volume change made while this object exists is not
@@ -118,11 +118,20 @@ public class ShowAdManager : MonoBehaviour
 			// Cleared here so a second tap cannot request another video before the first one
 			// finishes.
 			GameManager.instance.lifeManager.isTweenDone = false;
+			AdsManager.instance.onAdSuccess.RemoveListener (onAdWatched);
+			AdsManager.instance.onAdSuccess.AddListener (onAdWatched);
 			AdsManager.instance.ShowRewardedVideoAd ();
 
 
 		}
 
+	}
+
+	// A watched ad pays through this popup's reward wheel.
+	void onAdWatched ()
+	{
+		GameManager.instance.lifeManager.isTweenDone = true;
+		GetComponentInParent<RewardPanel> ().AdWatchedSuccessfully ();
 	}
 
 	/// <summary>
@@ -218,8 +227,8 @@ public class ShowAdManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-
-      
+        // The refill countdown runs while the popup is open.
+        getStamp();
     }
 
 
@@ -231,8 +240,8 @@ public class ShowAdManager : MonoBehaviour
 
         bool canPlayAny = false;
         int outOfNumber = 22;
-        // Scans levels 21 to 28 and keeps the highest unlocked index.
-        for (int i = 21; i < 29; i++)
+        // Scans the mini games (build indexes 65 to 73) and keeps the highest unlocked index.
+        for (int i = 65; i < 74; i++)
         {
 
             if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(i + "_unlocked", 0) == 1)
@@ -250,9 +259,8 @@ public class ShowAdManager : MonoBehaviour
 
         if (canPlayAny)
         {
-            // The upper bound is exclusive, so the highest unlocked level is never picked; with
-            // only level 21 unlocked, Range(21,21) returns 21.
-            int ranNumber = UnityEngine.Random.Range(mgStartlvlNumber, outOfNumber);
+            // The upper bound is exclusive, so it is one past the highest unlocked mini game.
+            int ranNumber = UnityEngine.Random.Range(mgStartlvlNumber, outOfNumber + 1);
             GameObject.Find("UIButtonSounds").GetComponent<SetSoundVolume>().PlayUIButtonSound();
             Application.LoadLevel(ranNumber);
 
@@ -295,9 +303,7 @@ public class ShowAdManager : MonoBehaviour
 		if (GameManager.instance.lifeTimer.shouldAddLife == 1) {
 			
 
-			// Only the Minutes and Hours components are compared, ignoring days; with 24 refill
-			// minutes, 1 day and 10 minutes elapsed does not pass.
-			if (diffrence.Minutes >= GameManager.instance.lifeTimer.refillMinutesPerOneLife || diffrence.Hours >= 1) {
+			if (diffrence.TotalMinutes >= GameManager.instance.lifeTimer.refillMinutesPerOneLife || diffrence.TotalHours >= 1) {
 
 
 				//if time has Passed refil 
@@ -320,6 +326,7 @@ public class ShowAdManager : MonoBehaviour
 
 		hours = 0;
 		seconds = 60 - diffrence.Seconds;
+		timeString.text = TimeSpan.FromSeconds (minutes * 60 + seconds).ToString (@"mm\:ss");
 
 	}
 

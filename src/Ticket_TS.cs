@@ -33,6 +33,6 @@ public class Ticket_TS : MonoBehaviour
 	
 	public void SelfDestory()
 	{
-		
+		isDestroyed = true;
 	}
 }

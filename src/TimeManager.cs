@@ -58,8 +58,7 @@ public class TimeManager : MonoBehaviour
         TimeSpan difference = currentDate - oldDate;
 
 
-        // Component comparison as in ShowAdManager: whole days are ignored.
-        if (difference.Minutes >= refillMinutesPerOneLife || difference.Hours >= 1)
+        if (difference.TotalMinutes >= refillMinutesPerOneLife || difference.TotalHours >= 1)
         {
 
             if (shouldAddLife == 1 && AdsManager.isAdUnlock == 0)
@@ -105,7 +104,7 @@ public class TimeManager : MonoBehaviour
         Debug.Log("Diffrence::" + difference);
         // With a missing key the getter falls back to now, giving a zero difference, so a first
         // launch gives no reward.
-        if (difference.Minutes >= refillMinutesPerReward || difference.Hours >= 12)
+        if (difference.TotalMinutes >= refillMinutesPerReward || difference.TotalHours >= 12)
         {
 
             TriggerBunniesFromTime();
@@ -121,7 +120,7 @@ public class TimeManager : MonoBehaviour
 
 
         GameObject rewardPanelInst = Instantiate(rewardsPanel) as GameObject;
-        rewardPanelInst.GetComponent<RewardPanel>().AdWatchedSuccessfully();
+        rewardPanelInst.GetComponent<RewardPanel>().OnDailyReward();
 
 
     }

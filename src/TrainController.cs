@@ -49,10 +49,8 @@ public class TrainController : MonoBehaviour {
 	
 	void CalculateSize()
 	{
-		// Bounds start at zero, so the world origin is always inside the measured span; a train
-		// lying wholly on one side of X=0 measures wider than it is.
-		float xMin = 0;
-		float xMax = 0; 
+		float xMin = Mathf.Infinity;
+		float xMax = -Mathf.Infinity; 
 		foreach(Collider2D c in trainColliders){
 			if(c.bounds.min.x < xMin)
 				xMin = c.bounds.min.x;

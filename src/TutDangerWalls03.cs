@@ -88,8 +88,10 @@ public class TutDangerWalls03 : MonoBehaviour
     }
     void ShowTutorial()
     {
-        if (actionTutorial != null)
+        // Shown again only once it has been closed (OnTutorialClosed).
+        if (actionTutorial != null && !isWarningSpawned)
         {
+            isWarningSpawned = true;
             actionTutorial.OnSetActive();
             actionTutorial.CallbackEvent.AddListener(OnTutorialClosed);
         }

@@ -61,8 +61,7 @@ public class UIManager_PauseMenu : MonoBehaviour {
 
         Time.timeScale = 0;
 
-        // Looked up on every pause; UnPauseGame and BackToMenu depend on this field, so they throw
-        // if no pause happened first.
+        // Looked up on every pause; UnPauseGame depends on this field.
         myMusicManager = FindObjectOfType(typeof(MusicManager)) as MusicManager;
 
         float pauseMusicVolume = ObscuredPrefs.GetFloat("MUSICVOLUME",1);
@@ -94,6 +93,8 @@ public class UIManager_PauseMenu : MonoBehaviour {
         SendMessage("LoadLevel", "Scene__LevelsMenu");
 
         float pauseMusicVolume = ObscuredPrefs.GetFloat("MUSICVOLUME",1);
+        // Looked up here too: the end panels reach the menu without a pause first.
+        myMusicManager = FindObjectOfType(typeof(MusicManager)) as MusicManager;
         myMusicManager.GetComponent<AudioSource>().volume = pauseMusicVolume;
     }
 

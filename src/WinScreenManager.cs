@@ -80,6 +80,12 @@ public class WinScreenManager : MonoBehaviour
     {     
       Debug.Log("Happy Points " + UIManager_inGame.instance.getHappyMeterPoints());
       _winScreenStats.setHappyMeterPoints(UIManager_inGame.instance.getHappyMeterPoints());
+      // A level with treats grades its pie first; the grading then fills the meter.
+      if (WinScreenPickup.Instance != null && PickupManager.Instance.targetSequence.Length > 0)
+      {
+          WinScreenPickup.Instance.setIndicators();
+          return;
+      }
       _winScreenStats.startAnimatingHappyMeter();
     }
 

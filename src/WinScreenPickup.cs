@@ -100,11 +100,12 @@ public class WinScreenPickup : MonoBehaviour
             setIndicators();
         }
     }
+    /// <summary>
+    /// Grades the pie slice by slice, then fills the meter (setIndicatorsRoutine ends with it).
+    /// </summary>
     public void setIndicators()
     {
-		// Only the meter fill runs from here; setIndicatorsRoutine must be started separately as a
-		// coroutine.
-		Invoke("startFillingBar", 0.5f);
+		StartCoroutine(setIndicatorsRoutine());
 	}
 
     /// <summary>
@@ -112,8 +113,13 @@ public class WinScreenPickup : MonoBehaviour
     /// </summary>
     public IEnumerator setIndicatorsRoutine()
     {
+            // The panel has just been shown: its slices' Start (SliceScale reads its RectTransform
+            // there) runs first.
+            yield return null;
             setValues();
             orderFollowed = 0;
+            // Counts down from the whole sequence for every missed treat.
+            pickupsCount = PickupManager.Instance.targetSequence.Length;
             
             for (int i = 0; i < PickupManager.Instance.targetSequence.Length; i++)
             {
@@ -142,8 +148,6 @@ public class WinScreenPickup : MonoBehaviour
                     {
                         pickUpPieController.slices[i].transform.GetChild(2).GetComponent<WinScreenPickupIndicator>().setMissed(pickUpPieController.slices[i].GetComponent<WinScreenPieIndicators>());
                         pickUpPieController.slices[i].GetComponent<PUContainer>().changeToGray = true;
-                        // pickupsCount is never set here, so this count only goes down from
-                        // whatever value it already holds.
                         pickupsCount--;
                     }
                     
@@ -170,6 +174,8 @@ public class WinScreenPickup : MonoBehaviour
             }
             // An empty targetSequence makes this index -1 and throws.
             pickUpPieController.slices[PickupManager.Instance.targetSequence.Length-1].GetComponent<SliceScale>().scaleMeDownWinScreen();
+            _winScreenStats.setPickupsCount(getPickupCount());
+            _winScreenStats.setOrderFollowed(orderFollowed + "/" + PickupManager.Instance.targetSequence.Length);
             Invoke("startFillingBar", 0.5f);
     }
 

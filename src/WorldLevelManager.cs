@@ -4,18 +4,17 @@ public class WorldLevelManager : MonoBehaviour
 {
   
     /// <summary>
-    /// Levels 1 to 20 map to world 0 and 21 to 28 to world 4. Any other index, including 0 and
-    /// negatives, falls back to 0.
+    /// The world (0 to 4, 4 being the mini games) of a build index, counted through myLevelSizes
+    /// from level 1. Any other index, including 0 and negatives, falls back to 0.
     /// </summary>
     public static int WhatsCurrentWorld(int levelIndex)
     {
-       
-         if (levelIndex > 0 && levelIndex < 21 )
-            return 0;
-
-         if (levelIndex > 20 && levelIndex < 29)
+        int last = 0;
+        for (int world = 0; world < myLevelSizes.Length; world++)
         {
-            return 4;
+            last += myLevelSizes[world];
+            if (levelIndex > 0 && levelIndex <= last)
+                return world;
         }
         return 0;
     }
@@ -29,7 +28,8 @@ public class WorldLevelManager : MonoBehaviour
         return size;
     }
 
-    public static int[] myLevelSizes = new int[] { 19, 19, 19, 19, 10 };
+    // The build order: worlds of 13, 15, 17 and 19 levels (each ending with its boss), then the mini games.
+    public static int[] myLevelSizes = new int[] { 13, 15, 17, 19, 9 };
 
     public static string world01Name = "Circus";
     public static string world02Name = "City";

@@ -96,6 +96,10 @@ namespace UnityEngine
 
 		public static void Pointer(Vector3 worldPoint, bool down) { Input.SetPointer(worldPoint, down); }
 		public static void Key(KeyCode key) { Input.keysDown.Add(key); }
+
+		// A UI click for the next frame, delivered with the input (after Start), as Unity's event
+		// system does; an exception in it is logged.
+		public static void Click(Action click) { Input.clicks.Add(click); }
 		public static void VirtualButton(string name) { Input.buttonsDown.Add(name); }
 		public static void Axis(string name, float value) { Input.axes[name] = value; }
 
@@ -113,6 +117,7 @@ namespace UnityEngine
 		{
 			frameCount++;
 			Time.Advance(FrameTime);
+			ForEachBehaviour(b => { if (!b.started) { b.started = true; Call(b, "Start"); } });
 			fixedAccumulator += Time.deltaTime;
 			while (fixedAccumulator >= FrameTime - 1e-6f)
 			{
@@ -123,7 +128,6 @@ namespace UnityEngine
 				Time.inFixedStep = false;
 			}
 			Input.BeginFrame();
-			ForEachBehaviour(b => { if (!b.started) { b.started = true; Call(b, "Start"); } });
 			ForEachBehaviour(b => { if (b.started) Call(b, "Update"); });
 			RunInvokes();
 			RunRoutines(false);

@@ -29,13 +29,14 @@ namespace UnityEngine
 		internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		internal static readonly HashSet<string> buttonsDown = new HashSet<string>();
 		internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+		internal static readonly List<Action> clicks = new List<Action>();
 		static Vector3 pointerWorld;
 		static bool held, wasHeld;
 		static Vector2 screenPos, lastScreenPos;
 		static GameObject pressed;
 		static Touch[] frameTouches = new Touch[0];
 
-		public static bool multiTouchEnabled { get; set; }
+		public static bool multiTouchEnabled { get; set; } = true;
 		public static Vector3 acceleration { get { return Vector3.zero; } }
 		public static int accelerationEventCount { get { return 0; } }
 		public static AccelerationEvent GetAccelerationEvent(int index) { return new AccelerationEvent(); }
@@ -45,6 +46,8 @@ namespace UnityEngine
 			keysDown.Clear();
 			buttonsDown.Clear();
 			axes.Clear();
+			clicks.Clear();
+			multiTouchEnabled = true;
 			held = wasHeld = false;
 			pressed = null;
 			frameTouches = new Touch[0];
@@ -82,6 +85,12 @@ namespace UnityEngine
 				target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
 				if (Physics2D.TopmostAt(pointerWorld) == target) target.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
 			}
+			foreach (Action click in clicks.ToArray())
+			{
+				try { click(); }
+				catch (Exception e) { Engine.LogException(e); }
+			}
+			clicks.Clear();
 		}
 
 		internal static void EndFrame()

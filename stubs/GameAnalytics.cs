@@ -41,6 +41,11 @@ namespace GameAnalyticsSDK
 			StandIn.Record(Service, Prefix() + "Progression " + progressionStatus + " " + progression01 + ":" + progression02);
 		}
 
+		public static void NewProgressionEvent(GAProgressionStatus progressionStatus, string progression01, string progression02, int score)
+		{
+			StandIn.Record(Service, Prefix() + "Progression " + progressionStatus + " " + progression01 + ":" + progression02 + " score=" + score);
+		}
+
 		public static void NewResourceEvent(GAResourceFlowType flowType, string currency, float amount, string itemType, string itemId)
 		{
 			StandIn.Record(Service, Prefix() + "Resource " + flowType + " currency=" + currency

@@ -2,7 +2,8 @@
 // Scrollbar, ScrollRect, GridLayoutGroup. Nothing is drawn or laid out; the components keep
 // the state the scripts set and read (texts, fill amounts, sprites, colours, scroll positions),
 // and a Button passes a tap (the host's `onClick.Invoke()`) to its listeners only while it is
-// interactable and active and enabled, as a real tap would.
+// interactable and active and enabled, as a real tap would. A ScrollRect's drag handlers (the
+// host's drag command) move its normalized position with the drag, as dragging its content does.
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine.Events;
@@ -162,13 +163,40 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class ScrollRect : UIBehaviour
+	public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
 	{
 		public RectTransform content;
+		public RectTransform viewport;
+		public bool horizontal = true;
+		public bool vertical = true;
 
 		// Kept as set (the scripts step past 0 and 1 and read the value back); nothing is laid out.
 		public float horizontalNormalizedPosition;
 		public float verticalNormalizedPosition;
+
+		public virtual void OnBeginDrag(PointerEventData eventData)
+		{
+		}
+
+		// A drag carries the content with the pointer: the normalized position moves by the drag
+		// (screen pixels, taken as canvas units) over the part of the content larger than the view
+		// (the viewport, else this object's rect).
+		public virtual void OnDrag(PointerEventData eventData)
+		{
+			RectTransform view = viewport != null ? viewport : transform as RectTransform;
+			if (content == null || view == null)
+				return;
+			float width = content.rect.width - view.rect.width;
+			float height = content.rect.height - view.rect.height;
+			if (horizontal && width > 0f)
+				horizontalNormalizedPosition -= eventData.delta.x / width;
+			if (vertical && height > 0f)
+				verticalNormalizedPosition -= eventData.delta.y / height;
+		}
+
+		public virtual void OnEndDrag(PointerEventData eventData)
+		{
+		}
 	}
 
 	public class GridLayoutGroup : UIBehaviour

@@ -101,7 +101,7 @@ namespace GameTests
 			// Saving costs no bank bunny; a full meter pays the base coins once.
 			Assert.Equal(BunnyBank.INITIAL_BUNNY_COUNT, BunnyBank.GetBunnyCount());
 			Assert.Equal(BunnyBank.REWARD_VIRTUAL_CURRENCY_BASE, BunnyBank.getVirtualCurrencyCount());
-			Assert.Equal(1, Count("Progression Complete Sc_Level_01"));
+			Assert.Equal(1, Count("Progression Complete Circus:Sc_Level_01 score=100"));
 			Assert.True(Shown("Canvas_InGame/Panel_Win-J"));
 			Assert.True(Shown("Canvas_InGame/Panel_Win-J/WinScreenStats/ResultsRibbon/Text_Perfect"));
 			Assert.True(Shown("Canvas_InGame/Panel_Win-J/Panel_ShareControls"));
@@ -224,7 +224,7 @@ namespace GameTests
 			}
 			Engine.Run(8f);
 			Assert.True(state.levelComplete);
-			Assert.Equal(1, Count("Progression Complete Sc_Level_01"));
+			Assert.Equal(1, Count("Progression Complete Circus:Sc_Level_01 score="));
 			Assert.Equal(BunnyBank.REWARD_VIRTUAL_CURRENCY_BASE, BunnyBank.getVirtualCurrencyCount());
 		}
 

@@ -1,6 +1,6 @@
 // Scene__LevelsMenu, enough to arrive: the camera with the scene's MusicSpawner, and the UIManager
-// object with its LoadingManager (which the level buttons send "LoadLevel"). The menu itself (level
-// buttons, scores, settings) is a later issue's.
+// object with its LoadingManager (which the level buttons send "LoadLevel"); the menu itself (level
+// buttons, scores, settings) is LevelsMenuContent's.
 using UnityEngine;
 
 namespace GameHost
@@ -26,6 +26,8 @@ namespace GameHost
 			uiManager.MG08 = BuildList.MiniGameName(8);
 			uiManager.MG09 = BuildList.MiniGameName(9);
 			Prefabs.AddLoadingManager(uiManagerObject);
+			LevelsMenuContent.Build(canvas, uiManager);
+			MenuServices.Build(canvas);
 		}
 	}
 }

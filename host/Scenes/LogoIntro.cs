@@ -106,6 +106,9 @@ namespace GameHost
 			Build.Obj("HHTrailRenderer", hat);
 			Build.Obj("Panel_HH_Intro", hat);
 			intro.myGameHatIntro = hatIntro;
+
+			SettingsPanel.Build(menu, true, null);
+			StoryAndEnding.AgePanel(menu, uiManager);
 		}
 	}
 }

@@ -37,12 +37,16 @@ namespace GameHost
 			gm.lifeManager.RefillPanel = panel;
 			gm.lifeTimer = Build.Add<TimeManager>(go);
 			gm.lifeTimer.rewardsPanel = panel.gameObject;
+			Build.Add<LocalNotificationsManager>(go);	// the come-back reminders, once a launch
 		}
 
 		static void MakeAdsManager()
 		{
 			AdsManager ads = Build.Add<AdsManager>(Build.Obj("AdsManager"));
 			ads.CanShowAds = true;
+			// Remote settings may turn the ads off (the first setting, "True" keeps them on).
+			RemoteSettingManager remote = Build.Add<RemoteSettingManager>(ads.gameObject);
+			remote._RemoteSettings = new RemoteDataType[] { new RemoteDataType { Key = "ShowAds", isString = true } };
 		}
 
 		/// <summary>Found by name wherever a button plays its click sound.</summary>

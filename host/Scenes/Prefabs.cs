@@ -65,24 +65,10 @@ namespace GameHost
 			return Build.Prefab(root).transform;
 		}
 
-		/// <summary>LifeManager's refill popup and TimeManager's rewards panel (one template).</summary>
+		/// <summary>LifeManager's refill popup and TimeManager's rewards panel (one template, RewardPopup.cs).</summary>
 		public static RewardPanel RewardPanelPrefab()
 		{
-			GameObject go = Build.Obj("RewardPanel");
-			RewardPanel panel = Build.Add<RewardPanel>(go);
-			panel.RewardsPanel = Build.Hidden(Build.Obj("RewardsPanel", go));
-			panel.WatchAdPanel = Build.Obj("WatchAdPanel", go);
-			panel.NoInternet = Build.Hidden(Build.Obj("NoInternet", go));
-			panel.NoAds = Build.Hidden(Build.Obj("NoAds", go));
-			panel.IapPanel = Build.Hidden(Build.Obj("IapPanel", go));
-			panel.ConfirmationPanel = Build.Hidden(Build.Obj("ConfirmationPanel", go));
-			panel.rewardedCountText = Build.Text("txtRewardedCount", panel.RewardsPanel, "0");
-			panel.bunniesCount = Build.Text("txtBunniesCount", go, "0");
-			Build.Button("btn_Back", go, panel.onBack);
-			Build.Button("btn_WatchAd", panel.WatchAdPanel, panel.watchAdd);
-			Build.Button("btn_RemoveAds", panel.WatchAdPanel, panel.BuyRemoveAds);
-			Build.Prefab(go);
-			return panel;
+			return RewardPopup.Prefab();
 		}
 
 		/// <summary>

@@ -20,12 +20,14 @@ namespace GameHost
 		/// <summary>A boss level: 13, 28, 45 and 64 (bossNumber 1 to 4).</summary>
 		public static void BossLevel(int bossNumber)
 		{
-			Empty();
+			BossScene.Build(bossNumber);
 		}
 
 		/// <summary>A mini game (number 1 to 9, UIManager's MG01..MG09).</summary>
 		public static void MiniGame(int number)
 		{
+			if (MiniGamesPart1.Build(number)) return;
+			if (MiniGamesPart2.Setup(number)) return;
 			Empty();
 		}
 	}

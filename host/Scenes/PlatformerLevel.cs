@@ -1,0 +1,161 @@
+using System.Reflection;
+using UnityEngine;
+
+namespace GameHost
+{
+	/// <summary>
+	/// The platformer levels (issue 15): the ordinary level (LevelScene.Build, for GameState, the UI and
+	/// the win panel) with GameState.isPlatformer on and one bunny the player runs and jumps:
+	/// - the bunny starts at x -6 on a moving platform (Carrrier, moving right 1 unit a second) over a
+	///   2.5-wide gap; the ground runs from x 0 to 12 (top y -0.5);
+	/// - on the ground: the whip switch at x 3 (WhipController on the bunny opens the whip pieces
+	///   above for WhipTime seconds), a trampoline at x 8;
+	/// - at x 12 the ground ends (LeapOfFaith), the pit floor lies 12.5 units lower (x 12 to 32), with
+	///   the haystack (ACHaystack) at x 14 and, at x 20, the goal (ReachGoalScript, level 37) or the
+	///   way on (NextEnvironmentTrigger to NextScene, level 38);
+	/// - the camera follows the bunny (CameraFollow); a fire trap waits far off at x 40.
+	/// </summary>
+	public static class PlatformerLevel
+	{
+		public const int GoalLevel = 37, WayOnLevel = 38;
+		public const string NextScene = "Scene_EnvTransition_01";
+		public const float WhipTime = 3f;
+		public const float GoalX = 20f;
+
+		public static bool Has(int index)
+		{
+			return index == GoalLevel || index == WayOnLevel;
+		}
+
+		public static void Build(int index)
+		{
+			LevelScene.Build(index);
+			int ground = LayerMask.NameToLayer("Ground");
+			LayerMask groundMask = ToolsLevels.Mask(ground);
+
+			ToolsLevels.Root("GameState").GetComponent<GameState>().isPlatformer = true;
+			// The ordinary level's walls, goal hat and trap are out of the way.
+			ToolsLevels.Root("Wall", 4.5f).SetActive(false);
+			ToolsLevels.Root("GoalHat").transform.position = new Vector3(-40f, 0f, 0f);
+			ToolsLevels.Root("FireTrap").transform.position = new Vector3(40f, 0f, 0f);
+			GameObject floor = ToolsLevels.Root("Floor");
+			floor.transform.position = new Vector3(6f, -1f, 0f);
+			floor.GetComponent<BoxCollider2D>().size = new Vector2(12f, 1f);
+
+			GameObject platform = ToolsLevels.Obj("MovingPlatform", -6f, -1f);
+			platform.layer = ground;
+			ToolsLevels.Box(platform, 3f, 1f, false);
+			platform.AddComponent<Carrrier>();
+			MoveInOneDirection move = platform.AddComponent<MoveInOneDirection>();
+			move.speed = 1f;
+			move.xAxis = true;
+
+			GameObject pit = ToolsLevels.Obj("PitFloor", 22f, -13f);
+			pit.layer = ground;
+			ToolsLevels.Box(pit, 20f, 1f, false);
+
+			Camera camera = Camera.main;
+			CameraFollow follow = camera.gameObject.AddComponent<CameraFollow>();
+			follow.canUpdate = true;
+			follow.yOffset = 1f;
+			follow.dampTime = 3f;
+			follow.dampMax = 10f;
+
+			GameObject bunny = Bunny(groundMask, follow);
+			follow.Player = bunny.transform;
+			camera.transform.position = new Vector3(bunny.transform.position.x + follow.xOffset, 0f, -10f);
+
+			GameObject whipPieces = ToolsLevels.Obj("WhipPieces", 6f, 3f);
+			whipPieces.layer = ground;
+			ToolsLevels.Box(whipPieces, 3f, 0.3f, false);
+			WhipController whip = bunny.AddComponent<WhipController>();
+			whip.whipPieces = new[] { whipPieces };
+			whip.whipTime = WhipTime;
+			GameObject whipSwitch = ToolsLevels.Obj("WhipSwitch", 3f, 0f);
+			whipSwitch.tag = "Whip";
+			ToolsLevels.Box(whipSwitch, 0.5f, 1f, true);
+
+			GameObject trampoline = ToolsLevels.Obj("Trampoline", 8f, -0.4f);
+			ToolsLevels.Box(trampoline, 0.8f, 0.2f, true);
+			trampoline.AddComponent<AudioSource>();
+			ToolsLevels.Obj("BouncyBall", 0f, 0f, trampoline.transform).AddComponent<Animator>();
+			Trampoline bounce = trampoline.AddComponent<Trampoline>();
+			bounce.jumpPower = 9f;
+			bounce.aud_JumpTrampoline = new AudioClip("JumpTrampoline", 0.3f);
+
+			GameObject leap = ToolsLevels.Obj("LeapOfFaith", 12.5f, -2f);
+			ToolsLevels.Box(leap, 1f, 3f, true);
+			leap.AddComponent<AudioSource>().clip = new AudioClip("LeapOfFaith", 1f);
+			leap.AddComponent<LeapOfFaith>();
+
+			GameObject hay = ToolsLevels.Obj("Haystack", 14f, -12f);
+			ToolsLevels.Box(hay, 2f, 1f, true);
+			hay.AddComponent<AudioSource>().clip = new AudioClip("Haystack", 0.5f);
+			hay.AddComponent<ACHaystack>();
+
+			GameObject end = ToolsLevels.Obj(index == GoalLevel ? "Goal" : "WayOn", GoalX, -12f);
+			ToolsLevels.Box(end, 1f, 2f, true);
+			if (index == GoalLevel)
+			{
+				end.AddComponent<ReachGoalScript>().disableListAtLevelEnd = new[] { whipSwitch };
+			}
+			else
+			{
+				NextEnvironmentTrigger next = end.AddComponent<NextEnvironmentTrigger>();
+				next.nextEnvLevelName = NextScene;
+				next.likeFollowPanel = GameHost.Build.Hidden(GameHost.Build.Obj("LikeFollowPanel", ToolsLevels.Root("Canvas_InGame")));
+			}
+		}
+
+		/// <summary>The player's bunny, standing on the moving platform.</summary>
+		static GameObject Bunny(LayerMask groundMask, CameraFollow follow)
+		{
+			GameObject bunny = ToolsLevels.Obj("Bunny", -6f, -0.1f);
+			bunny.tag = "Player";
+			bunny.layer = LayerMask.NameToLayer("Bunny");
+			Rigidbody2D body = bunny.AddComponent<Rigidbody2D>();
+			body.gravityScale = 1f;
+			bunny.AddComponent<CircleCollider2D>().radius = 0.4f;
+			bunny.AddComponent<GroundContact>().ground = groundMask;
+			bunny.AddComponent<AudioSource>();
+			Animator animator = bunny.AddComponent<Animator>();
+			bunny.AddComponent<SpriteRenderer>();
+
+			PlatformerBunnyMovement movement = bunny.AddComponent<PlatformerBunnyMovement>();
+			movement.movingSpeed = 3.2f;
+			movement.hitWall = new AudioClip("HitWall", 0.3f);
+			movement.rightSensor = ToolsLevels.SensorChild(bunny, "RightSensor", new Vector2(0.3f, 0f), new Vector2(0.5f, 0f), groundMask);
+			movement.leftSensor = ToolsLevels.SensorChild(bunny, "LeftSensor", new Vector2(-0.3f, 0f), new Vector2(-0.5f, 0f), groundMask);
+			movement.groundSensor = ToolsLevels.SensorChild(bunny, "GroundSensor", new Vector2(0f, -0.3f), new Vector2(0f, -0.5f), groundMask);
+
+			ToolsLevels.Obj("GroundCheck", 0f, -0.4f, bunny.transform);
+			BunnyControlScript control = bunny.AddComponent<BunnyControlScript>();
+			control.bunnyMovementScript = movement;
+			control.jumpSpeed = 7f;
+			control.maxAnimSpeed = 1.5f;
+			// A serialized private field: the inspector's ground mask.
+			typeof(BunnyControlScript).GetField("m_WhatIsGround", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, groundMask);
+
+			FallController fall = bunny.AddComponent<FallController>();
+			fall.targetAnimator = animator;
+			fall.trigger = "TriggerStars";
+			fall._followCamera = follow;
+			bunny.AddComponent<HopBunny>();
+
+			DestroyOnTrap destroyOnTrap = bunny.AddComponent<DestroyOnTrap>();
+			destroyOnTrap.capturedBunny = new AudioClip("CapturedBunny", 0.5f);
+			destroyOnTrap.dieFromFire = new AudioClip("DieFromFire", 0.5f);
+			destroyOnTrap.dieFromElectricity = new AudioClip("DieFromElectricity", 0.5f);
+			destroyOnTrap.trapClip = new AudioClip("Trap", 0.5f);
+			destroyOnTrap.FireEffect = ToolsLevels.Obj("FireEffect", 0f, 0f, bunny.transform);
+			destroyOnTrap.FireEffect.AddComponent<ParticleSystem>();
+			destroyOnTrap.LightningEffect = ToolsLevels.Obj("LightningEffect", 0f, 0f, bunny.transform);
+			destroyOnTrap.LightningEffect.AddComponent<ParticleSystem>();
+			destroyOnTrap.tintEffectScript = bunny.AddComponent<TintFlash>();
+			destroyOnTrap.bunnyhitSource = ToolsLevels.Obj("BunnyHitSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
+			destroyOnTrap.otherSfxSource = ToolsLevels.Obj("OtherSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
+			bunny.AddComponent<RegisterBunnyDeath>();
+			return bunny;
+		}
+	}
+}

@@ -1,0 +1,231 @@
+// Issue 7, the tutorials inside levels 1-3 (TutorialLevel) played from their setup with host input:
+// the hints, the popups and their close, the tutorial-complete keys, the tutorial intro panel, the
+// HUD intro; then the rules they rest on.
+using System;
+using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
+using GameHost;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests
+{
+	[Collection("engine")]
+	public class TutorialTests : IDisposable
+	{
+		const float IntroTime = 8f;
+		readonly HostRun run = new HostRun();
+
+		public void Dispose()
+		{
+			run.Dispose();
+		}
+
+		void Start(int level)
+		{
+			run.Start(level.ToString());
+			Engine.Frame();
+		}
+
+		static GameState State { get { return UnityEngine.Object.FindObjectOfType<GameState>(); } }
+
+		static bool Shown(string path)
+		{
+			GameObject go = GameObject.Find(path);
+			return go != null && go.activeInHierarchy;
+		}
+
+		static string[] Errors()
+		{
+			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
+		}
+
+		void TapHat(int times = 1)
+		{
+			for (int i = 0; i < times; i++)
+			{
+				run.Do("tapat " + LevelScene.HatPoint.x + " " + LevelScene.HatPoint.y, "wait 0.5");
+			}
+		}
+
+		static bool Playing(string name, string clip)
+		{
+			return GameObject.Find(name).GetComponent<Animation>().IsPlaying(clip);
+		}
+
+		// ---- The jobs ----
+
+		[Fact]
+		public void TheHintsShowThroughTheTutorialManager()
+		{
+			Start(TutorialLevel.Hats);
+			Engine.Frame();
+			Assert.True(Shown("TapCircle"));
+			Assert.True(Shown("IndexFinger"));
+			Assert.True(Playing("TapCircle", "anim_TUT_TapCircleScale_01"));
+			Assert.True(Playing("IndexFinger", "anim_TUT_IFTapHat_01"));
+			run.Do("wait 10");
+			Assert.False(Shown("TapCircle"));
+			Assert.False(Shown("IndexFinger"));
+
+			Start(TutorialLevel.Walls);
+			Assert.True(Shown("TapCircle"));
+			Assert.True(Playing("IndexFinger", "anim_TUT_IFTapWall_01"));
+			Assert.True(Shown("TutorialLevel/TapWallHint"));
+			run.Do("wait 10");
+			Assert.False(Shown("IndexFinger"));
+			Assert.False(Shown("TutorialLevel/TapWallHint"));
+			Assert.Empty(Errors());
+		}
+
+		[Fact]
+		public void TheSpawnerAndGoalPopupsShowAndReportTheirClose()
+		{
+			Start(TutorialLevel.Hats);
+			run.Do("wait " + IntroTime);
+			TapHat(3);
+			Assert.False(Shown("Canvas_InGame/Popup_CoolDown/Panel"));
+			// A tap past the hat's three bunnies: the spawner's popup.
+			TapHat();
+			Assert.True(Shown("Canvas_InGame/Popup_CoolDown/Panel"));
+			run.Do("tap Canvas_InGame/Popup_CoolDown/Panel/Button_Close");
+			Assert.False(Shown("Canvas_InGame/Popup_CoolDown/Panel"));
+			// Its close reached the spawner: the next tap shows it again.
+			TapHat();
+			Assert.True(Shown("Canvas_InGame/Popup_CoolDown/Panel"));
+
+			// The first bunny saved (two more needed): the goal's popup, 4 s later.
+			Assert.True(run.Until(() => State.savedBunnies == 1, 5f));
+			Assert.False(Shown("Canvas_InGame/Popup_Goal/Panel"));
+			run.Do("wait 4.1");
+			Assert.True(Shown("Canvas_InGame/Popup_Goal/Panel"));
+			run.Do("tap Canvas_InGame/Popup_Goal/Panel/Button_Close");
+			Assert.False(Shown("Canvas_InGame/Popup_Goal/Panel"));
+			Assert.Empty(Errors());
+		}
+
+		[Fact]
+		public void TheWallDemoShowsItsPopupOnceUntilClosed()
+		{
+			Start(TutorialLevel.WallsDemo);
+			ActionTutorial popup = GameObject.Find("Canvas_InGame/Popup_Walls").GetComponent<ActionTutorial>();
+			int closes = 0;
+			popup.CallbackEvent.AddListener(() => closes++);
+			// After 1 s the finger taps; 1 s later the blink, the first wall and the popup.
+			run.Do("wait 1.5");
+			Assert.True(Playing("TutorialLevel/TutDangerWalls03/DemoFinger", "anim_TUT_IFTapWall_02"));
+			Assert.False(Shown("TutorialLevel/TutDangerWalls03/TapBlinkOne"));
+			Assert.False(Shown("Canvas_InGame/Popup_Walls/Panel"));
+			run.Do("wait 0.6");
+			Assert.True(Shown("TutorialLevel/TutDangerWalls03/TapBlinkOne"));
+			Assert.True(Shown("Canvas_InGame/Popup_Walls/Panel"));
+			Assert.True(Shown("TutorialLevel/TutDangerWalls03/WallArtOne"));
+			run.Do("wait 3");
+			Assert.True(Shown("TutorialLevel/TutDangerWalls03/WallArtTwo"));
+
+			// The next rounds (every 7 s) leave the open popup as it is.
+			run.Do("wait 4.1");
+			Assert.Equal(Vector3.one, popup.panel.transform.localScale);
+			run.Do("wait 7");
+			Assert.Equal(Vector3.one, popup.panel.transform.localScale);
+
+			run.Do("tap Canvas_InGame/Popup_Walls/Panel/Button_Close");
+			Assert.False(Shown("Canvas_InGame/Popup_Walls/Panel"));
+			Assert.Equal(1, closes);
+			// Closed, it comes back with the next round.
+			run.Do("wait 7");
+			Assert.True(Shown("Canvas_InGame/Popup_Walls/Panel"));
+			Assert.Empty(Errors());
+		}
+
+		[Fact]
+		public void TheFirstSpawnAndTheFirstWallCompleteTheirTutorials()
+		{
+			Start(TutorialLevel.Hats);
+			run.Do("wait " + IntroTime);
+			Assert.Equal(0, ObscuredPrefs.GetInt("tutorial_complete_1", 0));
+			TapHat();
+			Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_complete_1", 0));
+
+			// Level 2: the fire trap stands on the walk; the wall built before it turns the bunny to the goal.
+			Start(TutorialLevel.Walls);
+			run.Do("wait " + IntroTime);
+			Assert.Equal(0, ObscuredPrefs.GetInt("tutorial_complete_2", 0));
+			run.Do("tap WallSpot");
+			Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_complete_2", 0));
+			Assert.Equal(1, State.spawnedWalls);
+			Assert.NotNull(GameObject.Find("TutWall(Clone)"));
+			TapHat();
+			run.Do("wait 4");
+			Assert.Equal(1, State.savedBunnies);
+			Assert.Equal(0, State.lostBunnies);
+			Assert.Empty(Errors());
+		}
+
+		[Fact]
+		public void TheTutorialIntroPanelShowsAndHides()
+		{
+			Start(TutorialLevel.Hats);
+			Assert.True(Shown("Canvas_InGame/Panel_TutorialIntro"));
+			Assert.Equal(1f, Time.timeScale);
+			run.Do("tap Canvas_InGame/Panel_TutorialIntro/Button_TutorialIntroClose");
+			Assert.False(Shown("Canvas_InGame/Panel_TutorialIntro"));
+			Assert.Equal(1f, Time.timeScale);
+		}
+
+		[Fact]
+		public void TheCircusIntroPicksTheHudIntro()
+		{
+			// Circus level 1: no pickup UI; the game panel moved out of sight, no intro animation.
+			Start(TutorialLevel.Hats);
+			Assert.False(Shown("Canvas_InGame/Panel_Game/PUChain"));
+			Assert.Equal(300f, GameObject.Find("Canvas_InGame/Panel_Game").transform.position.y);
+			Assert.False(Playing("Canvas_InGame/Panel_Game", "anim_UILevelIntro"));
+
+			// Circus level 3: the ordinary HUD intro.
+			Start(TutorialLevel.WallsDemo);
+			Assert.True(Shown("Canvas_InGame/Panel_Game/PUChain"));
+			Assert.Equal(0f, GameObject.Find("Canvas_InGame/Panel_Game").transform.position.y);
+			Assert.True(Playing("Canvas_InGame/Panel_Game", "anim_UILevelIntro"));
+		}
+
+		// ---- The rules ----
+
+		[Fact]
+		public void WithTheTutorialOffTheWallHintStaysHidden()
+		{
+			run.Start(TutorialLevel.Walls.ToString());
+			UnityEngine.Object.FindObjectOfType<TutorialManager>().isTutorialActive = false;
+			Engine.Frame();
+			Engine.Frame();
+			Assert.False(Shown("TapCircle"));
+			Assert.False(Shown("IndexFinger"));
+		}
+
+		[Fact]
+		public void TheHintStopsOnceTheTargetIsSaved()
+		{
+			Start(TutorialLevel.Hats);
+			Assert.True(Shown("TapCircle"));
+			State.SaveBunnies(LevelScene.TargetBunnies);
+			Engine.Frame();
+			Assert.False(Shown("TapCircle"));
+			Assert.False(Shown("IndexFinger"));
+		}
+
+		[Fact]
+		public void TheTutorialCompleteComponentsSaveUnderTheLevelIndex()
+		{
+			Start(TutorialLevel.WallsDemo);
+			GameObject go = GameObject.Find("TutorialLevel");
+			go.AddComponent<TutorialCompleteOnAnimalsFreed>();
+			go.AddComponent<TutorialCompleteOnSwitchActivated>();
+			go.SendMessage("OnSwitchTriggered");
+			Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_complete_3", 0));
+			ObscuredPrefs.SetInt("tutorial_complete_3", 0);
+			go.SendMessage("OnAnimalsRescued");
+			Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_complete_3", 0));
+			Assert.Equal(0, ObscuredPrefs.GetInt("tutorial_complete_1", 0));
+		}
+	}
+}
