@@ -31,7 +31,7 @@ namespace GameHost
 				switch (w[0])
 				{
 					case "wait": Engine.Run(Number(w[1])); break;
-					case "tap": Tap(Named(w[1])); break;
+					case "tap": TapNamed(string.Join(" ", w, 1, w.Length - 1)); break;
 					case "tapat": TapAt(new Vector3(Number(w[1]), Number(w[2]), 0f)); break;
 					case "drag": Drag(Named(w[1]), Number(w[2]), Number(w[3])); break;
 					case "key": Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Engine.Frame(); break;
@@ -49,6 +49,18 @@ namespace GameHost
 				Print("? " + line + " (" + e.Message + ") " + Usage);
 			}
 			return true;
+		}
+
+		/// <summary>The named object, else a button that OnGUI drew with that text.</summary>
+		static void TapNamed(string name)
+		{
+			if (GameObject.Find(name) == null && Engine.GuiShown.Contains("[" + name + "]"))
+			{
+				Engine.GuiClick(name);
+				Engine.Frame();
+				return;
+			}
+			Tap(Named(name));
 		}
 
 		static float Number(string s)
@@ -154,6 +166,10 @@ namespace GameHost
 				{
 					LookAt(go.transform, 1, active, lines);
 				}
+			}
+			foreach (string drawn in Engine.GuiShown)
+			{
+				lines.Add("  GUI " + drawn);
 			}
 			return lines;
 		}

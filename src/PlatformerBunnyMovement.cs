@@ -57,7 +57,8 @@ public class PlatformerBunnyMovement : MonoBehaviour {
 		if(anim){
 			anim.SetBool("IsFacingRight", isFacingRight);
 			anim.SetBool("Reset", true);
-			movingSpeed = 3.2f;
+			// A bunny the player drives keeps the speed its BunnyControlScript ramps up.
+			if(GetComponent<BunnyControlScript>() == null) movingSpeed = 3.2f;
 			// Invoke looks the method up by name, so reset must keep this exact name.
 			Invoke("reset", .2f);
 		}

@@ -61,6 +61,8 @@ namespace UnityEngine
 			fixedAccumulator = 0f;
 			Time.Reset();
 			Input.Reset();
+			GUI.drawn.Clear();
+			GUI.click = null;
 			Random.InitState(0);
 			Application.persistentDataPath = persistentDataPath;
 			PlayerPrefs.Reload();
@@ -100,6 +102,11 @@ namespace UnityEngine
 		// A UI click for the next frame, delivered with the input (after Start), as Unity's event
 		// system does; an exception in it is logged.
 		public static void Click(Action click) { Input.clicks.Add(click); }
+
+		// The labels and buttons ("[text]") that OnGUI drew in the last frame; a click on a button
+		// by its text for the next frame.
+		public static List<string> GuiShown { get { return new List<string>(GUI.drawn); } }
+		public static void GuiClick(string buttonText) { GUI.click = buttonText; }
 		public static void VirtualButton(string name) { Input.buttonsDown.Add(name); }
 		public static void Axis(string name, float value) { Input.axes[name] = value; }
 
@@ -132,6 +139,9 @@ namespace UnityEngine
 			RunInvokes();
 			RunRoutines(false);
 			ForEachBehaviour(b => { if (b.started) Call(b, "LateUpdate"); });
+			GUI.drawn.Clear();
+			ForEachBehaviour(b => { if (b.started) Call(b, "OnGUI"); });
+			GUI.click = null;
 			RunRoutines(true);
 			RunDestroys();
 			Input.EndFrame();

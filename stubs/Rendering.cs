@@ -279,17 +279,25 @@ namespace UnityEngine
 	}
 
 	// Immediate-mode GUI: no IMGUI pass runs here, so nothing is shown and no button is pressed.
+	// Immediate-mode GUI: OnGUI runs once a frame; nothing is drawn, but the labels and buttons
+	// drawn are kept for the host's look, and a button answers true to a host click on its text.
 	public static class GUI
 	{
 		public static Color contentColor = Color.white;
+		internal static readonly List<string> drawn = new List<string>();
+		internal static string click;
 
 		public static bool Button(Rect position, string text)
 		{
-			return false;
+			drawn.Add("[" + text + "]");
+			if (click != text) return false;
+			click = null;
+			return true;
 		}
 
 		public static void Label(Rect position, string text)
 		{
+			drawn.Add(text);
 		}
 	}
 }

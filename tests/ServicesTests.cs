@@ -241,6 +241,11 @@ namespace GameTests
 			run.Do("wait 0.1");
 			Assert.Contains(Reminder(10241, 604800000L, "Come and play!", "Hey, come and improve your scores on the secret levels!"), StandIn.Records);
 			Assert.Equal(6, Count(manager));
+
+			// TestGUI's button on the levels menu sends one in five seconds.
+			run.Start("Scene__LevelsMenu");
+			run.Do("wait 0.5", "tap Send Notification in 5 seconds");
+			Assert.Contains(manager + "sendNotification(\"Test Name\", \"Test Title\", \"Test Label\", 5)", StandIn.Records);
 		}
 
 		static string Reminder(int id, long delayMs, string title, string body)

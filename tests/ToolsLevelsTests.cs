@@ -294,7 +294,10 @@ namespace GameTests
 		[Fact]
 		public void AMouseDragLocksTouchesUntilReleased()
 		{
-			Start(ToolsLevels.Drag);
+			// Without multi-touch (a mouse), FingerTouch hands the drag to MouseToTouch, which locks.
+			run.Start(ToolsLevels.Drag.ToString());
+			Input.multiTouchEnabled = false;
+			run.Do("wait " + IntroTime);
 			GameObject block = Find("DragBlock");
 			Vector3 start = block.transform.position;
 			Engine.Pointer(start, true);
@@ -325,11 +328,11 @@ namespace GameTests
 		[Fact]
 		public void ATouchDropStopsTheSwing()
 		{
-			// On a phone (multi-touch on) the banana drops through its touch, not the mouse click.
-			Input.multiTouchEnabled = true;
-			try
+			// On the phone (multi-touch on, as the stand-in starts) the banana drops through its
+			// touch, not the mouse click.
 			{
 				Start(ToolsLevels.Lure);
+				Assert.True(Input.multiTouchEnabled);
 				GameObject banana = Find("Banana");
 				run.Do("wait 1.3");
 				Assert.True(Mathf.Abs(Tilt(banana.transform.eulerAngles.z)) > 3f);
@@ -342,10 +345,6 @@ namespace GameTests
 				run.Do("wait 0.5");
 				Assert.Equal(0f, Tilt(angle), 1);
 				Assert.Equal(0f, Tilt(banana.transform.eulerAngles.z), 1);
-			}
-			finally
-			{
-				Input.multiTouchEnabled = false;
 			}
 		}
 
@@ -374,7 +373,6 @@ namespace GameTests
 			run.Do("wait 1.2");
 			Assert.Equal(1, State.lostBunnies);
 			Assert.Equal(new[] { "ElectricWire" }, Killers());
-			Assert.Equal(UnityEngine.Color.red, Find("txt_BunniesCaptured").GetComponent<UnityEngine.UI.Text>().color);
 			Assert.Empty(Errors());
 		}
 

@@ -16,16 +16,11 @@ namespace GameTests
 		[Fact]
 		public void Probe()
 		{
-			run.Start("30");
-			run.Do("wait 8");
-			GameObject block = Engine.ActiveObjects().First(g => g.name == "DragBlock");
-			output.WriteLine("multi " + Input.multiTouchEnabled + " m2t " + (block.GetComponent<MouseToTouch>() != null));
-			Vector3 start = block.transform.position;
-			Engine.Pointer(start, true);
-			Engine.Frame();
-			output.WriteLine("locked " + GameState.Instance.touchLocked + " down " + Input.GetMouseButton(0) + " pos " + Input.mousePosition);
-			Engine.Frame();
-			output.WriteLine("locked " + GameState.Instance.touchLocked);
+			run.Start("37");
+			GameObject b = Engine.ActiveObjects().First(g => g.name == "Bunny");
+			GameObject p = Engine.ActiveObjects().First(g => g.name == "MovingPlatform");
+			Engine.Run(1.1f); Engine.Axis("Horizontal", 1); for (int i = 0; i < 25; i++) { if (i == 5) { Engine.VirtualButton("Jump"); } Engine.Run(0.1f); output.WriteLine(b.transform.position + " v " + b.GetComponent<Rigidbody2D>().velocity + " p " + p.transform.position + " speed " + b.GetComponent<PlatformerBunnyMovement>().movingSpeed + " g " + b.GetComponent<BunnyControlScript>().m_Grounded); }
+			foreach (string l in Engine.Log.Where(l => l.StartsWith("EXC") || l.StartsWith("ERR")).Take(5)) output.WriteLine(l);
 			Assert.True(false);
 		}
 	}

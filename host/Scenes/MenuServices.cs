@@ -1,7 +1,8 @@
 // The levels menu's service buttons (MenuServices.Build, called by the Scene__LevelsMenu setup):
 // watch an ad for bunnies (WatchAdHandler opens the reward popup on its watch-ad part), restore
 // purchases (RestoreForiOS), the house ad (AdClickButton opens its store link), and share a
-// screenshot (NativeShareManager, its share text hidden once the share is handed over). The bank,
+// screenshot (NativeShareManager, its share text hidden once the share is handed over), and
+// TestGUI's notification button. The bank,
 // the coins and the remove-ads offer are LevelsMenuContent's and SettingsPanel's.
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,6 +41,9 @@ namespace GameHost
 			shareManager.shareTextParent = GameHost.Build.Obj("ShareText", canvas);
 			GameHost.Build.Text("txtShare", shareManager.shareTextParent, ShareMessage);
 			share.onClick.AddListener(shareManager.Share);
+
+			// The developers' test button for a notification (drawn by OnGUI).
+			GameHost.Build.Add<TestGUI>(GameHost.Build.Obj("TestGUI", bar));
 		}
 	}
 }

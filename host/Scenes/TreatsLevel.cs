@@ -53,8 +53,17 @@ namespace GameHost
 		public static void Build(int index)
 		{
 			LevelScene.Build(index);
-			SequentialPickup.Type[] sequence = TargetSequence(index);
+			AddTreats(index, TargetSequence(index), true);
+		}
 
+		/// <summary>
+		/// The treat parts on a level LevelScene.Build has just built (the tutorials of levels 3 and 5
+		/// reuse them): the pickup manager for the sequence, the pie, the popups, the win screen and,
+		/// with placeTreats, the treats, key and cage of this index (else the caller places its own
+		/// with Treat).
+		/// </summary>
+		public static void AddTreats(int index, SequentialPickup.Type[] sequence, bool placeTreats)
+		{
 			GameObject gameStateObject = GameObject.Find("GameState");
 			GameObject canvas = GameObject.Find("Canvas_InGame");
 			GameObject panelGame = GameObject.Find("Canvas_InGame/Panel_Game");
@@ -145,7 +154,10 @@ namespace GameHost
 			GameHost.Build.Obj("ChainingParticleEffect02", canvas).AddComponent<ParticleSystem>();
 
 			// ---- The treats, the key, the cage ----
-			if (index != WrongTreatLevel)
+			if (!placeTreats)
+			{
+			}
+			else if (index != WrongTreatLevel)
 			{
 				Treat("Cherry", SequentialPickup.Type.Cherry, 1.5f);
 				GameObject key = Treat("Key", SequentialPickup.Type.Key, 3f);
@@ -206,7 +218,7 @@ namespace GameHost
 		}
 
 		/// <summary>A treat (tag "Treats") on the bunnies' path at x: it flies out of its pie slot, then waits to be caught.</summary>
-		static GameObject Treat(string name, SequentialPickup.Type type, float x)
+		public static GameObject Treat(string name, SequentialPickup.Type type, float x)
 		{
 			GameObject go = new GameObject(name);
 			go.tag = "Treats";
