@@ -396,6 +396,25 @@ namespace UnityEngine
 				if (pair[0].destroyed || pair[1].destroyed) continue;
 				Notify(pair[0], pair[1], trigger ? "OnTriggerExit2D" : "OnCollisionExit2D", trigger);
 			}
+			foreach (Collider2D c in all) Land(c, all);
+		}
+
+		// The one collision response here: a falling body under gravity comes to rest a hair above
+		// the top of a solid collider it sank into (after the contact was reported).
+		static void Land(Collider2D own, List<Collider2D> all)
+		{
+			Rigidbody2D body = own.attachedRigidbody;
+			if (own.isTrigger || own.destroyed || body == null || body.isKinematic || body.gravityScale == 0f || body.velocity.y > 0f) return;
+			foreach (Collider2D ground in all)
+			{
+				if (ground.isTrigger || ground.destroyed || ground.attachedRigidbody == body) continue;
+				Bounds b = own.bounds, g = ground.bounds;
+				if (b.center.y > g.max.y && b.min.y < g.max.y && Overlap(own, ground))
+				{
+					body.transform.position = body.transform.position + new Vector3(0f, g.max.y + 0.001f - b.min.y, 0f);
+					body.velocity = new Vector2(body.velocity.x, 0f);
+				}
+			}
 		}
 
 		static long Key(Collider2D a, Collider2D b) { return ((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID(); }

@@ -292,7 +292,8 @@ namespace GameTests
 		[Fact]
 		public void AnEmptyMeterStillEndsTheWinScreen()
 		{
-			Start(3);
+			// A plain odd level (3 and 5 have treats: TutorialLevel).
+			Start(7);
 			GameState state = State;
 			state.lostBunniesLimit = 0;
 			state.LoseBunnies(20);

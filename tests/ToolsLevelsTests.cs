@@ -329,23 +329,18 @@ namespace GameTests
 		public void ATouchDropStopsTheSwing()
 		{
 			// On the phone (multi-touch on, as the stand-in starts) the banana drops through its
-			// touch, not the mouse click.
-			{
-				Start(ToolsLevels.Lure);
-				Assert.True(Input.multiTouchEnabled);
-				GameObject banana = Find("Banana");
-				run.Do("wait 1.3");
-				Assert.True(Mathf.Abs(Tilt(banana.transform.eulerAngles.z)) > 3f);
-				Engine.Pointer(banana.transform.position, true);
-				Engine.Frame();
-				Engine.Pointer(banana.transform.position, false);
-				run.Do("wait 3");
-				Assert.True(banana.GetComponent<Animator>().GetBool("isOnGround") || !banana.activeSelf);
-				float angle = banana.transform.eulerAngles.z;
-				run.Do("wait 0.5");
-				Assert.Equal(0f, Tilt(angle), 1);
-				Assert.Equal(0f, Tilt(banana.transform.eulerAngles.z), 1);
-			}
+			// touch, not the mouse click; it stops swinging as it drops.
+			Start(ToolsLevels.Lure);
+			Assert.True(Input.multiTouchEnabled);
+			GameObject banana = Find("Banana");
+			run.Do("wait 1.3");
+			Assert.True(Mathf.Abs(Tilt(banana.transform.eulerAngles.z)) > 3f);
+			run.Do("tap Banana", "wait 3");
+			Assert.True(banana.GetComponent<Animator>().GetBool("isOnGround") || !banana.activeSelf);
+			float angle = banana.transform.eulerAngles.z;
+			run.Do("wait 0.5");
+			Assert.Equal(0f, Tilt(angle), 1);
+			Assert.Equal(0f, Tilt(banana.transform.eulerAngles.z), 1);
 		}
 
 		[Fact]

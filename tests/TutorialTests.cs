@@ -1,6 +1,6 @@
-// Issue 7, the tutorials inside levels 1-3 (TutorialLevel) played from their setup with host input:
-// the hints, the popups and their close, the tutorial-complete keys, the tutorial intro panel, the
-// HUD intro; then the rules they rest on.
+// Issue 7, the tutorials inside levels 1-3 and 5 (TutorialLevel) played from their setup with host
+// input: the hints, the popups and their close, the tutorial-complete keys, the tutorial intro panel,
+// the HUD intro, the treat-order tutorial, the treat and key hints; then the rules they rest on.
 using System;
 using System.Linq;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -187,6 +187,94 @@ namespace GameTests
 			Assert.True(Shown("Canvas_InGame/Panel_Game/PUChain"));
 			Assert.Equal(0f, GameObject.Find("Canvas_InGame/Panel_Game").transform.position.y);
 			Assert.True(Playing("Canvas_InGame/Panel_Game", "anim_UILevelIntro"));
+		}
+
+		static bool TreatOut(string name)
+		{
+			GameObject treat = GameObject.Find(name);
+			return treat.GetComponent<BoxCollider2D>().enabled && treat.transform.Find("Sprite").gameObject.activeSelf;
+		}
+
+		[Fact]
+		public void TheTreatOrderTutorialPlaysOnceAndReleasesTheTreats()
+		{
+			Start(TutorialLevel.WallsDemo);
+			// The HUD intro ends (1 s): the order tutorial plays, the game paused, the treats held.
+			run.Do("wait 1.1");
+			Assert.True(Playing("Canvas_InGame/PickUpOrderTutorial", "anim_PickUpOrder"));
+			Assert.True(State.isPaused);
+			run.Do("wait 1.5");
+			Assert.False(TreatOut("Cherry"));
+			// Its end (2 s) unpauses, saves the tutorial done and lets the treats fly to their places.
+			run.Do("wait 0.5");
+			Assert.False(State.isPaused);
+			Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_complete_3", 0));
+			run.Do("wait 2.5");
+			Assert.True(TreatOut("Cherry"));
+			Assert.True(TreatOut("Strawberry"));
+			Assert.True(TreatOut("Blueberry"));
+
+			// The level loaded again: no tutorial, the treats come out by themselves.
+			UnityEngine.SceneManagement.SceneManager.LoadScene(TutorialLevel.WallsDemo);
+			run.Do("wait 1.2");
+			Assert.False(Playing("Canvas_InGame/PickUpOrderTutorial", "anim_PickUpOrder"));
+			Assert.False(State.isPaused);
+			run.Do("wait 3.5");
+			Assert.True(TreatOut("Blueberry"));
+			Assert.Empty(Errors());
+		}
+
+		[Fact]
+		public void TheFourthTreatShowsTheFlashingSweets()
+		{
+			Start(TutorialLevel.WallsDemo);
+			run.Do("wait " + IntroTime);
+			Assert.False(Shown("TutorialLevel/FlashingSweets"));
+			TapHat();
+			// Cherry and strawberry on the way right, blueberry then the lollipop on the way back.
+			Assert.True(run.Until(() => State.TreatsCount == 3, 6f));
+			Assert.False(Shown("TutorialLevel/FlashingSweets"));
+			Assert.True(run.Until(() => State.TreatsCount == 4, 2f));
+			Engine.Frame();
+			Assert.True(Shown("TutorialLevel/FlashingSweets"));
+			Assert.False(UnityEngine.Object.FindObjectOfType<PickupManager>().isChainBroken);
+			Assert.Empty(Errors());
+		}
+
+		[Fact]
+		public void TheKeyShowsItsPopupAndReportsItsClose()
+		{
+			Start(TutorialLevel.CagedAnimals);
+			ActionTutorial popup = GameObject.Find("Canvas_InGame/Popup_Key").GetComponent<ActionTutorial>();
+			int closes = 0;
+			popup.CallbackEvent.AddListener(() => closes++);
+			run.Do("wait " + IntroTime);
+			Assert.False(Shown("Canvas_InGame/Popup_Key/Panel"));
+			TapHat();
+			Assert.True(run.Until(() => State.gotKey, 4f));
+			Assert.True(Shown("Canvas_InGame/Popup_Key/Panel"));
+			run.Do("tap Canvas_InGame/Popup_Key/Panel/Button_Close");
+			Assert.False(Shown("Canvas_InGame/Popup_Key/Panel"));
+			Assert.Equal(1, closes);
+			Assert.Empty(Errors());
+		}
+
+		[Fact]
+		public void TheArrowMovesFromTheKeyToTheCageUntilTheAnimalsAreFree()
+		{
+			Start(TutorialLevel.CagedAnimals);
+			run.Do("wait " + IntroTime);
+			Assert.True(Shown("TutorialLevel/KeyArrow"));
+			Assert.False(Shown("TutorialLevel/CageArrow"));
+			TapHat();
+			Assert.True(run.Until(() => State.gotKey, 4f));
+			Engine.Frame();
+			Assert.False(Shown("TutorialLevel/KeyArrow"));
+			Assert.True(Shown("TutorialLevel/CageArrow"));
+			Assert.True(run.Until(() => State.AnimalsCount == 1, 5f));
+			Engine.Frame();
+			Assert.False(Shown("TutorialLevel/CageArrow"));
+			Assert.Empty(Errors());
 		}
 
 		// ---- The rules ----

@@ -6,12 +6,13 @@ namespace GameHost
 	/// <summary>
 	/// The platformer levels (issue 15): the ordinary level (LevelScene.Build, for GameState, the UI and
 	/// the win panel) with GameState.isPlatformer on and one bunny the player runs and jumps:
-	/// - the bunny starts at x -6 on a moving platform (Carrrier, moving right 1 unit a second) over a
-	///   2.5-wide gap; the ground runs from x 0 to 12 (top y -0.5);
-	/// - on the ground: the whip switch at x 3 (WhipController on the bunny opens the whip pieces
-	///   above for WhipTime seconds), a trampoline at x 8;
-	/// - at x 12 the ground ends (LeapOfFaith), the pit floor lies 12.5 units lower (x 12 to 32), with
-	///   the haystack (ACHaystack) at x 14 and, at x 20, the goal (ReachGoalScript, level 37) or the
+	/// - the bunny starts at x -6 on a moving platform (Carrrier, moving right 1 unit a second) that
+	///   reaches the ground (x -3 to 4, top y -0.5) after 1.5 s; a 2-wide gap to jump, more ground
+	///   (x 6 to 20);
+	/// - on the ground: the whip switch at x 2 (WhipController on the bunny opens the whip pieces
+	///   above for WhipTime seconds), a trampoline at x 9;
+	/// - at x 20 the ground ends (LeapOfFaith), the pit floor lies 12.5 units lower (x 20 to 40), with
+	///   the haystack (ACHaystack) at x 22 and, at x 28, the goal (ReachGoalScript, level 37) or the
 	///   way on (NextEnvironmentTrigger to NextScene, level 38);
 	/// - the camera follows the bunny (CameraFollow); a fire trap waits far off at x 40.
 	/// </summary>
@@ -20,7 +21,7 @@ namespace GameHost
 		public const int GoalLevel = 37, WayOnLevel = 38;
 		public const string NextScene = "Scene_EnvTransition_01";
 		public const float WhipTime = 3f;
-		public const float GoalX = 20f;
+		public const float GoalX = 28f;
 
 		public static bool Has(int index)
 		{
@@ -39,8 +40,11 @@ namespace GameHost
 			ToolsLevels.Root("GoalHat").transform.position = new Vector3(-40f, 0f, 0f);
 			ToolsLevels.Root("FireTrap").transform.position = new Vector3(40f, 0f, 0f);
 			GameObject floor = ToolsLevels.Root("Floor");
-			floor.transform.position = new Vector3(6f, -1f, 0f);
-			floor.GetComponent<BoxCollider2D>().size = new Vector2(12f, 1f);
+			floor.transform.position = new Vector3(0.5f, -1f, 0f);
+			floor.GetComponent<BoxCollider2D>().size = new Vector2(7f, 1f);
+			GameObject floor2 = ToolsLevels.Obj("Floor2", 13f, -1f);
+			floor2.layer = ground;
+			ToolsLevels.Box(floor2, 14f, 1f, false);
 
 			GameObject platform = ToolsLevels.Obj("MovingPlatform", -6f, -1f);
 			platform.layer = ground;
@@ -50,7 +54,7 @@ namespace GameHost
 			move.speed = 1f;
 			move.xAxis = true;
 
-			GameObject pit = ToolsLevels.Obj("PitFloor", 22f, -13f);
+			GameObject pit = ToolsLevels.Obj("PitFloor", 30f, -13f);
 			pit.layer = ground;
 			ToolsLevels.Box(pit, 20f, 1f, false);
 
@@ -65,30 +69,30 @@ namespace GameHost
 			follow.Player = bunny.transform;
 			camera.transform.position = new Vector3(bunny.transform.position.x + follow.xOffset, 0f, -10f);
 
-			GameObject whipPieces = ToolsLevels.Obj("WhipPieces", 6f, 3f);
+			GameObject whipPieces = ToolsLevels.Obj("WhipPieces", 3f, 3f);
 			whipPieces.layer = ground;
 			ToolsLevels.Box(whipPieces, 3f, 0.3f, false);
 			WhipController whip = bunny.AddComponent<WhipController>();
 			whip.whipPieces = new[] { whipPieces };
 			whip.whipTime = WhipTime;
-			GameObject whipSwitch = ToolsLevels.Obj("WhipSwitch", 3f, 0f);
+			GameObject whipSwitch = ToolsLevels.Obj("WhipSwitch", 2f, 0f);
 			whipSwitch.tag = "Whip";
 			ToolsLevels.Box(whipSwitch, 0.5f, 1f, true);
 
-			GameObject trampoline = ToolsLevels.Obj("Trampoline", 8f, -0.4f);
+			GameObject trampoline = ToolsLevels.Obj("Trampoline", 9f, -0.4f);
 			ToolsLevels.Box(trampoline, 0.8f, 0.2f, true);
 			trampoline.AddComponent<AudioSource>();
 			ToolsLevels.Obj("BouncyBall", 0f, 0f, trampoline.transform).AddComponent<Animator>();
 			Trampoline bounce = trampoline.AddComponent<Trampoline>();
-			bounce.jumpPower = 9f;
+			bounce.jumpPower = 8f;
 			bounce.aud_JumpTrampoline = new AudioClip("JumpTrampoline", 0.3f);
 
-			GameObject leap = ToolsLevels.Obj("LeapOfFaith", 12.5f, -2f);
+			GameObject leap = ToolsLevels.Obj("LeapOfFaith", 20.5f, -2f);
 			ToolsLevels.Box(leap, 1f, 3f, true);
 			leap.AddComponent<AudioSource>().clip = new AudioClip("LeapOfFaith", 1f);
 			leap.AddComponent<LeapOfFaith>();
 
-			GameObject hay = ToolsLevels.Obj("Haystack", 14f, -12f);
+			GameObject hay = ToolsLevels.Obj("Haystack", 22f, -12f);
 			ToolsLevels.Box(hay, 2f, 1f, true);
 			hay.AddComponent<AudioSource>().clip = new AudioClip("Haystack", 0.5f);
 			hay.AddComponent<ACHaystack>();
@@ -116,7 +120,6 @@ namespace GameHost
 			Rigidbody2D body = bunny.AddComponent<Rigidbody2D>();
 			body.gravityScale = 1f;
 			bunny.AddComponent<CircleCollider2D>().radius = 0.4f;
-			bunny.AddComponent<GroundContact>().ground = groundMask;
 			bunny.AddComponent<AudioSource>();
 			Animator animator = bunny.AddComponent<Animator>();
 			bunny.AddComponent<SpriteRenderer>();
@@ -131,7 +134,7 @@ namespace GameHost
 			ToolsLevels.Obj("GroundCheck", 0f, -0.4f, bunny.transform);
 			BunnyControlScript control = bunny.AddComponent<BunnyControlScript>();
 			control.bunnyMovementScript = movement;
-			control.jumpSpeed = 7f;
+			control.jumpSpeed = 6f;
 			control.maxAnimSpeed = 1.5f;
 			// A serialized private field: the inspector's ground mask.
 			typeof(BunnyControlScript).GetField("m_WhatIsGround", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(control, groundMask);

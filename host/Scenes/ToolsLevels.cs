@@ -13,10 +13,10 @@ namespace GameHost
 	/// - 30 Drag (walk reaches the fire trap at x 2.5): a block at x -5 dragged right (FingerTouch /
 	///   MouseToTouch, Draggable) between two limit posts (x -6.9 and 2.1) turns the bunnies before
 	///   the trap.
-	/// - 31 Lure (walk reaches the goal): a hedgehog (a Trap) patrols x 1..6 across the bunnies' way;
-	///   the banana swinging above x 8 drops on a tap, the hedgehog's banana sensor pulls it to the
-	///   right through its pen wall and the crate, it slips on the banana and stays on the right
-	///   (x 4.5..10.5).
+	/// - 31 Lure (walk reaches the goal): a hedgehog (a Trap) patrols the bunnies' way between its pen
+	///   wall (x 0.9, a layer only animals sense) and the wall at x 4.5; the banana swinging above
+	///   x 8 drops on a tap, the hedgehog's banana sensor pulls it right through the wall and the
+	///   crate (x 5.5), it slips and rests on the banana, and stays on the right (x 4.5..10.5).
 	/// - 32 Switches (walk reaches the barbed wire at x 2.5): the "MP" block at x -9.5 dragged onto
 	///   the NewSwitch pad (x -5.5) or the Switch pad (x -7.5, behind the left wall) turns the
 	///   wire (and its "TrapLimits") off while it stays.
@@ -24,8 +24,9 @@ namespace GameHost
 	///   bunnies right (disrupting their walk), they land on the floor that ends at x 6, fall 12 units
 	///   into the pit, the camera waves, and they walk into the goal hat at x 10 down there.
 	/// - 34 Wire and 36 OldWire (walk reaches the wire at x 2.5): the electric wire (a Trap, or the
-	///   ElectricWire script at 36) kills; the train crossing (ElectricWireController, TrainController,
-	///   TrainSoundController) runs a 10-wide train from x -9.5 to 10.5 while the danger is on.
+	///   ElectricWire script at 36) kills; the train crossing (ElectricWireController: safe 4 s,
+	///   warning 2 s, danger 2 s, from the level's start) fades the train's sound in on the warning
+	///   and runs the 10-wide train (a Trap) from x -9.5 to 10.5 in 4 s from each danger.
 	/// </summary>
 	public static class ToolsLevels
 	{
@@ -163,7 +164,9 @@ namespace GameHost
 
 			GameObject banana = Obj("Banana", 8f, 3f);
 			banana.layer = lureLayer;
-			Box(banana, 0.5f, 0.5f, true);
+			// A solid box that lands on the floor, and a trigger a little deeper that feels the ground.
+			Box(banana, 0.5f, 0.5f, false);
+			Box(banana, 0.5f, 0.6f, true);
 			Rigidbody2D bananaBody = banana.AddComponent<Rigidbody2D>();
 			bananaBody.isKinematic = true;
 			banana.AddComponent<Animator>();
@@ -174,7 +177,6 @@ namespace GameHost
 			banana.AddComponent<DropOnClick>();
 			banana.AddComponent<DestroyOnLure>();
 			banana.AddComponent<TutorialCompleteOnDropLure>();
-			banana.AddComponent<GroundContact>().ground = Mask(ground);
 		}
 
 		// ---- 32: switches ----
@@ -235,7 +237,6 @@ namespace GameHost
 			// The bunnies fall: gravity on, they land on the ground, the fall plays.
 			GameObject bunny = Root("SpawnHat").GetComponent<Spawner>().objectTemplate.gameObject;
 			bunny.GetComponent<Rigidbody2D>().gravityScale = 1f;
-			bunny.AddComponent<GroundContact>().ground = Mask(ground);
 			FallController fall = bunny.AddComponent<FallController>();
 			fall.targetAnimator = bunny.GetComponent<Animator>();
 			fall.trigger = "TriggerStars";

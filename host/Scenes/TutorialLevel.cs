@@ -16,7 +16,13 @@ namespace GameHost
 	///   fire trap: the wall turns the bunnies to the goal, and its spawn completes the tutorial
 	///   (TutorialCompleteOnWallSpawn on GameState, which ClickSpawner tells).
 	/// - 3: the wall-building demo (TutDangerWalls03) with its popup; Level0102CircusIntro (circus
-	///   level 3) leaves the ordinary HUD intro.
+	///   level 3) leaves the ordinary HUD intro. The treats (TreatsLevel's parts): the order tutorial
+	///   (PlayOrderTutAnim, "anim_PickUpOrder") holds the three treats of the sequence (Cherry x 1.5,
+	///   Strawberry x 3, Blueberry x -1) until it ends; the HUD intro's end starts it
+	///   (LevelIntro.PlayLevelThreeAnim). A fourth treat (Lollipop x -2.2, not in the sequence, caught
+	///   after it) brings the treat count to 4: the flashing sweets hint (TutPickUpsChaining03).
+	/// - 5: TreatsLevel's key and caged animals (Cherry, Key, Strawberry, cage x -2.2): the key's popup
+	///   (ActionTutorial) and the arrows of TutCagedAnimals05, on the key, then on the cage.
 	/// Each popup (ActionTutorial) has a close button "Button_Close" in its panel.
 	/// </summary>
 	public static class TutorialLevel
@@ -24,16 +30,20 @@ namespace GameHost
 		public const int Hats = 1;
 		public const int Walls = 2;
 		public const int WallsDemo = 3;
+		public const int CagedAnimals = 5;
 		public static readonly Vector3 WallSpotPoint = new Vector3(1.8f, 0f, 0f);
+		public static readonly SequentialPickup.Type[] OrderSequence = { SequentialPickup.Type.Cherry, SequentialPickup.Type.Strawberry, SequentialPickup.Type.Blueberry };
 
 		public static bool Has(int index)
 		{
-			return index == Hats || index == Walls || index == WallsDemo;
+			return index == Hats || index == Walls || index == WallsDemo || index == CagedAnimals;
 		}
 
 		public static void Build(int index)
 		{
 			LevelScene.Build(index);
+			if (index == WallsDemo) TreatsLevel.AddTreats(index, OrderSequence, false);
+			if (index == CagedAnimals) TreatsLevel.AddTreats(index, TreatsLevel.TargetSequence(index), true);
 			GameObject canvas = GameObject.Find("Canvas_InGame");
 			GameObject gameStateObject = GameObject.Find("GameState");
 			GameState gameState = gameStateObject.GetComponent<GameState>();
@@ -92,6 +102,16 @@ namespace GameHost
 				GameHost.Build.Add<ClickSpawner>(spot).wallTemplate = GameHost.Build.Prefab(wall).transform;
 				GameHost.Build.Add<TutorialCompleteOnWallSpawn>(gameStateObject);
 			}
+			else if (index == CagedAnimals)
+			{
+				TutCagedAnimals05 caged = GameHost.Build.Add<TutCagedAnimals05>(GameHost.Build.Obj("TutCagedAnimals05", tutorial));
+				GameObject key = GameObject.Find("Key");
+				caged.keyArrow = GameHost.Build.Obj("KeyArrow", tutorial);
+				caged.keyArrow.transform.position = key.transform.position + Vector3.up;
+				caged.cageArrow = GameHost.Build.Hidden(GameHost.Build.Obj("CageArrow", tutorial));
+				caged.cageArrow.transform.position = GameObject.Find("CagedAnimals").transform.position + Vector3.up;
+				key.GetComponent<Key>().actionTutorial = Popup(canvas, "Popup_Key", "The key opens the cage: free the animals!");
+			}
 			else
 			{
 				GameObject demo = GameHost.Build.Obj("TutDangerWalls03", tutorial);
@@ -105,7 +125,32 @@ namespace GameHost
 				walls.waitTimeBeforeStart = 1f;
 				walls.actionTutorial = Popup(canvas, "Popup_Walls", "Tap to build a wall!");
 				GameHost.Build.Add<Level0102CircusIntro>(GameHost.Build.Obj("CircusIntro")).isCircusLevel03 = true;
+
+				// The treat-order tutorial, started by the end of the HUD intro; its end releases the treats.
+				GameObject order = GameHost.Build.Obj("PickUpOrderTutorial", canvas);
+				GameHost.Build.Clip(order, "anim_PickUpOrder", 2f, (2f, "CompleteAnimation"));
+				PlayOrderTutAnim orderTutorial = GameHost.Build.Add<PlayOrderTutAnim>(order);
+				orderTutorial.isLevelThree = true;
+				orderTutorial.pu1 = OrderTreat("Cherry", 0, 1.5f);
+				orderTutorial.pu2 = OrderTreat("Strawberry", 1, 3f);
+				orderTutorial.pu3 = OrderTreat("Blueberry", 2, -1f);
+				LevelIntro levelIntro = GameObject.Find("Canvas_InGame/Panel_Game").GetComponent<LevelIntro>();
+				levelIntro.levelThreeScript = orderTutorial;
+				levelIntro.isLevelThree = true;
+				levelIntro.GetComponent<Animation>().AddPlaceholderClip("anim_UILevelIntro", 1f, (1f, "PlayLevelThreeAnim"));
+
+				TreatsLevel.Treat("Lollipop", SequentialPickup.Type.Lollipop, -2.2f);
+				TutPickUpsChaining03 chaining = GameHost.Build.Add<TutPickUpsChaining03>(GameHost.Build.Obj("TutPickUpsChaining03", tutorial));
+				chaining.flashingSweets = GameHost.Build.Hidden(GameHost.Build.Obj("FlashingSweets", tutorial));
 			}
+		}
+
+		/// <summary>A treat of the order sequence, held until the order tutorial releases it.</summary>
+		static Pickup OrderTreat(string name, int place, float x)
+		{
+			Pickup pickup = TreatsLevel.Treat(name, OrderSequence[place], x).GetComponent<Pickup>();
+			pickup.isLevelThree = true;
+			return pickup;
 		}
 
 		static GameObject Hidden(GameObject parent, string name, string clip)
