@@ -31,6 +31,67 @@ namespace GameHost
 			return go.AddComponent<T>();
 		}
 
+		/// <summary>A new object named name, under parent (or at the root), at a local position.</summary>
+		public static GameObject At(string name, GameObject parent, float x, float y, float z = 0f)
+		{
+			GameObject go = Obj(name, parent);
+			go.transform.localPosition = new Vector3(x, y, z);
+			return go;
+		}
+
+		/// <summary>A new object named name at a local position, under parent (or at the root).</summary>
+		public static GameObject Obj(string name, float x, float y, Transform parent = null)
+		{
+			return At(name, parent == null ? null : parent.gameObject, x, y);
+		}
+
+		/// <summary>A UI object (with its RectTransform) under parent (or at the root).</summary>
+		public static GameObject Ui(string name, Transform parent = null)
+		{
+			GameObject go = new GameObject(name);
+			go.AddComponent<RectTransform>();
+			if (parent != null)
+			{
+				go.transform.SetParent(parent, false);
+			}
+			return go;
+		}
+
+		public static GameObject Ui(string name, GameObject parent)
+		{
+			return Ui(name, parent == null ? null : parent.transform);
+		}
+
+		/// <summary>A UI object with a UI Text showing text.</summary>
+		public static Text UiText(string name, Transform parent, string text)
+		{
+			Text t = Ui(name, parent).AddComponent<Text>();
+			t.text = text;
+			return t;
+		}
+
+		public static Text UiText(string name, GameObject parent, string text)
+		{
+			return UiText(name, parent == null ? null : parent.transform, text);
+		}
+
+		/// <summary>A UI object with an Image and a Button.</summary>
+		public static Button UiButton(string name, Transform parent)
+		{
+			GameObject go = Ui(name, parent);
+			go.AddComponent<Image>();
+			return go.AddComponent<Button>();
+		}
+
+		/// <summary>A BoxCollider2D of that size on go.</summary>
+		public static BoxCollider2D Box(GameObject go, float width, float height, bool trigger = false)
+		{
+			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
+			box.size = new Vector2(width, height);
+			box.isTrigger = trigger;
+			return box;
+		}
+
 		/// <summary>The object, made inactive (as it is saved in the scene).</summary>
 		public static GameObject Hidden(GameObject go)
 		{

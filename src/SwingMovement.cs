@@ -31,13 +31,12 @@ public class SwingMovement : MonoBehaviour
 
     void Right()
     {
-        LeanTween.rotateZ(gameObject, (anglep / 2.0f) * -1, swingSpeed).setOnComplete(Left).setEase(tweenType);
+        LeanTween.rotateZ(gameObject, (anglep / 2.0f) * -1, swingSpeedp).setOnComplete(Left).setEase(tweenType);
 
     }
 
     /// <summary>
-    /// Sets the next Left swing to zero angle and zero time. Right still reads the public fields
-    /// directly.
+    /// Sets the next swings to zero angle and zero time.
     /// </summary>
     public void Stop()
     {

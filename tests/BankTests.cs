@@ -14,35 +14,18 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class BankTests : IDisposable
+	public class BankTests : RunTests
 	{
 		const string Popup = "RewardPanel(Clone)";
 		// Ordinary levels (LevelScene): odd ones are won by walking into the goal, even ones lost in the trap.
 		const string GoalLevel = "5";
 		const string TrapLevel = "4";
 
-		readonly HostRun run = new HostRun();
-
-		public void Dispose()
-		{
-			run.Dispose();
-		}
-
 		// ---- Helpers ----
-
-		static string Text(string path)
-		{
-			return HostCommands.Named(path).GetComponent<Text>().text;
-		}
 
 		static int Count(string logged)
 		{
 			return Engine.Log.Count(line => line.Contains(logged));
-		}
-
-		static string[] Errors()
-		{
-			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
 		}
 
 		static int Bank()
@@ -71,18 +54,6 @@ namespace GameTests
 			string line = StandIn.Records.Last(r => r.Contains("Resource Source currency=BunnyBank") && r.Contains("itemType=" + itemType));
 			string amount = line.Substring(line.IndexOf("amount=") + 7);
 			return int.Parse(amount.Substring(0, amount.IndexOf(' ')));
-		}
-
-		/// <summary>The level's intro done: the bank bunnies are in the hat (100 with ads removed) and the spawner is on.</summary>
-		void WaitForIntro()
-		{
-			Spawner spawner = UnityEngine.Object.FindObjectOfType<Spawner>();
-			Assert.True(run.Until(() => spawner.enabled, 60f));
-		}
-
-		void TapHat()
-		{
-			run.Do("tapat " + LevelScene.HatPoint.x + " " + LevelScene.HatPoint.y);
 		}
 
 		// ---- The jobs ----
@@ -282,18 +253,6 @@ namespace GameTests
 			}
 			Assert.Equal(2, Count("[Ads] Show(video) -> Finished"));
 			Assert.Empty(Errors());
-		}
-
-		void WinLevel()
-		{
-			WaitForIntro();
-			for (int i = 0; i < LevelScene.TargetBunnies; i++)
-			{
-				TapHat();
-				run.Do("wait 0.5");
-			}
-			run.Do("wait 12");
-			Assert.True(UnityEngine.Object.FindObjectOfType<GameState>().levelComplete);
 		}
 
 		// ---- The rules ----

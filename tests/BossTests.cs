@@ -13,17 +13,10 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class BossTests : IDisposable
+	public class BossTests : RunTests
 	{
 		const string Boss1 = "13";			// Sc_BossLevel_01: the barrel drops at once
 		const string Boss2 = "28";			// Sc_BossLevel_02: the barrel button
-		readonly HostRun run = new HostRun();
-
-		public void Dispose()
-		{
-			run.Dispose();
-		}
-
 		static SequenceGameController Controller { get { return UnityEngine.Object.FindObjectOfType<SequenceGameController>(); } }
 		static DieByBarrels Boss { get { return UnityEngine.Object.FindObjectOfType<DieByBarrels>(); } }
 
@@ -85,11 +78,6 @@ namespace GameTests
 			return Engine.Log.Count(line => line == logged);
 		}
 
-		static string[] Errors()
-		{
-			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
-		}
-
 		// ---- The jobs ----
 
 		[Fact]
@@ -119,7 +107,7 @@ namespace GameTests
 			Assert.False(HostRun.Shown("Canvas_Boss/Panel_Lose"));
 			Assert.True(Controller.paused);
 			Assert.Equal(100f, ObscuredPrefs.GetFloat("LEVEL_SCORE_13", 0f));
-			Assert.Contains("[Social] ReportProgress(ANDROID_ACHIEVEMENT_ID_BOSS_01, 100)", StandIn.Records);
+			Assert.Contains(Achievement("BOSS_01"), StandIn.Records);
 			run.Do("wait 3");
 			Assert.Equal(1, Count("Win"));
 			// The killing barrel, falling on, starts no round behind the win panel.

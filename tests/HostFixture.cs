@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
 using GameHost;
 using UnityEngine;
 using Xunit;
@@ -95,13 +96,145 @@ namespace GameTests
 
 		public static bool Shown(string name)
 		{
-			return GameObject.Find(name) != null;
+			GameObject go = GameObject.Find(name);
+			return go != null && go.activeInHierarchy;
 		}
 
 		public void Dispose()
 		{
 			HostCommands.Print = line => { if (Engine.Output != null) Engine.Output(line); };
 			try { Directory.Delete(PrefsPath, true); } catch (IOException) { }
+		}
+	}
+
+	/// <summary>What the test classes read from the game as it runs, written once for all of them.</summary>
+	public abstract class HostTests
+	{
+		protected const float IntroTime = 8f;
+
+		protected static GameState State { get { return UnityEngine.Object.FindObjectOfType<GameState>(); } }
+
+		protected static T Find<T>() where T : UnityEngine.Object
+		{
+			return UnityEngine.Object.FindObjectOfType<T>();
+		}
+
+		/// <summary>The active object of that name, or null.</summary>
+		protected static GameObject Find(string name)
+		{
+			return Engine.ActiveObjects().FirstOrDefault(go => go.name == name);
+		}
+
+		protected static string Text(string path)
+		{
+			return HostCommands.Named(path).GetComponent<UnityEngine.UI.Text>().text;
+		}
+
+		protected static string[] Errors()
+		{
+			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
+		}
+
+		protected static void AssertNoErrors()
+		{
+			Assert.DoesNotContain(Engine.Log, l => l.StartsWith("ERROR") || l.StartsWith("EXCEPTION"));
+		}
+
+		/// <summary>What the social stand-in records when the achievement (its id after ANDROID_ACHIEVEMENT_ID_) is reported.</summary>
+		protected static string Achievement(string id)
+		{
+			return "[Social] ReportProgress(ANDROID_ACHIEVEMENT_ID_" + id + ", 100)";
+		}
+
+		protected static bool Achieved(string id)
+		{
+			return StandIn.Records.Contains(Achievement(id));
+		}
+
+		// ---- Mini games ----
+
+		protected const int NewBestCoins = 8;	// BunnyBank: base 2 times 4
+		protected const int PlainCoins = 2;
+
+		protected static string Scene(int number)
+		{
+			return BuildList.MiniGameName(number);
+		}
+
+		protected static float SavedBest(int number)
+		{
+			return ObscuredPrefs.GetFloat(LevelScene.ScoreKeys()[Engine.SceneNames.IndexOf(Scene(number))], -1f);
+		}
+
+		/// <summary>A fresh run at the mini game, its tutorial closed.</summary>
+		protected static void Play(HostRun run, int number)
+		{
+			run.Start(Scene(number));
+			run.Do("wait 0.5");
+			Assert.True(HostRun.Shown("Panel_TutorialIntro"));
+			run.Do("tap btn_TutorialPlay", "wait 1.2");
+			Assert.False(HostRun.Shown("Panel_TutorialIntro"));
+		}
+
+		protected static void AssertEndScreen(string score, string crowdPose, int coins)
+		{
+			Assert.True(HostRun.Shown("WinScreen"));
+			Assert.Equal(score, Text("txtScore"));
+			Assert.True(HostRun.Shown(crowdPose));
+			Assert.Equal(coins, BunnyBank.getVirtualCurrencyCount());
+			Assert.Contains(StandIn.Records, r => r.Contains("Resource Source currency=Coins amount=" + coins + " itemType=MiniGameReward"));
+		}
+	}
+
+	/// <summary>A test class whose tests each have one run of their own (a new launch with each Start), ended with the test.</summary>
+	public abstract class RunTests : HostTests, IDisposable
+	{
+		protected readonly HostRun run = new HostRun();
+
+		public void Dispose()
+		{
+			run.Dispose();
+		}
+
+		/// <summary>A fresh run started at that level, its first frame run.</summary>
+		protected virtual void Start(int level)
+		{
+			run.Start(level.ToString());
+			Engine.Frame();
+		}
+
+		protected void TapHat()
+		{
+			run.Do("tapat " + LevelScene.HatPoint.x + " " + LevelScene.HatPoint.y);
+		}
+
+		/// <summary>The hat tapped that many times, gap seconds apart.</summary>
+		protected void TapHat(int times, float gap)
+		{
+			for (int i = 0; i < times; i++)
+			{
+				run.Do("tapat " + LevelScene.HatPoint.x + " " + LevelScene.HatPoint.y, "wait " + gap);
+			}
+		}
+
+		/// <summary>The level's intro done: the bank bunnies are in the hat (100 with ads removed) and the spawner is on.</summary>
+		protected void WaitForIntro()
+		{
+			Spawner spawner = UnityEngine.Object.FindObjectOfType<Spawner>();
+			Assert.True(run.Until(() => spawner.enabled, 60f));
+		}
+
+		/// <summary>An ordinary level won: every bunny it needs out of the hat and into the goal.</summary>
+		protected void WinLevel()
+		{
+			WaitForIntro();
+			for (int i = 0; i < LevelScene.TargetBunnies; i++)
+			{
+				TapHat();
+				run.Do("wait 0.5");
+			}
+			run.Do("wait 12");
+			Assert.True(UnityEngine.Object.FindObjectOfType<GameState>().levelComplete);
 		}
 	}
 }

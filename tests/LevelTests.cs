@@ -11,26 +11,11 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class LevelTests : IDisposable
+	public class LevelTests : RunTests
 	{
 		// Odd levels: the walk reaches the goal hat; even levels: it reaches the fire trap.
 		const int GoalLevel = 1;
 		const int TrapLevel = 2;
-		const float IntroTime = 8f;
-
-		readonly HostRun run = new HostRun();
-
-		public void Dispose()
-		{
-			run.Dispose();
-		}
-
-		/// <summary>A fresh run started at that level, its first frame run.</summary>
-		void Start(int level)
-		{
-			run.Start(level.ToString());
-			Engine.Frame();
-		}
 
 		/// <summary>
 		/// The level loaded again in the same run (the prefs set so far kept), and its first frame
@@ -42,22 +27,6 @@ namespace GameTests
 			Engine.Frame();
 		}
 
-		static GameState State { get { return UnityEngine.Object.FindObjectOfType<GameState>(); } }
-
-		static bool Shown(string path)
-		{
-			GameObject go = GameObject.Find(path);
-			return go != null && go.activeInHierarchy;
-		}
-
-		void TapHat(int times, float gap)
-		{
-			for (int i = 0; i < times; i++)
-			{
-				run.Do("tapat " + LevelScene.HatPoint.x + " " + LevelScene.HatPoint.y, "wait " + gap);
-			}
-		}
-
 		void TapButton(string path)
 		{
 			run.Do("tap " + path);
@@ -66,11 +35,6 @@ namespace GameTests
 		static int Count(string logged)
 		{
 			return Engine.Log.Count(line => line.Contains(logged));
-		}
-
-		static string[] Errors()
-		{
-			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
 		}
 
 		// ---- The jobs ----
@@ -84,7 +48,7 @@ namespace GameTests
 			run.Do("wait " + IntroTime);
 			// The bank bunnies went into the intro hat, the hat flew to the spawn hat, the spawner is on.
 			Assert.True(spawner.enabled);
-			Assert.False(Shown("Canvas_InGame/Panel_SpawnHatIntro"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Panel_SpawnHatIntro"));
 
 			TapHat(3, 0.5f);
 			Assert.Equal(3, State.onScreenBunnies);
@@ -102,9 +66,9 @@ namespace GameTests
 			Assert.Equal(BunnyBank.INITIAL_BUNNY_COUNT, BunnyBank.GetBunnyCount());
 			Assert.Equal(BunnyBank.REWARD_VIRTUAL_CURRENCY_BASE, BunnyBank.getVirtualCurrencyCount());
 			Assert.Equal(1, Count("Progression Complete Circus:Sc_Level_01 score=100"));
-			Assert.True(Shown("Canvas_InGame/Panel_Win-J"));
-			Assert.True(Shown("Canvas_InGame/Panel_Win-J/WinScreenStats/ResultsRibbon/Text_Perfect"));
-			Assert.True(Shown("Canvas_InGame/Panel_Win-J/Panel_ShareControls"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Win-J"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Win-J/WinScreenStats/ResultsRibbon/Text_Perfect"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Win-J/Panel_ShareControls"));
 			Assert.Equal("5", GameObject.Find("Canvas_InGame/Panel_Win-J/WinScreenStats/BunnyBankAvatar/BunnyBankCount").GetComponent<UnityEngine.UI.Text>().text);
 			Assert.Empty(Errors());
 
@@ -138,8 +102,8 @@ namespace GameTests
 			Assert.True(state.isPaused);
 			Assert.Equal(3, ObscuredPrefs.GetInt("BUNNYLOSTTOLL", 0));
 			Assert.Equal(BunnyBank.INITIAL_BUNNY_COUNT - 3, BunnyBank.GetBunnyCount());
-			Assert.True(Shown("Canvas_InGame/Panel_Lose-J"));
-			Assert.False(Shown("Canvas_InGame/Panel_Win-J"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Lose-J"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Panel_Win-J"));
 			Assert.Equal(1, Count("Progression Fail Circus:Sc_Level_02"));
 			Assert.Equal(0, ObscuredPrefs.GetInt("2_complete", 0));
 			Assert.Empty(Errors());
@@ -150,7 +114,7 @@ namespace GameTests
 			Assert.Equal(2, Count("[scene] Sc_Level_02 (index 2)"));
 			Assert.Equal(0, State.lostBunnies);
 			Assert.False(State.levelLost);
-			Assert.False(Shown("Canvas_InGame/Panel_Lose-J"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Panel_Lose-J"));
 			Assert.Equal(BunnyBank.INITIAL_BUNNY_COUNT - 3, BunnyBank.GetBunnyCount());
 		}
 
@@ -165,7 +129,7 @@ namespace GameTests
 			TapButton("Canvas_InGame/Panel_Game/Button_Pause");
 			Assert.Equal(0f, Time.timeScale);
 			Assert.True(State.isPaused);
-			Assert.True(Shown("Canvas_InGame/Panel_Pause-J"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Pause-J"));
 			float x = bunny.position.x;
 			Engine.Run(2f);
 			Assert.Equal(x, bunny.position.x);
@@ -173,7 +137,7 @@ namespace GameTests
 			TapButton("Canvas_InGame/Panel_Pause-J/Button_Resume");
 			Assert.Equal(1f, Time.timeScale);
 			Assert.False(State.isPaused);
-			Assert.False(Shown("Canvas_InGame/Panel_Pause-J"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Panel_Pause-J"));
 			Engine.Run(0.5f);
 			Assert.NotEqual(x, bunny.position.x);
 
@@ -210,7 +174,7 @@ namespace GameTests
 			Engine.Run(2f);
 			Assert.True(state.levelComplete);
 			Assert.Equal(1, ObscuredPrefs.GetInt("1_complete", 0));
-			Assert.True(Shown("Canvas_InGame/Panel_Win-J"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Win-J"));
 		}
 
 		[Fact]
@@ -239,7 +203,7 @@ namespace GameTests
 			state.LoseBunnies(1);
 			Assert.True(state.levelLost);
 			Engine.Run(0.5f);
-			Assert.True(Shown("Canvas_InGame/Panel_Lose-J"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Lose-J"));
 
 			Load(GoalLevel);
 			state = State;
@@ -300,8 +264,8 @@ namespace GameTests
 			state.SaveBunnies(3);
 			Engine.Run(8f);
 			Assert.Equal(0f, UnityEngine.Object.FindObjectOfType<UIManager_inGame>().HMpoints);
-			Assert.True(Shown("Canvas_InGame/Panel_Win-J/WinScreenStats/ResultsRibbon/Text_TryAgain"));
-			Assert.True(Shown("Canvas_InGame/Panel_Win-J/Panel_ShareControls"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Win-J/WinScreenStats/ResultsRibbon/Text_TryAgain"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Win-J/Panel_ShareControls"));
 			Assert.Equal(0, BunnyBank.getVirtualCurrencyCount());
 		}
 
@@ -315,7 +279,7 @@ namespace GameTests
 			Engine.Run(8f);
 			Assert.Equal(95f, UnityEngine.Object.FindObjectOfType<UIManager_inGame>().HMpoints);
 			Assert.Equal(1f, UnityEngine.Object.FindObjectOfType<WinScreenStats>().happyMeterPoints);
-			Assert.True(Shown("Canvas_InGame/Panel_Win-J/WinScreenStats/ResultsRibbon/Text_Perfect"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Win-J/WinScreenStats/ResultsRibbon/Text_Perfect"));
 		}
 
 		[Fact]

@@ -12,54 +12,8 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class MiniGamesPart1Tests
+	public class MiniGamesPart1Tests : HostTests
 	{
-		const int NewBestCoins = 8;	// BunnyBank: base 2 times 4
-		const int PlainCoins = 2;
-
-		static string Scene(int number)
-		{
-			return BuildList.MiniGameName(number);
-		}
-
-		static float SavedBest(int number)
-		{
-			return ObscuredPrefs.GetFloat(LevelScene.ScoreKeys()[Engine.SceneNames.IndexOf(Scene(number))], -1f);
-		}
-
-		static string Text(string name)
-		{
-			return HostCommands.Named(name).GetComponent<Text>().text;
-		}
-
-		static T Find<T>() where T : Object
-		{
-			return Object.FindObjectOfType<T>();
-		}
-
-		static void Play(HostRun run, int number)
-		{
-			run.Start(Scene(number));
-			run.Do("wait 0.5");
-			Assert.True(HostRun.Shown("Panel_TutorialIntro"));
-			run.Do("tap btn_TutorialPlay", "wait 1.2");
-			Assert.False(HostRun.Shown("Panel_TutorialIntro"));
-		}
-
-		static void AssertEndScreen(string score, string crowdPose, int coins)
-		{
-			Assert.True(HostRun.Shown("WinScreen"));
-			Assert.Equal(score, Text("txtScore"));
-			Assert.True(HostRun.Shown(crowdPose));
-			Assert.Equal(coins, BunnyBank.getVirtualCurrencyCount());
-			Assert.Contains(StandIn.Records, r => r.Contains("Resource Source currency=Coins amount=" + coins + " itemType=MiniGameReward"));
-		}
-
-		static void AssertNoErrors()
-		{
-			Assert.DoesNotContain(Engine.Log, l => l.StartsWith("ERROR") || l.StartsWith("EXCEPTION"));
-		}
-
 		// ---- Feed Me ----
 
 		static void FeedRight(HostRun run, GameManager_KBH gm)

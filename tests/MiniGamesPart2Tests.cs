@@ -13,47 +13,8 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class MiniGamesPart2Tests : System.IDisposable
+	public class MiniGamesPart2Tests : RunTests
 	{
-		const int NewBestCoins = 8;	// BunnyBank: base 2 times 4
-		const int PlainCoins = 2;
-
-		readonly HostRun run = new HostRun();
-
-		public void Dispose()
-		{
-			run.Dispose();
-		}
-
-		static string Scene(int number)
-		{
-			return BuildList.MiniGameName(number);
-		}
-
-		static float SavedBest(int number)
-		{
-			return ObscuredPrefs.GetFloat(LevelScene.ScoreKeys()[Engine.SceneNames.IndexOf(Scene(number))], -1f);
-		}
-
-		static string Text(string name)
-		{
-			return HostCommands.Named(name).GetComponent<Text>().text;
-		}
-
-		static T Find<T>() where T : Object
-		{
-			return Object.FindObjectOfType<T>();
-		}
-
-		void Play(int number)
-		{
-			run.Start(Scene(number));
-			run.Do("wait 0.5");
-			Assert.True(HostRun.Shown("Panel_TutorialIntro"));
-			run.Do("tap btn_TutorialPlay", "wait 1.2");
-			Assert.False(HostRun.Shown("Panel_TutorialIntro"));
-		}
-
 		void TapAt(Vector3 p)
 		{
 			run.Do("tapat " + p.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + p.y.ToString(System.Globalization.CultureInfo.InvariantCulture));
@@ -64,20 +25,12 @@ namespace GameTests
 			return StandIn.Records.Count(r => r.Contains("Resource Source currency=Coins"));
 		}
 
+		/// <summary>The end screen as every mini game shows it, the best score saved under the scene's key, one coin reward.</summary>
 		static void AssertEndScreen(int number, string score, string crowdPose, int coins)
 		{
-			Assert.True(HostRun.Shown("WinScreen"));
-			Assert.Equal(score, Text("txtScore"));
-			Assert.True(HostRun.Shown(crowdPose));
+			AssertEndScreen(score, crowdPose, coins);
 			Assert.Equal(float.Parse(score), SavedBest(number));
-			Assert.Equal(coins, BunnyBank.getVirtualCurrencyCount());
 			Assert.Equal(1, CoinRecords());
-			Assert.Contains(StandIn.Records, r => r.Contains("Resource Source currency=Coins amount=" + coins + " itemType=MiniGameReward"));
-		}
-
-		static void AssertNoErrors()
-		{
-			Assert.DoesNotContain(Engine.Log, l => l.StartsWith("ERROR") || l.StartsWith("EXCEPTION"));
 		}
 
 		void BackToMenu()
@@ -101,7 +54,7 @@ namespace GameTests
 		[Fact]
 		public void KeyMasterPlayedToTheEnd()
 		{
-			Play(MiniGamesPart2.KeyMaster);
+			Play(run, MiniGamesPart2.KeyMaster);
 			Lunge(true);
 			Assert.Equal("1", Text("txtGameScore"));
 			for (int i = 0; i < 3; i++)
@@ -165,7 +118,7 @@ namespace GameTests
 		[Fact]
 		public void BugsSwatterPlayedToTheEnd()
 		{
-			Play(MiniGamesPart2.BugsSwatter);
+			Play(run, MiniGamesPart2.BugsSwatter);
 			Assert.Equal(3, Object.FindObjectsOfType<Lice_BL>().Length);
 			TapAt(LiveFly().transform.position);
 			Assert.Equal("1", Text("txtGameScore"));
@@ -185,7 +138,7 @@ namespace GameTests
 		[Fact]
 		public void BugsSwatterGetsFasterEverySixSwatsAndItsRespawnDelayStaysPositive()
 		{
-			Play(MiniGamesPart2.BugsSwatter);
+			Play(run, MiniGamesPart2.BugsSwatter);
 			GameManager_BL gm = Find<GameManager_BL>();
 			for (int swats = 0; swats < 6; swats++)
 			{
@@ -228,7 +181,7 @@ namespace GameTests
 		[Fact]
 		public void FruitThrowerPlayedToTheEnd()
 		{
-			Play(MiniGamesPart2.FruitThrower);
+			Play(run, MiniGamesPart2.FruitThrower);
 			Assert.True(HostRun.Shown("Target"));
 			Assert.False(HostRun.Shown("btn_Play"));
 			Assert.Equal(5, ThrowAwayFromTheBunny(0f));
@@ -244,7 +197,7 @@ namespace GameTests
 		[Fact]
 		public void FruitThrowerRingsScoreFiveToOneTheBunnyCostsALifeAClockAddsTime()
 		{
-			Play(MiniGamesPart2.FruitThrower);
+			Play(run, MiniGamesPart2.FruitThrower);
 			Assert.Equal(5, ThrowAwayFromTheBunny(0f));
 			Assert.Equal(4, ThrowAwayFromTheBunny(0.8f));
 			Assert.Equal(3, ThrowAwayFromTheBunny(1.3f));
@@ -317,7 +270,7 @@ namespace GameTests
 		[Fact]
 		public void PlatformOrderPlayedToTheEnd()
 		{
-			Play(MiniGamesPart2.PlatformOrder);
+			Play(run, MiniGamesPart2.PlatformOrder);
 			PlayRound();
 			Assert.Equal("1", Text("txtGameScore"));
 			for (int i = 0; i < 3; i++)
@@ -333,7 +286,7 @@ namespace GameTests
 		[Fact]
 		public void PlatformOrderChecksTheOrderAgainstTheRoundClockAndGetsHarder()
 		{
-			Play(MiniGamesPart2.PlatformOrder);
+			Play(run, MiniGamesPart2.PlatformOrder);
 			// Right first platform, wrong second: a bunny lost, the slot back to the first.
 			int[] order = NextLayout();
 			TapPlatform(order[0]);

@@ -12,34 +12,15 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class PlatformerTests : IDisposable
+	public class PlatformerTests : RunTests
 	{
-		readonly HostRun run = new HostRun();
-
-		public void Dispose()
-		{
-			run.Dispose();
-		}
-
-		void Start(int level)
+		protected override void Start(int level)
 		{
 			run.Start(level.ToString());
 			run.Do("wait 0.1");
 		}
 
-		static GameState State { get { return UnityEngine.Object.FindObjectOfType<GameState>(); } }
-
-		static GameObject Find(string name)
-		{
-			return Engine.ActiveObjects().FirstOrDefault(go => go.name == name);
-		}
-
 		static GameObject Bunny { get { return Find("Bunny"); } }
-
-		static string[] Errors()
-		{
-			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
-		}
 
 		/// <summary>
 		/// A ride on the moving platform to the ground, then right held and a jump over the gap

@@ -11,42 +11,16 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class RingMasterTests : IDisposable
+	public class RingMasterTests : RunTests
 	{
-		const float IntroTime = 8f;
 		// The ring master's intro: 0.8 s, the laugh, 3 s more, then the event.
 		const float EventDelay = 3.8f;
 
-		readonly HostRun run = new HostRun();
-
-		public void Dispose()
-		{
-			run.Dispose();
-		}
-
-		void Start(int level)
-		{
-			run.Start(level.ToString());
-			Engine.Frame();
-		}
-
-		static GameState State { get { return UnityEngine.Object.FindObjectOfType<GameState>(); } }
 		static RingMasterEvents Events { get { return UnityEngine.Object.FindObjectOfType<RingMasterEvents>(); } }
 
 		static PlatformerBunnyMovement[] Bunnies()
 		{
 			return GameObject.FindGameObjectsWithTag("Player").Select(b => b.GetComponent<PlatformerBunnyMovement>()).ToArray();
-		}
-
-		static bool Shown(string name)
-		{
-			GameObject go = GameObject.Find(name);
-			return go != null && go.activeInHierarchy;
-		}
-
-		static string[] Errors()
-		{
-			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
 		}
 
 		void TapHat(float x = 0f)
@@ -77,14 +51,14 @@ namespace GameTests
 
 			// Every walker is held and the ring master's intro plays.
 			Assert.All(Bunnies(), b => Assert.True(b.disrupted));
-			Assert.True(Shown("RingMasterAnimation"));
+			Assert.True(HostRun.Shown("RingMasterAnimation"));
 			Assert.True(GameObject.Find("RingMasterAnimation").GetComponent<Animation>().IsPlaying("anim__RingMasterEventIntro"));
 			Wait(EventDelay + 0.2f);
-			Assert.True(Shown("EventQuotesInvert"));
-			Assert.True(Shown("EventQuotesFlip"));
+			Assert.True(HostRun.Shown("EventQuotesInvert"));
+			Assert.True(HostRun.Shown("EventQuotesFlip"));
 			Wait(2f);
 
-			Assert.False(Shown("EventQuotesInvert"));
+			Assert.False(HostRun.Shown("EventQuotesInvert"));
 			Assert.True(Events.invertScreenDone);
 			Assert.True(Events.screenFlipDone);
 			Transform camera = Camera.main.transform;
@@ -125,13 +99,13 @@ namespace GameTests
 			Start(RingMasterLevel.Dangers);
 			Wait(IntroTime);
 			// Hidden until the event.
-			Assert.False(Shown("HiddenFireTrap"));
+			Assert.False(HostRun.Shown("HiddenFireTrap"));
 			RingMaster();
 			Wait(EventDelay + 0.1f);
 
 			GameObject falling = GameObject.Find("FallingDanger(Clone)/FallingFireTrap");
 			Assert.NotNull(falling);
-			Assert.True(Shown("HiddenFireTrap"));
+			Assert.True(HostRun.Shown("HiddenFireTrap"));
 			Assert.NotNull(GameObject.Find("RMSmokePoof(Clone)"));
 			Assert.True(Events.hiddenDangerShown);
 			float y = falling.transform.position.y;
@@ -273,7 +247,7 @@ namespace GameTests
 			Assert.Equal(10f, Camera.main.transform.position.z);
 			Assert.Equal(180f, Mathf.Round(GameObject.Find("CanvasHolder").transform.eulerAngles.z));
 			RingMaster();
-			Assert.False(Shown("RingMasterAnimation"));
+			Assert.False(HostRun.Shown("RingMasterAnimation"));
 			Assert.Empty(ErrorsBesidesThePortal());
 		}
 
@@ -289,7 +263,7 @@ namespace GameTests
 			Assert.True(UnityEngine.Object.FindObjectOfType<HatGoalCage>().isCageOn);
 			Assert.True(UnityEngine.Object.FindObjectOfType<HatCageKey>().isKeyOn);
 			RingMaster();
-			Assert.False(Shown("RingMasterAnimation"));
+			Assert.False(HostRun.Shown("RingMasterAnimation"));
 
 			Start(RingMasterLevel.Dangers);
 			RingMaster();
@@ -297,7 +271,7 @@ namespace GameTests
 			SaveAndComeBack(RingMasterLevel.Dangers);
 			Wait(0.5f);
 			Assert.True(Events.hiddenDangerShown);
-			Assert.True(Shown("HiddenFireTrap"));
+			Assert.True(HostRun.Shown("HiddenFireTrap"));
 			Assert.Empty(ErrorsBesidesThePortal());
 		}
 

@@ -16,7 +16,7 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class ServicesTests : IDisposable
+	public class ServicesTests : RunTests
 	{
 		const string Popup = "RewardPanel(Clone)";
 		const string RemoveAdsId = "ae.brivirio.bunnymare.removeads";
@@ -24,54 +24,9 @@ namespace GameTests
 		const string GoalLevel = "5";
 		const string TrapLevel = "4";
 
-		readonly HostRun run = new HostRun();
-
-		public void Dispose()
-		{
-			run.Dispose();
-		}
-
-		static string Text(string path)
-		{
-			return HostCommands.Named(path).GetComponent<Text>().text;
-		}
-
 		static int Count(string recorded)
 		{
 			return StandIn.Records.Count(r => r.Contains(recorded));
-		}
-
-		static string[] Errors()
-		{
-			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
-		}
-
-		static string Achievement(string id)
-		{
-			return "[Social] ReportProgress(ANDROID_ACHIEVEMENT_ID_" + id + ", 100)";
-		}
-
-		void TapHat()
-		{
-			run.Do("tapat " + LevelScene.HatPoint.x + " " + LevelScene.HatPoint.y);
-		}
-
-		void WaitForIntro()
-		{
-			Spawner spawner = UnityEngine.Object.FindObjectOfType<Spawner>();
-			Assert.True(run.Until(() => spawner.enabled, 60f));
-		}
-
-		void WinLevel()
-		{
-			WaitForIntro();
-			for (int i = 0; i < LevelScene.TargetBunnies; i++)
-			{
-				TapHat();
-				run.Do("wait 0.5");
-			}
-			run.Do("wait 12");
-			Assert.True(UnityEngine.Object.FindObjectOfType<GameState>().levelComplete);
 		}
 
 		/// <summary>The levels menu's reward popup, on its remove-ads offer.</summary>

@@ -10,28 +10,13 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class ToolsLevelsTests : IDisposable
+	public class ToolsLevelsTests : RunTests
 	{
-		const float IntroTime = 8f;
-		readonly HostRun run = new HostRun();
-
-		public void Dispose()
-		{
-			run.Dispose();
-		}
-
 		/// <summary>A fresh run started at that level, the intro played out (the hat is ready).</summary>
-		void Start(int level)
+		protected override void Start(int level)
 		{
 			run.Start(level.ToString());
 			run.Do("wait " + IntroTime);
-		}
-
-		static GameState State { get { return UnityEngine.Object.FindObjectOfType<GameState>(); } }
-
-		static GameObject Find(string name)
-		{
-			return Engine.ActiveObjects().FirstOrDefault(go => go.name == name);
 		}
 
 		static GameObject[] Bunnies()
@@ -39,35 +24,10 @@ namespace GameTests
 			return Engine.ActiveObjects().Where(go => go.name.StartsWith("Bunny") && go.GetComponent<SaveOnGoal>() != null).ToArray();
 		}
 
-		void SpawnBunny()
-		{
-			run.Do("tapat " + LevelScene.HatPoint.x + " " + LevelScene.HatPoint.y);
-		}
-
-		/// <summary>Bunnies spawned one by one, gap seconds apart.</summary>
-		void SpawnBunnies(int count, float gap)
-		{
-			for (int i = 0; i < count; i++)
-			{
-				SpawnBunny();
-				run.Do("wait " + gap);
-			}
-		}
-
-		static string[] Errors()
-		{
-			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
-		}
-
-		static bool Achieved(string id)
-		{
-			return StandIn.Records.Any(r => r.Contains(id));
-		}
-
 		/// <summary>Frames until the first walking bunny is gone, tracking how far right it went.</summary>
 		float WalkOneBunny(float seconds)
 		{
-			SpawnBunny();
+			TapHat();
 			GameObject bunny = Bunnies().Last();
 			float maxX = bunny.transform.position.x;
 			run.Until(() =>
@@ -118,7 +78,7 @@ namespace GameTests
 			Assert.Equal(1.5f, block.transform.position.x, 2);
 			Assert.False(State.touchLocked);
 			Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_complete_" + ToolsLevels.Drag, 0));
-			SpawnBunnies(3, 0.5f);
+			TapHat(3, 0.5f);
 			run.Do("wait 6");
 			Assert.Equal(3, State.savedBunnies);
 			Assert.Equal(0, State.lostBunnies);
@@ -151,7 +111,7 @@ namespace GameTests
 			Assert.True(hedgehog.transform.position.x > 4.5f);
 
 			// Out of the way: the bunnies walk past its pen to the goal.
-			SpawnBunnies(3, 0.5f);
+			TapHat(3, 0.5f);
 			run.Do("wait 6");
 			Assert.True(hedgehog.transform.position.x > 4.5f);
 			Assert.Equal(3, State.savedBunnies);
@@ -165,7 +125,7 @@ namespace GameTests
 			Start(ToolsLevels.Lure);
 			WalkOneBunny(4f);
 			Assert.Equal(1, State.lostBunnies);
-			Assert.True(Achieved("ANDROID_ACHIEVEMENT_ID_HIT_HEDGEHOG"));
+			Assert.True(Achieved("HIT_HEDGEHOG"));
 			Assert.Empty(Errors());
 		}
 
@@ -181,7 +141,7 @@ namespace GameTests
 			Assert.False(wire.GetComponentInChildren<Renderer>().enabled);
 			Assert.False(Find("TrapLimits").GetComponent<Collider2D>().enabled);
 			Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_complete_" + ToolsLevels.Switches, 0));
-			SpawnBunnies(3, 0.5f);
+			TapHat(3, 0.5f);
 			run.Do("wait 6");
 			Assert.Equal(3, State.savedBunnies);
 			Assert.Equal(0, State.lostBunnies);
@@ -199,7 +159,7 @@ namespace GameTests
 		{
 			Start(ToolsLevels.Trampoline);
 			GameObject camera = Find("Main Camera");
-			SpawnBunny();
+			TapHat();
 			GameObject bunny = Bunnies().Last();
 			float top = 0f;
 			bool waved = false;
@@ -232,7 +192,7 @@ namespace GameTests
 			// In the safe time a bunny walks into the wire and is electrocuted.
 			WalkOneBunny(3f);
 			Assert.Equal(1, State.lostBunnies);
-			Assert.True(Achieved("ANDROID_ACHIEVEMENT_ID_ELECTROCUTED"));
+			Assert.True(Achieved("ELECTROCUTED"));
 			Assert.Equal(0f, trainSound.volume, 3);
 
 			// In the warning (12 to 14 s) the train's sound fades in.
@@ -242,7 +202,7 @@ namespace GameTests
 			UntilLevelTime(14.1f);
 			Assert.True(train.transform.position.x < -9f);
 			UntilLevelTime(15f);
-			SpawnBunny();
+			TapHat();
 			run.Do("wait 0.2");
 			Assert.Equal(2, State.lostBunnies);
 			Assert.Equal(new[] { "ElectricWire", "Train" }, Killers());
@@ -260,7 +220,7 @@ namespace GameTests
 			// The bunny walks right to the level's wall (x 4.5), then left through the one-way wall at x -2.
 			Start(ToolsLevels.Walls);
 			Find("DirectionalWall").GetComponent<DirectionalWall>().direction = direction;
-			SpawnBunny();
+			TapHat();
 			GameObject bunny = Bunnies().Last();
 			float minX = 0f;
 			run.Until(() =>
@@ -315,7 +275,7 @@ namespace GameTests
 		public void ABunnyBetweenBlockAndPostShortensTheDrag()
 		{
 			Start(ToolsLevels.Drag);
-			SpawnBunny();
+			TapHat();
 			run.Do("wait 0.1");
 			GameObject bunny = Bunnies().Last();
 			// With the bunny between the block and the right post (left edge x 2), the block stops a
@@ -364,7 +324,7 @@ namespace GameTests
 		{
 			Start(ToolsLevels.OldWire);
 			run.Do("wait 2");
-			SpawnBunny();
+			TapHat();
 			run.Do("wait 1.2");
 			Assert.Equal(1, State.lostBunnies);
 			Assert.Equal(new[] { "ElectricWire" }, Killers());

@@ -12,23 +12,9 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class TreatsTests : IDisposable
+	public class TreatsTests : RunTests
 	{
-		const float IntroTime = 8f;
 		static readonly SequentialPickup.Type[] CherryKeyStrawberry = { SequentialPickup.Type.Cherry, SequentialPickup.Type.Key, SequentialPickup.Type.Strawberry };
-
-		readonly HostRun run = new HostRun();
-
-		public void Dispose()
-		{
-			run.Dispose();
-		}
-
-		void Start(int level)
-		{
-			run.Start(level.ToString());
-			Engine.Frame();
-		}
 
 		/// <summary>The level loaded again in the same run, as the game loads it, its Start methods run.</summary>
 		static void Load(int level)
@@ -37,42 +23,12 @@ namespace GameTests
 			Engine.Run(0.1f);
 		}
 
-		void TapHat(int times, float gap)
-		{
-			for (int i = 0; i < times; i++)
-			{
-				run.Do("tapat " + LevelScene.HatPoint.x + " " + LevelScene.HatPoint.y, "wait " + gap);
-			}
-		}
-
-		static GameState State { get { return UnityEngine.Object.FindObjectOfType<GameState>(); } }
 		static PickupManager Pickups { get { return UnityEngine.Object.FindObjectOfType<PickupManager>(); } }
-
-		static bool Shown(string path)
-		{
-			GameObject go = GameObject.Find(path);
-			return go != null && go.activeInHierarchy;
-		}
-
-		static string TextOf(string path)
-		{
-			return GameObject.Find(path).GetComponent<Text>().text;
-		}
 
 		static bool PortalOpen()
 		{
 			GameObject portal = GameObject.Find("Portal");
 			return portal != null && portal.GetComponent<SpriteRenderer>().enabled && portal.GetComponent<Collider2D>().enabled;
-		}
-
-		static string[] Errors()
-		{
-			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
-		}
-
-		static bool Reported(string achievement)
-		{
-			return StandIn.Records.Contains("[Social] ReportProgress(" + achievement + ", 100)");
 		}
 
 		const string WinPanel = "Canvas_InGame/Panel_Win-J/";
@@ -124,7 +80,7 @@ namespace GameTests
 				Image slot = GameObject.Find("Canvas_InGame/Panel_Game/PUChain/PUPie-J").GetComponentsInChildren<Image>().First(i => i.name == "Indicator_" + type + "(Clone)");
 				Assert.Equal(type + "_Gold", slot.sprite.name);
 			}
-			Assert.True(Shown("Canvas_InGame/DiscoBall/DiscoBallSprite"));
+			Assert.True(HostRun.Shown("Canvas_InGame/DiscoBall/DiscoBallSprite"));
 
 			Assert.True(run.Until(() => State.levelComplete, 15f));
 			Engine.Run(4f);
@@ -132,21 +88,21 @@ namespace GameTests
 			Assert.Equal(3, State.TreatsCount);
 			Assert.Equal(100f, ObscuredPrefs.GetFloat("LEVEL_SCORE_16", 0f));
 			// The win screen: the treats caught, the pie graded slot by slot, the counts.
-			Assert.True(Shown(WinPanel + "TreatsCaught/Caught_Cherry"));
-			Assert.True(Shown(WinPanel + "TreatsCaught/Caught_Key"));
-			Assert.True(Shown(WinPanel + "TreatsCaught/Caught_Strawberry"));
-			Assert.False(Shown(WinPanel + "TreatsCaught/Caught_Lollipop"));
+			Assert.True(HostRun.Shown(WinPanel + "TreatsCaught/Caught_Cherry"));
+			Assert.True(HostRun.Shown(WinPanel + "TreatsCaught/Caught_Key"));
+			Assert.True(HostRun.Shown(WinPanel + "TreatsCaught/Caught_Strawberry"));
+			Assert.False(HostRun.Shown(WinPanel + "TreatsCaught/Caught_Lollipop"));
 			for (int i = 0; i < 3; i++)
 			{
-				Assert.True(Shown(WinPanel + "WinScreenPie/WinSlice" + i + "/Grade/Active"));
+				Assert.True(HostRun.Shown(WinPanel + "WinScreenPie/WinSlice" + i + "/Grade/Active"));
 				Assert.Equal("Tick", GameObject.Find(WinPanel + "WinScreenPie/WinSlice" + i + "/TickCross").GetComponent<Image>().sprite.name);
 			}
-			Assert.Equal("3/3", TextOf(WinPanel + "WinScreenStats/Pickups"));
-			Assert.Equal("3/3", TextOf(WinPanel + "WinScreenStats/OrderFollowed"));
+			Assert.Equal("3/3", Text(WinPanel + "WinScreenStats/Pickups"));
+			Assert.Equal("3/3", Text(WinPanel + "WinScreenStats/OrderFollowed"));
 			Assert.True(GameObject.Find(WinPanel + "WinScreenPickupIndicators/Indicator_Key(Clone)").GetComponent<Image>().enabled);
-			Assert.True(Shown(WinPanel + "WS_Treats"));
-			Assert.True(run.Until(() => Shown(WinPanel + "Panel_ShareControls"), 5f));
-			Assert.True(Shown(WinPanel + "WinScreenStats/ResultsRibbon/Text_Perfect"));
+			Assert.True(HostRun.Shown(WinPanel + "WS_Treats"));
+			Assert.True(run.Until(() => HostRun.Shown(WinPanel + "Panel_ShareControls"), 5f));
+			Assert.True(HostRun.Shown(WinPanel + "WinScreenStats/ResultsRibbon/Text_Perfect"));
 			Assert.Empty(Errors());
 		}
 
@@ -162,9 +118,9 @@ namespace GameTests
 			Assert.False(Pickups.isPUChained);
 			Engine.Run(1.5f);
 			// The pie's intro shows the wrong-order notice and grays the slots; the achievement.
-			Assert.True(Shown("Canvas_InGame/PUsUIPieIntro/txtWrongOrder"));
-			Assert.False(Shown("Canvas_InGame/PUsUIPieIntro/txtRightOrder"));
-			Assert.True(Reported("ANDROID_ACHIEVEMENT_ID_BREAKING_BAD"));
+			Assert.True(HostRun.Shown("Canvas_InGame/PUsUIPieIntro/txtWrongOrder"));
+			Assert.False(HostRun.Shown("Canvas_InGame/PUsUIPieIntro/txtRightOrder"));
+			Assert.True(Achieved("BREAKING_BAD"));
 			Engine.Run(2f);
 			Assert.Equal("Cherry_Gray", GameObject.Find("Canvas_InGame/Panel_Game/PUChain/PUPie-J/Slice0/Indicator_Cherry(Clone)").GetComponent<Image>().sprite.name);
 
@@ -172,16 +128,16 @@ namespace GameTests
 			Assert.True(run.Until(() => State.savedBunnies == 1, 15f));
 			Assert.True(run.Until(() => State.levelComplete, 2f));
 			Assert.Equal(1, ObscuredPrefs.GetInt("15_complete", 0));
-			Assert.False(Shown("Canvas_InGame/FailedSequencePopup/Panel_FailedSequence"));
+			Assert.False(HostRun.Shown("Canvas_InGame/FailedSequencePopup/Panel_FailedSequence"));
 			Engine.Run(7f);
-			Assert.True(Shown("Canvas_InGame/FailedSequencePopup/Panel_FailedSequence"));
-			Assert.True(Shown(WinPanel + "TreatsCaught/Caught_Lollipop"));
+			Assert.True(HostRun.Shown("Canvas_InGame/FailedSequencePopup/Panel_FailedSequence"));
+			Assert.True(HostRun.Shown(WinPanel + "TreatsCaught/Caught_Lollipop"));
 			// Slot 1 wanted the strawberry and got the lollipop: the order was not followed.
-			Assert.True(Shown(WinPanel + "WinScreenPie/WinSlice0/Grade/Active"));
-			Assert.True(Shown(WinPanel + "WinScreenPie/WinSlice1/Grade/Inactive"));
+			Assert.True(HostRun.Shown(WinPanel + "WinScreenPie/WinSlice0/Grade/Active"));
+			Assert.True(HostRun.Shown(WinPanel + "WinScreenPie/WinSlice1/Grade/Inactive"));
 			Assert.Equal("Cross", GameObject.Find(WinPanel + "WinScreenPie/WinSlice1/TickCross").GetComponent<Image>().sprite.name);
-			Assert.Equal("2/2", TextOf(WinPanel + "WinScreenStats/Pickups"));
-			Assert.Equal("1/2", TextOf(WinPanel + "WinScreenStats/OrderFollowed"));
+			Assert.Equal("2/2", Text(WinPanel + "WinScreenStats/Pickups"));
+			Assert.Equal("1/2", Text(WinPanel + "WinScreenStats/OrderFollowed"));
 			Assert.Empty(Errors());
 		}
 
@@ -193,7 +149,7 @@ namespace GameTests
 			TapHat(1, 0.25f);
 			Assert.True(run.Until(() => State.gotKey, 3f));
 			Assert.True(GameObject.Find("CagedAnimals").GetComponent<Animation>().IsPlaying("anim_AnimalCageShake"));
-			Assert.True(Reported("ANDROID_ACHIEVEMENT_ID_KEYBLADE_MASTER"));
+			Assert.True(Achieved("KEYBLADE_MASTER"));
 			Assert.Equal(0, State.AnimalsCount);
 
 			// On the way back the bunny reaches the cage (x -2.2): the animals are freed and counted.
@@ -209,7 +165,7 @@ namespace GameTests
 			UIManager_inGame ui = UnityEngine.Object.FindObjectOfType<UIManager_inGame>();
 			Assert.Equal(25f, ui.freeAnimalsPoints);
 			Assert.Equal(100f, ui.HMpoints);
-			Assert.True(Shown(WinPanel + "WS_Animals"));
+			Assert.True(HostRun.Shown(WinPanel + "WS_Animals"));
 			Image badge = GameObject.Find(WinPanel + "WinScreenStats/CagedAnimalsBadge/CagedAnimalsBadgeIcon").GetComponent<Image>();
 			Assert.Equal("CagedUnlock", badge.sprite.name);
 			Assert.Equal(new Color(1f, 1f, 1f, 1f), badge.color);
@@ -236,8 +192,8 @@ namespace GameTests
 				Assert.True(GameObject.Find("PersistentLevelData").GetComponent<PersistentLevelData>().savedLevel);
 			});
 			Assert.Equal(new[] { "Sc_Level_14", "Scene_EmptyLoading", "Sc_MG_01", "Sc_Level_14" }, run.SceneLoads());
-			Assert.True(Reported("ANDROID_ACHIEVEMENT_ID_ENTER_PORTAL"));
-			Assert.True(Reported("ANDROID_ACHIEVEMENT_ID_STILL_ALIVE"));
+			Assert.True(Achieved("ENTER_PORTAL"));
+			Assert.True(Achieved("STILL_ALIVE"));
 			Assert.Equal(1, ObscuredPrefs.GetInt("SECRETLEVELORDER", 0));
 			Assert.Equal(0, ObscuredPrefs.GetInt("secretLevel_14", -1));
 			Assert.Equal(1, ObscuredPrefs.GetInt("canShowMgPopup", 0));
@@ -253,7 +209,7 @@ namespace GameTests
 			Assert.Null(GameObject.Find("Cherry"));
 			Assert.Null(GameObject.Find("Key"));
 			Assert.Null(GameObject.Find("CagedAnimals"));
-			Assert.True(Shown("HiddenDanger"));
+			Assert.True(HostRun.Shown("HiddenDanger"));
 			Assert.Equal(10 - 1, UnityEngine.Object.FindObjectOfType<Spawner>().bunniesAvailable);
 			Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_complete_14", 0));
 			Assert.False(GameObject.Find("PersistentLevelData").GetComponent<PersistentLevelData>().savedLevel);
@@ -270,7 +226,7 @@ namespace GameTests
 			Assert.True(run.Until(() => State.levelComplete, 8f));
 			Assert.Equal(100f, ObscuredPrefs.GetFloat("LEVEL_SCORE_14", 0f));
 			// The new mini game's notice on the win screen.
-			Assert.True(run.Until(() => Shown("Canvas_InGame/PopUpMiniGameNotice/MiniGameName1"), 8f));
+			Assert.True(run.Until(() => HostRun.Shown("Canvas_InGame/PopUpMiniGameNotice/MiniGameName1"), 8f));
 			Assert.Equal(1, ObscuredPrefs.GetInt("MGPOPUPORDER", 0));
 			Assert.Empty(Errors());
 		}
@@ -283,14 +239,14 @@ namespace GameTests
 			Assert.True(run.Until(() => Application.loadedLevelName == "Scene__LevelsMenu", 5f));
 			run.Do("wait 1");
 			// The swipe hint (once: the flag is cleared) and the new mini game's name.
-			Assert.True(Shown("Canvas/SwipeTutorial/Panel_SwipeHint"));
+			Assert.True(HostRun.Shown("Canvas/SwipeTutorial/Panel_SwipeHint"));
 			Assert.Equal(0, ObscuredPrefs.GetInt("canShowMgPopup", 1));
-			Assert.True(Shown("Canvas/MGPopUp/Panel_NewMiniGame"));
-			Assert.True(Shown("Canvas/MGPopUp/txtNewMiniGame_01"));
+			Assert.True(HostRun.Shown("Canvas/MGPopUp/Panel_NewMiniGame"));
+			Assert.True(HostRun.Shown("Canvas/MGPopUp/txtNewMiniGame_01"));
 			Assert.Equal(1, ObscuredPrefs.GetInt("MGPOPUPORDER", 0));
 			// A swipe closes the hint.
 			run.Do("drag ScrollView -3 0", "wait 2");
-			Assert.False(Shown("Canvas/SwipeTutorial/Panel_SwipeHint"));
+			Assert.False(HostRun.Shown("Canvas/SwipeTutorial/Panel_SwipeHint"));
 			Assert.Empty(Errors());
 		}
 
@@ -356,9 +312,9 @@ namespace GameTests
 			Assert.Equal("Tick", GameObject.Find(WinPanel + "WinScreenPie/WinSlice0/TickCross").GetComponent<Image>().sprite.name);
 			Assert.Equal("Missing", GameObject.Find(WinPanel + "WinScreenPie/WinSlice1/TickCross").GetComponent<Image>().sprite.name);
 			Assert.Equal("Cross", GameObject.Find(WinPanel + "WinScreenPie/WinSlice2/TickCross").GetComponent<Image>().sprite.name);
-			Assert.Equal("2/3", TextOf(WinPanel + "WinScreenStats/Pickups"));
-			Assert.Equal("1/3", TextOf(WinPanel + "WinScreenStats/OrderFollowed"));
-			Assert.False(Shown(WinPanel + "TreatsCaught/Caught_Key"));
+			Assert.Equal("2/3", Text(WinPanel + "WinScreenStats/Pickups"));
+			Assert.Equal("1/3", Text(WinPanel + "WinScreenStats/OrderFollowed"));
+			Assert.False(HostRun.Shown(WinPanel + "TreatsCaught/Caught_Key"));
 			Assert.Empty(Errors());
 		}
 
@@ -395,7 +351,7 @@ namespace GameTests
 			Assert.Equal(2, state.spawnedWalls);
 			Assert.Equal(1, state.AnimalsCount);
 			Assert.Equal(10 - 3, UnityEngine.Object.FindObjectOfType<Spawner>().bunniesAvailable);
-			Assert.True(Shown("HiddenDanger"));
+			Assert.True(HostRun.Shown("HiddenDanger"));
 			Assert.True(Pickups.isComingBackFromPortal);
 			Assert.True(Pickups.isPUChained);
 			Assert.False(data.savedLevel);
@@ -406,7 +362,7 @@ namespace GameTests
 			Load(TreatsLevel.PortalLevel);
 			Assert.Equal(0, State.savedBunnies);
 			Assert.False(State.gotKey);
-			Assert.False(Shown("HiddenDanger"));
+			Assert.False(HostRun.Shown("HiddenDanger"));
 			Assert.False(Pickups.isPUChained);
 
 			// Saved in one scene, another loaded: nothing restored there, and the data is reset.

@@ -11,43 +11,8 @@ using Xunit;
 namespace GameTests
 {
 	[Collection("engine")]
-	public class TutorialTests : IDisposable
+	public class TutorialTests : RunTests
 	{
-		const float IntroTime = 8f;
-		readonly HostRun run = new HostRun();
-
-		public void Dispose()
-		{
-			run.Dispose();
-		}
-
-		void Start(int level)
-		{
-			run.Start(level.ToString());
-			Engine.Frame();
-		}
-
-		static GameState State { get { return UnityEngine.Object.FindObjectOfType<GameState>(); } }
-
-		static bool Shown(string path)
-		{
-			GameObject go = GameObject.Find(path);
-			return go != null && go.activeInHierarchy;
-		}
-
-		static string[] Errors()
-		{
-			return Engine.Log.Where(line => line.StartsWith("ERROR") || line.StartsWith("EXCEPTION")).ToArray();
-		}
-
-		void TapHat(int times = 1)
-		{
-			for (int i = 0; i < times; i++)
-			{
-				run.Do("tapat " + LevelScene.HatPoint.x + " " + LevelScene.HatPoint.y, "wait 0.5");
-			}
-		}
-
 		static bool Playing(string name, string clip)
 		{
 			return GameObject.Find(name).GetComponent<Animation>().IsPlaying(clip);
@@ -60,21 +25,21 @@ namespace GameTests
 		{
 			Start(TutorialLevel.Hats);
 			Engine.Frame();
-			Assert.True(Shown("TapCircle"));
-			Assert.True(Shown("IndexFinger"));
+			Assert.True(HostRun.Shown("TapCircle"));
+			Assert.True(HostRun.Shown("IndexFinger"));
 			Assert.True(Playing("TapCircle", "anim_TUT_TapCircleScale_01"));
 			Assert.True(Playing("IndexFinger", "anim_TUT_IFTapHat_01"));
 			run.Do("wait 10");
-			Assert.False(Shown("TapCircle"));
-			Assert.False(Shown("IndexFinger"));
+			Assert.False(HostRun.Shown("TapCircle"));
+			Assert.False(HostRun.Shown("IndexFinger"));
 
 			Start(TutorialLevel.Walls);
-			Assert.True(Shown("TapCircle"));
+			Assert.True(HostRun.Shown("TapCircle"));
 			Assert.True(Playing("IndexFinger", "anim_TUT_IFTapWall_01"));
-			Assert.True(Shown("TutorialLevel/TapWallHint"));
+			Assert.True(HostRun.Shown("TutorialLevel/TapWallHint"));
 			run.Do("wait 10");
-			Assert.False(Shown("IndexFinger"));
-			Assert.False(Shown("TutorialLevel/TapWallHint"));
+			Assert.False(HostRun.Shown("IndexFinger"));
+			Assert.False(HostRun.Shown("TutorialLevel/TapWallHint"));
 			Assert.Empty(Errors());
 		}
 
@@ -83,24 +48,24 @@ namespace GameTests
 		{
 			Start(TutorialLevel.Hats);
 			run.Do("wait " + IntroTime);
-			TapHat(3);
-			Assert.False(Shown("Canvas_InGame/Popup_CoolDown/Panel"));
+			TapHat(3, 0.5f);
+			Assert.False(HostRun.Shown("Canvas_InGame/Popup_CoolDown/Panel"));
 			// A tap past the hat's three bunnies: the spawner's popup.
-			TapHat();
-			Assert.True(Shown("Canvas_InGame/Popup_CoolDown/Panel"));
+			TapHat(1, 0.5f);
+			Assert.True(HostRun.Shown("Canvas_InGame/Popup_CoolDown/Panel"));
 			run.Do("tap Canvas_InGame/Popup_CoolDown/Panel/Button_Close");
-			Assert.False(Shown("Canvas_InGame/Popup_CoolDown/Panel"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Popup_CoolDown/Panel"));
 			// Its close reached the spawner: the next tap shows it again.
-			TapHat();
-			Assert.True(Shown("Canvas_InGame/Popup_CoolDown/Panel"));
+			TapHat(1, 0.5f);
+			Assert.True(HostRun.Shown("Canvas_InGame/Popup_CoolDown/Panel"));
 
 			// The first bunny saved (two more needed): the goal's popup, 4 s later.
 			Assert.True(run.Until(() => State.savedBunnies == 1, 5f));
-			Assert.False(Shown("Canvas_InGame/Popup_Goal/Panel"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Popup_Goal/Panel"));
 			run.Do("wait 4.1");
-			Assert.True(Shown("Canvas_InGame/Popup_Goal/Panel"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Popup_Goal/Panel"));
 			run.Do("tap Canvas_InGame/Popup_Goal/Panel/Button_Close");
-			Assert.False(Shown("Canvas_InGame/Popup_Goal/Panel"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Popup_Goal/Panel"));
 			Assert.Empty(Errors());
 		}
 
@@ -114,14 +79,14 @@ namespace GameTests
 			// After 1 s the finger taps; 1 s later the blink, the first wall and the popup.
 			run.Do("wait 1.5");
 			Assert.True(Playing("TutorialLevel/TutDangerWalls03/DemoFinger", "anim_TUT_IFTapWall_02"));
-			Assert.False(Shown("TutorialLevel/TutDangerWalls03/TapBlinkOne"));
-			Assert.False(Shown("Canvas_InGame/Popup_Walls/Panel"));
+			Assert.False(HostRun.Shown("TutorialLevel/TutDangerWalls03/TapBlinkOne"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Popup_Walls/Panel"));
 			run.Do("wait 0.6");
-			Assert.True(Shown("TutorialLevel/TutDangerWalls03/TapBlinkOne"));
-			Assert.True(Shown("Canvas_InGame/Popup_Walls/Panel"));
-			Assert.True(Shown("TutorialLevel/TutDangerWalls03/WallArtOne"));
+			Assert.True(HostRun.Shown("TutorialLevel/TutDangerWalls03/TapBlinkOne"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Popup_Walls/Panel"));
+			Assert.True(HostRun.Shown("TutorialLevel/TutDangerWalls03/WallArtOne"));
 			run.Do("wait 3");
-			Assert.True(Shown("TutorialLevel/TutDangerWalls03/WallArtTwo"));
+			Assert.True(HostRun.Shown("TutorialLevel/TutDangerWalls03/WallArtTwo"));
 
 			// The next rounds (every 7 s) leave the open popup as it is.
 			run.Do("wait 4.1");
@@ -130,11 +95,11 @@ namespace GameTests
 			Assert.Equal(Vector3.one, popup.panel.transform.localScale);
 
 			run.Do("tap Canvas_InGame/Popup_Walls/Panel/Button_Close");
-			Assert.False(Shown("Canvas_InGame/Popup_Walls/Panel"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Popup_Walls/Panel"));
 			Assert.Equal(1, closes);
 			// Closed, it comes back with the next round.
 			run.Do("wait 7");
-			Assert.True(Shown("Canvas_InGame/Popup_Walls/Panel"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Popup_Walls/Panel"));
 			Assert.Empty(Errors());
 		}
 
@@ -144,7 +109,7 @@ namespace GameTests
 			Start(TutorialLevel.Hats);
 			run.Do("wait " + IntroTime);
 			Assert.Equal(0, ObscuredPrefs.GetInt("tutorial_complete_1", 0));
-			TapHat();
+			TapHat(1, 0.5f);
 			Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_complete_1", 0));
 
 			// Level 2: the fire trap stands on the walk; the wall built before it turns the bunny to the goal.
@@ -155,7 +120,7 @@ namespace GameTests
 			Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_complete_2", 0));
 			Assert.Equal(1, State.spawnedWalls);
 			Assert.NotNull(GameObject.Find("TutWall(Clone)"));
-			TapHat();
+			TapHat(1, 0.5f);
 			run.Do("wait 4");
 			Assert.Equal(1, State.savedBunnies);
 			Assert.Equal(0, State.lostBunnies);
@@ -166,10 +131,10 @@ namespace GameTests
 		public void TheTutorialIntroPanelShowsAndHides()
 		{
 			Start(TutorialLevel.Hats);
-			Assert.True(Shown("Canvas_InGame/Panel_TutorialIntro"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_TutorialIntro"));
 			Assert.Equal(1f, Time.timeScale);
 			run.Do("tap Canvas_InGame/Panel_TutorialIntro/Button_TutorialIntroClose");
-			Assert.False(Shown("Canvas_InGame/Panel_TutorialIntro"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Panel_TutorialIntro"));
 			Assert.Equal(1f, Time.timeScale);
 		}
 
@@ -178,13 +143,13 @@ namespace GameTests
 		{
 			// Circus level 1: no pickup UI; the game panel moved out of sight, no intro animation.
 			Start(TutorialLevel.Hats);
-			Assert.False(Shown("Canvas_InGame/Panel_Game/PUChain"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Panel_Game/PUChain"));
 			Assert.Equal(300f, GameObject.Find("Canvas_InGame/Panel_Game").transform.position.y);
 			Assert.False(Playing("Canvas_InGame/Panel_Game", "anim_UILevelIntro"));
 
 			// Circus level 3: the ordinary HUD intro.
 			Start(TutorialLevel.WallsDemo);
-			Assert.True(Shown("Canvas_InGame/Panel_Game/PUChain"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Game/PUChain"));
 			Assert.Equal(0f, GameObject.Find("Canvas_InGame/Panel_Game").transform.position.y);
 			Assert.True(Playing("Canvas_InGame/Panel_Game", "anim_UILevelIntro"));
 		}
@@ -229,14 +194,14 @@ namespace GameTests
 		{
 			Start(TutorialLevel.WallsDemo);
 			run.Do("wait " + IntroTime);
-			Assert.False(Shown("TutorialLevel/FlashingSweets"));
-			TapHat();
+			Assert.False(HostRun.Shown("TutorialLevel/FlashingSweets"));
+			TapHat(1, 0.5f);
 			// Cherry and strawberry on the way right, blueberry then the lollipop on the way back.
 			Assert.True(run.Until(() => State.TreatsCount == 3, 6f));
-			Assert.False(Shown("TutorialLevel/FlashingSweets"));
+			Assert.False(HostRun.Shown("TutorialLevel/FlashingSweets"));
 			Assert.True(run.Until(() => State.TreatsCount == 4, 2f));
 			Engine.Frame();
-			Assert.True(Shown("TutorialLevel/FlashingSweets"));
+			Assert.True(HostRun.Shown("TutorialLevel/FlashingSweets"));
 			Assert.False(UnityEngine.Object.FindObjectOfType<PickupManager>().isChainBroken);
 			Assert.Empty(Errors());
 		}
@@ -249,12 +214,12 @@ namespace GameTests
 			int closes = 0;
 			popup.CallbackEvent.AddListener(() => closes++);
 			run.Do("wait " + IntroTime);
-			Assert.False(Shown("Canvas_InGame/Popup_Key/Panel"));
-			TapHat();
+			Assert.False(HostRun.Shown("Canvas_InGame/Popup_Key/Panel"));
+			TapHat(1, 0.5f);
 			Assert.True(run.Until(() => State.gotKey, 4f));
-			Assert.True(Shown("Canvas_InGame/Popup_Key/Panel"));
+			Assert.True(HostRun.Shown("Canvas_InGame/Popup_Key/Panel"));
 			run.Do("tap Canvas_InGame/Popup_Key/Panel/Button_Close");
-			Assert.False(Shown("Canvas_InGame/Popup_Key/Panel"));
+			Assert.False(HostRun.Shown("Canvas_InGame/Popup_Key/Panel"));
 			Assert.Equal(1, closes);
 			Assert.Empty(Errors());
 		}
@@ -264,16 +229,16 @@ namespace GameTests
 		{
 			Start(TutorialLevel.CagedAnimals);
 			run.Do("wait " + IntroTime);
-			Assert.True(Shown("TutorialLevel/KeyArrow"));
-			Assert.False(Shown("TutorialLevel/CageArrow"));
-			TapHat();
+			Assert.True(HostRun.Shown("TutorialLevel/KeyArrow"));
+			Assert.False(HostRun.Shown("TutorialLevel/CageArrow"));
+			TapHat(1, 0.5f);
 			Assert.True(run.Until(() => State.gotKey, 4f));
 			Engine.Frame();
-			Assert.False(Shown("TutorialLevel/KeyArrow"));
-			Assert.True(Shown("TutorialLevel/CageArrow"));
+			Assert.False(HostRun.Shown("TutorialLevel/KeyArrow"));
+			Assert.True(HostRun.Shown("TutorialLevel/CageArrow"));
 			Assert.True(run.Until(() => State.AnimalsCount == 1, 5f));
 			Engine.Frame();
-			Assert.False(Shown("TutorialLevel/CageArrow"));
+			Assert.False(HostRun.Shown("TutorialLevel/CageArrow"));
 			Assert.Empty(Errors());
 		}
 
@@ -286,19 +251,19 @@ namespace GameTests
 			UnityEngine.Object.FindObjectOfType<TutorialManager>().isTutorialActive = false;
 			Engine.Frame();
 			Engine.Frame();
-			Assert.False(Shown("TapCircle"));
-			Assert.False(Shown("IndexFinger"));
+			Assert.False(HostRun.Shown("TapCircle"));
+			Assert.False(HostRun.Shown("IndexFinger"));
 		}
 
 		[Fact]
 		public void TheHintStopsOnceTheTargetIsSaved()
 		{
 			Start(TutorialLevel.Hats);
-			Assert.True(Shown("TapCircle"));
+			Assert.True(HostRun.Shown("TapCircle"));
 			State.SaveBunnies(LevelScene.TargetBunnies);
 			Engine.Frame();
-			Assert.False(Shown("TapCircle"));
-			Assert.False(Shown("IndexFinger"));
+			Assert.False(HostRun.Shown("TapCircle"));
+			Assert.False(HostRun.Shown("IndexFinger"));
 		}
 
 		[Fact]

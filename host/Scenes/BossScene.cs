@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static GameHost.Build;
 
 namespace GameHost
 {
@@ -63,7 +64,7 @@ namespace GameHost
 			handleLevelEnd.loseMusic = GameHost.Build.Sound("music_BossLose", 3f);
 
 			// ---- The UI ----
-			GameObject canvas = Ui("Canvas_Boss", null);
+			GameObject canvas = Ui("Canvas_Boss");
 			canvas.AddComponent<Canvas>().worldCamera = camera;
 			UIManager_PauseMenu pauseMenu = canvas.AddComponent<UIManager_PauseMenu>();
 			pauseMenu.isBossLevel = true;
@@ -149,7 +150,7 @@ namespace GameHost
 			face.loseSequenceTrigger = "Lose";
 			GameObject bossTarget = Obj("BossTarget", 0f, -3.5f);
 			bossTarget.tag = "BossTarget";
-			Box(bossTarget, 1f, 1f);
+			Box(bossTarget, 1f, 1f, true);
 
 			// ---- The barrel: prefab, drop point, trapdoor ----
 			GameObject barrel = new GameObject("Barrel");
@@ -168,7 +169,7 @@ namespace GameHost
 			barrelDrop.AddComponent<Instantiator>().template = barrel.transform;
 
 			GameObject trapDoor = Obj("TrapDoor", 0f, 4.5f);
-			Box(trapDoor, 2f, 0.5f);
+			Box(trapDoor, 2f, 0.5f, true);
 			trapDoor.AddComponent<TempFallBarrel>();
 
 			// ---- The path: down toward the bunny, with a fork; one target per failed round ----
@@ -187,7 +188,7 @@ namespace GameHost
 			Rigidbody2D bossBody = boss.AddComponent<Rigidbody2D>();
 			bossBody.isKinematic = true;
 			bossBody.gravityScale = 0f;
-			Box(boss, 1.5f, 2f);
+			Box(boss, 1.5f, 2f, true);
 			boss.AddComponent<AudioSource>().clip = GameHost.Build.Sound("sfx_BossHit", 0.5f);
 			Animator bossAnimator = boss.AddComponent<Animator>();
 			SimpleDecision decision = boss.AddComponent<SimpleDecision>();
@@ -232,7 +233,7 @@ namespace GameHost
 			container.templates = new Transform[colours.Length];
 			for (int i = 0; i < colours.Length; i++)
 			{
-				GameObject indicator = Ui("Indicator_" + colours[i], null);
+				GameObject indicator = Ui("Indicator_" + colours[i]);
 				((RectTransform)indicator.transform).sizeDelta = new Vector2(60f, 60f);
 				indicator.AddComponent<Image>();
 				indicator.AddComponent<UIFadeAndDie>();
@@ -292,50 +293,5 @@ namespace GameHost
 			return Obj(name, x, y).AddComponent<PathNode>();
 		}
 
-		static GameObject Obj(string name, float x, float y)
-		{
-			GameObject go = GameHost.Build.Obj(name);
-			go.transform.localPosition = new Vector3(x, y, 0f);
-			return go;
-		}
-
-		static GameObject Ui(string name, Transform parent)
-		{
-			GameObject go = new GameObject(name);
-			go.AddComponent<RectTransform>();
-			if (parent != null)
-			{
-				go.transform.SetParent(parent, false);
-			}
-			return go;
-		}
-
-		static Text UiText(string name, Transform parent, string text)
-		{
-			Text t = Ui(name, parent).AddComponent<Text>();
-			t.text = text;
-			return t;
-		}
-
-		static Button UiButton(string name, Transform parent)
-		{
-			GameObject go = Ui(name, parent);
-			go.AddComponent<Image>();
-			return go.AddComponent<Button>();
-		}
-
-		static BoxCollider2D Box(GameObject go, float width, float height)
-		{
-			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-			box.size = new Vector2(width, height);
-			box.isTrigger = true;
-			return box;
-		}
-
-		static GameObject Hidden(GameObject go)
-		{
-			go.SetActive(false);
-			return go;
-		}
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using static GameHost.Build;
 
 namespace GameHost
 {
@@ -62,9 +63,9 @@ namespace GameHost
 			camera.gameObject.AddComponent<CameraShake>();
 
 			// ---- Ground and walls ----
-			Box(Obj("Floor", null, 0f, -1f), 30f, 1f, false).gameObject.layer = ground;
-			Box(Obj("Wall", null, 4.5f, 0.5f), 0.5f, 3f, false).gameObject.layer = ground;
-			Box(Obj("Wall", null, -7.5f, 0.5f), 0.5f, 3f, false).gameObject.layer = ground;
+			Box(Obj("Floor", 0f, -1f), 30f, 1f, false).gameObject.layer = ground;
+			Box(Obj("Wall", 4.5f, 0.5f), 0.5f, 3f, false).gameObject.layer = ground;
+			Box(Obj("Wall", -7.5f, 0.5f), 0.5f, 3f, false).gameObject.layer = ground;
 
 			// ---- Level data (template) ----
 			GameObject levelDataTemplate = new GameObject("PersistentLevelDataTemplate");
@@ -72,7 +73,7 @@ namespace GameHost
 			Engine.Prefab(levelDataTemplate);
 
 			// ---- GameState, with the handlers of its own messages ----
-			GameObject gameStateObject = Obj("GameState", null, 0f, 0f);
+			GameObject gameStateObject = Obj("GameState", 0f, 0f);
 			LevelPlayerPrefsStrings prefsStrings = gameStateObject.AddComponent<LevelPlayerPrefsStrings>();
 			prefsStrings.playerPrefsLevelStrings = ScoreKeys();
 			GameState gameState = gameStateObject.AddComponent<GameState>();
@@ -92,7 +93,7 @@ namespace GameHost
 			gameStateObject.AddComponent<LevelRecordingManager>();
 
 			// ---- Pickups: a plain level has no target sequence ----
-			GameObject pickupObject = Obj("PickupManager", null, 0f, 0f);
+			GameObject pickupObject = Obj("PickupManager", 0f, 0f);
 			pickupObject.AddComponent<AudioSource>();
 			PickupManager pickupManager = pickupObject.AddComponent<PickupManager>();
 			pickupManager.targetSequence = new SequentialPickup.Type[0];
@@ -103,14 +104,14 @@ namespace GameHost
 			Engine.Prefab(gameTrail);
 			pickupManager.pickupTrail = gameTrail.transform;
 
-			GameObject smoke = Obj("SmokePoof", null, 0f, 0f);
+			GameObject smoke = Obj("SmokePoof", 0f, 0f);
 			smoke.AddComponent<ParticleSystem>();
 
 			// ---- The bunny template ----
 			GameObject bunny = BunnyTemplate(groundMask, bunnyLayer);
 
 			// ---- The spawn hat ----
-			GameObject hat = Obj("SpawnHat", null, 0f, 0f);
+			GameObject hat = Obj("SpawnHat", 0f, 0f);
 			BoxCollider2D hatCollider = Box(hat, 1.5f, 1.5f, true);
 			hatCollider.offset = new Vector2(0f, 0.5f);
 			hat.AddComponent<AudioSource>().clip = new AudioClip("HatPop", 0.3f);
@@ -125,46 +126,46 @@ namespace GameHost
 			spawner.BunnySpawnedIcons = new SpriteRenderer[3];
 			for (int i = 0; i < 3; i++)
 			{
-				spawner.BunnySpawnedIcons[i] = Obj("BunnySpawnedIcon" + i, hat.transform, -0.5f + i * 0.5f, 1.5f).AddComponent<SpriteRenderer>();
+				spawner.BunnySpawnedIcons[i] = Obj("BunnySpawnedIcon" + i, -0.5f + i * 0.5f, 1.5f, hat.transform).AddComponent<SpriteRenderer>();
 			}
-			spawner.BunnyBankCount = Obj("BunnyBankCount", hat.transform, 0f, -0.8f).AddComponent<TextMesh>();
-			spawner.ParticleEffcet = Obj("BankParticles", hat.transform, 0f, 0f);
+			spawner.BunnyBankCount = Obj("BunnyBankCount", 0f, -0.8f, hat.transform).AddComponent<TextMesh>();
+			spawner.ParticleEffcet = Obj("BankParticles", 0f, 0f, hat.transform);
 			spawner.ParticleEffcet.AddComponent<ParticleSystem>();
 			// The intro turns the spawner on when the bank bunnies are in the hat.
 			spawner.enabled = false;
 			SpawnerClickTrigger clickTrigger = hat.AddComponent<SpawnerClickTrigger>();
-			clickTrigger.magicHatParticle = Obj("MagicHatParticle", hat.transform, 0f, 0.5f).AddComponent<ParticleSystem>();
+			clickTrigger.magicHatParticle = Obj("MagicHatParticle", 0f, 0.5f, hat.transform).AddComponent<ParticleSystem>();
 			clickTrigger.mySpawner = spawner;
 			hat.AddComponent<SpawnerBunnyCount>();
 
-			GameObject hatHead = Obj("BunnyHatHead", hat.transform, 0f, 1f);
+			GameObject hatHead = Obj("BunnyHatHead", 0f, 1f, hat.transform);
 			BunnyHatHead bunnyHatHead = hatHead.AddComponent<BunnyHatHead>();
 			bunnyHatHead.bunnyHeadHatAnim = hatHead.AddComponent<Animator>();
-			bunnyHatHead.myBunnyFace = Obj("BunnyFace", hatHead.transform, 0f, 0f);
+			bunnyHatHead.myBunnyFace = Obj("BunnyFace", 0f, 0f, hatHead.transform);
 
 			// ---- The goal hat ----
-			GameObject goalObject = Obj("GoalHat", null, -3.5f, 0f);
+			GameObject goalObject = Obj("GoalHat", -3.5f, 0f);
 			Box(goalObject, 1f, 1.5f, true);
 			goalObject.AddComponent<AudioSource>();
 			goalObject.AddComponent<Animator>();
 			Goal goal = goalObject.AddComponent<Goal>();
 			goal.savedBunny = new AudioClip("SavedBunny", 0.5f);
-			goal.particleEffect = Inactive(Obj("GoalParticles", goalObject.transform, 0f, 0.5f));
-			goal.winParticleEffect = Inactive(Obj("GoalWinParticles", goalObject.transform, 0f, 0.5f));
-			goal.neededBunnies = Obj("NumberOfBunniesNeeded", goalObject.transform, 0f, 1.2f).AddComponent<TextMesh>();
+			goal.particleEffect = Hidden(Obj("GoalParticles", 0f, 0.5f, goalObject.transform));
+			goal.winParticleEffect = Hidden(Obj("GoalWinParticles", 0f, 0.5f, goalObject.transform));
+			goal.neededBunnies = Obj("NumberOfBunniesNeeded", 0f, 1.2f, goalObject.transform).AddComponent<TextMesh>();
 			goal.neededBunnies.text = TargetBunnies.ToString();
-			goal.rainBow = Obj("GoalRainbow", goalObject.transform, 0f, 1f).transform;
-			goal.bunnySignRight = Inactive(Obj("BunnySignRight", goalObject.transform, -3f, 1.5f));
-			goal.bunnySignLeft = Inactive(Obj("BunnySignLeft", goalObject.transform, -3f, 1.5f));
+			goal.rainBow = Obj("GoalRainbow", 0f, 1f, goalObject.transform).transform;
+			goal.bunnySignRight = Hidden(Obj("BunnySignRight", -3f, 1.5f, goalObject.transform));
+			goal.bunnySignLeft = Hidden(Obj("BunnySignLeft", -3f, 1.5f, goalObject.transform));
 
 			// ---- The trap ----
-			GameObject trapObject = Obj("FireTrap", null, reachesGoal ? 7f : 2.5f, 0f);
+			GameObject trapObject = Obj("FireTrap", reachesGoal ? 7f : 2.5f, 0f);
 			Box(trapObject, 1f, 1f, true);
 			trapObject.AddComponent<Animator>();
 			trapObject.AddComponent<Trap>().capturedBunny = new AudioClip("CapturedBunny", 0.5f);
 
 			// ---- In-game UI ----
-			GameObject canvas = Ui("Canvas_InGame", null);
+			GameObject canvas = Ui("Canvas_InGame");
 			canvas.AddComponent<Canvas>().worldCamera = camera;
 
 			GameObject panelGame = Ui("Panel_Game", canvas.transform);
@@ -204,11 +205,11 @@ namespace GameHost
 			GameObject winPanel = WinPanel(canvas.transform, index, out winStats);
 			WinScreenManager winManager = winPanel.GetComponent<WinScreenManager>();
 
-			GameObject miniGameNotice = Inactive(Ui("PopUpMiniGameNotice", canvas.transform));
+			GameObject miniGameNotice = Hidden(Ui("PopUpMiniGameNotice", canvas.transform));
 			GameObject[] miniGameNames = new GameObject[7];
 			for (int i = 0; i < miniGameNames.Length; i++)
 			{
-				miniGameNames[i] = Inactive(Ui("MiniGameName" + (i + 1), miniGameNotice.transform));
+				miniGameNames[i] = Hidden(Ui("MiniGameName" + (i + 1), miniGameNotice.transform));
 			}
 
 			UIManager_inGame ui = canvas.AddComponent<UIManager_inGame>();
@@ -257,9 +258,9 @@ namespace GameHost
 			PlatformerBunnyMovement movement = bunny.AddComponent<PlatformerBunnyMovement>();
 			movement.movingSpeed = 3.2f;
 			movement.hitWall = new AudioClip("HitWall", 0.3f);
-			movement.rightSensor = SensorChild(bunny, "RightSensor", new Vector2(0.3f, 0f), new Vector2(0.5f, 0f), groundMask);
-			movement.leftSensor = SensorChild(bunny, "LeftSensor", new Vector2(-0.3f, 0f), new Vector2(-0.5f, 0f), groundMask);
-			movement.groundSensor = SensorChild(bunny, "GroundSensor", new Vector2(0f, -0.3f), new Vector2(0f, -0.5f), groundMask);
+			movement.rightSensor = ToolsLevels.SensorChild(bunny, "RightSensor", new Vector2(0.3f, 0f), new Vector2(0.5f, 0f), groundMask);
+			movement.leftSensor = ToolsLevels.SensorChild(bunny, "LeftSensor", new Vector2(-0.3f, 0f), new Vector2(-0.5f, 0f), groundMask);
+			movement.groundSensor = ToolsLevels.SensorChild(bunny, "GroundSensor", new Vector2(0f, -0.3f), new Vector2(0f, -0.5f), groundMask);
 
 			SaveOnGoal saveOnGoal = bunny.AddComponent<SaveOnGoal>();
 			saveOnGoal.myCollider = circle;
@@ -277,14 +278,14 @@ namespace GameHost
 			destroyOnTrap.crocClip = new AudioClip("Croc", 0.5f);
 			destroyOnTrap.trapClip = new AudioClip("Trap", 0.5f);
 			destroyOnTrap.bunnyGotHit = new AudioClip("BunnyGotHit", 0.5f);
-			destroyOnTrap.FireEffect = Obj("FireEffect", bunny.transform, 0f, 0f);
+			destroyOnTrap.FireEffect = Obj("FireEffect", 0f, 0f, bunny.transform);
 			destroyOnTrap.FireEffect.AddComponent<ParticleSystem>();
-			destroyOnTrap.LightningEffect = Obj("LightningEffect", bunny.transform, 0f, 0f);
+			destroyOnTrap.LightningEffect = Obj("LightningEffect", 0f, 0f, bunny.transform);
 			destroyOnTrap.LightningEffect.AddComponent<ParticleSystem>();
 			destroyOnTrap.tintEffectScript = bunny.AddComponent<TintFlash>();
-			destroyOnTrap.bunnyhitSource = Obj("BunnyHitSound", bunny.transform, 0f, 0f).AddComponent<AudioSource>();
+			destroyOnTrap.bunnyhitSource = Obj("BunnyHitSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
 			destroyOnTrap.bunnyhitSource.clip = destroyOnTrap.bunnyGotHit;
-			destroyOnTrap.otherSfxSource = Obj("OtherSound", bunny.transform, 0f, 0f).AddComponent<AudioSource>();
+			destroyOnTrap.otherSfxSource = Obj("OtherSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
 			SlowMotionDeath slowMotion = bunny.AddComponent<SlowMotionDeath>();
 			slowMotion.activeTime = 0.5f;
 			slowMotion.slowAmmount = 0.3f;
@@ -299,21 +300,12 @@ namespace GameHost
 			return bunny;
 		}
 
-		static Sensor SensorChild(GameObject bunny, string name, Vector2 start, Vector2 direction, LayerMask mask)
-		{
-			Sensor sensor = Obj(name, bunny.transform, 0f, 0f).AddComponent<Sensor>();
-			sensor.start = start;
-			sensor.direction = direction;
-			sensor.sensorLayerMask = mask;
-			return sensor;
-		}
-
 		static GameObject WinPanel(Transform canvas, int index, out WinScreenStats stats)
 		{
 			GameObject panel = Ui("Panel_Win-J", canvas);
 			WinScreenManager manager = panel.AddComponent<WinScreenManager>();
-			manager.RefillPanel = Inactive(Ui("RefillPanel", panel.transform));
-			manager.panelShareControls = Inactive(Ui("Panel_ShareControls", panel.transform));
+			manager.RefillPanel = Hidden(Ui("RefillPanel", panel.transform));
+			manager.panelShareControls = Hidden(Ui("Panel_ShareControls", panel.transform));
 			manager.buttons = new PanelMoveAnimation[3];
 			string[] buttonNames = { "Button_Next", "Button_Restart", "Button_Menu" };
 			for (int i = 0; i < buttonNames.Length; i++)
@@ -335,13 +327,13 @@ namespace GameHost
 			stats.coinsToBadgeDelay = 0.5f;
 			stats.showButtonsDelay = 0.5f;
 			stats.mgPopupDelay = 1f;
-			stats.bunnyKilledBadge = Inactive(Ui("BunnyKilledBadge", statsObject.transform));
+			stats.bunnyKilledBadge = Hidden(Ui("BunnyKilledBadge", statsObject.transform));
 			stats.KilledBunnies = UiText("KilledBunnies", stats.bunnyKilledBadge.transform, "0");
 			stats.killedBunniesTweener = UiText("KilledBunniesTweener", stats.bunnyKilledBadge.transform, "");
 			stats.killedBunniesTweener.gameObject.SetActive(false);
 			stats.cagedAnimalsBadge = Badge("CagedAnimalsBadge", statsObject.transform);
 			stats.portalBadge = Badge("PortalBadge", statsObject.transform);
-			stats.virtualCurrencyBadge = Inactive(Ui("VirtualCurrencyBadge", statsObject.transform));
+			stats.virtualCurrencyBadge = Hidden(Ui("VirtualCurrencyBadge", statsObject.transform));
 			stats.currencyRewardText = UiText("CurrencyReward", stats.virtualCurrencyBadge.transform, "0");
 			stats.totalCurrencyCountText = UiText("TotalCurrencyCount", stats.virtualCurrencyBadge.transform, "0");
 			stats.currencyPointTweener = UiText("CurrencyPointTweener", stats.virtualCurrencyBadge.transform, "");
@@ -379,7 +371,7 @@ namespace GameHost
 			}
 
 			// The bank bunnies shown at the end count up to the bank's count.
-			stats.bunnyBankAvatar = Inactive(Ui("BunnyBankAvatar", statsObject.transform));
+			stats.bunnyBankAvatar = Hidden(Ui("BunnyBankAvatar", statsObject.transform));
 			stats.bunnyBank = UiText("BunnyBankCount", stats.bunnyBankAvatar.transform, "0");
 			NumberIncrement countUp = stats.bunnyBank.gameObject.AddComponent<NumberIncrement>();
 			countUp._text = stats.bunnyBank;
@@ -418,7 +410,7 @@ namespace GameHost
 			GameObject rainbow = Ui("IntroRainbow", panel.transform);
 			GameObject floor = Ui("IntroFloor", panel.transform);
 
-			GameObject introHat = Inactive(Ui("IntroHat", panel.transform));
+			GameObject introHat = Hidden(Ui("IntroHat", panel.transform));
 			introHat.transform.localPosition = Vector3.zero;
 			BoxCollider2D introHatCollider = introHat.AddComponent<BoxCollider2D>();
 			introHatCollider.size = new Vector2(1f, 200f);
@@ -439,9 +431,9 @@ namespace GameHost
 			PlatformerBunnyMovement walk = bankBunny.AddComponent<PlatformerBunnyMovement>();
 			walk.ignoreWalls = true;
 			LayerMask nothing = new LayerMask { value = 0 };
-			walk.rightSensor = SensorChild(bankBunny, "RightSensor", new Vector2(0.3f, 0f), new Vector2(0.5f, 0f), nothing);
-			walk.leftSensor = SensorChild(bankBunny, "LeftSensor", new Vector2(-0.3f, 0f), new Vector2(-0.5f, 0f), nothing);
-			walk.groundSensor = SensorChild(bankBunny, "GroundSensor", new Vector2(0f, -0.3f), new Vector2(0f, -0.5f), nothing);
+			walk.rightSensor = ToolsLevels.SensorChild(bankBunny, "RightSensor", new Vector2(0.3f, 0f), new Vector2(0.5f, 0f), nothing);
+			walk.leftSensor = ToolsLevels.SensorChild(bankBunny, "LeftSensor", new Vector2(-0.3f, 0f), new Vector2(-0.5f, 0f), nothing);
+			walk.groundSensor = ToolsLevels.SensorChild(bankBunny, "GroundSensor", new Vector2(0f, -0.3f), new Vector2(0f, -0.5f), nothing);
 			bankBunny.AddComponent<DestroyOnListedObject>().collisionObjectName = "IntroHat";
 			Engine.Prefab(bankBunny);
 
@@ -482,7 +474,7 @@ namespace GameHost
 			hatCountStart.animationString = "anim_SpawnHatCountIntro";
 			BunnyBankIntro bankIntro = panel.AddComponent<BunnyBankIntro>();
 			bankIntro.spawnHatAnimator = hatCountStart;
-			bankIntro.fingerTutorial = Inactive(Ui("FingerTutorial", canvas));
+			bankIntro.fingerTutorial = Hidden(Ui("FingerTutorial", canvas));
 			bankIntro.SpawnHatCount = hatCount;
 			bankIntro.BunnyBankText = UiText("BunnyBankText", panel.transform, "");
 			bankIntro.BunnyBankTextSpawnHat = UiText("BunnyBankTextSpawnHat", hatCount.transform, "");
@@ -506,54 +498,5 @@ namespace GameHost
 
 		// ---- Small builders ----
 
-		static GameObject Obj(string name, Transform parent, float x, float y)
-		{
-			GameObject go = new GameObject(name);
-			if (parent != null)
-			{
-				go.transform.SetParent(parent, false);
-			}
-			go.transform.localPosition = new Vector3(x, y, 0f);
-			return go;
-		}
-
-		static GameObject Ui(string name, Transform parent)
-		{
-			GameObject go = new GameObject(name);
-			go.AddComponent<RectTransform>();
-			if (parent != null)
-			{
-				go.transform.SetParent(parent, false);
-			}
-			return go;
-		}
-
-		static Text UiText(string name, Transform parent, string text)
-		{
-			Text t = Ui(name, parent).AddComponent<Text>();
-			t.text = text;
-			return t;
-		}
-
-		static Button UiButton(string name, Transform parent)
-		{
-			GameObject go = Ui(name, parent);
-			go.AddComponent<Image>();
-			return go.AddComponent<Button>();
-		}
-
-		static BoxCollider2D Box(GameObject go, float width, float height, bool trigger)
-		{
-			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-			box.size = new Vector2(width, height);
-			box.isTrigger = trigger;
-			return box;
-		}
-
-		static GameObject Inactive(GameObject go)
-		{
-			go.SetActive(false);
-			return go;
-		}
 	}
 }

@@ -11,6 +11,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using static GameHost.Build;
 
 namespace GameHost
 {
@@ -157,7 +158,7 @@ namespace GameHost
 		/// <summary>A level button template: the number and happy meter, or a mini game's icon.</summary>
 		static Transform LevelButtonPrefab(string name, bool miniGame, LevelPlayerPrefsStrings keys)
 		{
-			GameObject go = Ui(name, null);
+			GameObject go = Ui(name);
 			go.AddComponent<Image>().sprite = new Sprite();
 			LevelButton level = go.AddComponent<LevelButton>();
 			level.isMGButton = miniGame;
@@ -190,9 +191,5 @@ namespace GameHost
 			return image;
 		}
 
-		static GameObject Ui(string name, GameObject parent)
-		{
-			return SettingsPanel.Ui(name, parent);
-		}
 	}
 }

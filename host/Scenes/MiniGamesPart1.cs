@@ -5,6 +5,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static GameHost.Build;
 
 namespace GameHost
 {
@@ -373,22 +374,6 @@ namespace GameHost
 		static Text ScoreOf(GameObject hud)
 		{
 			return hud.transform.Find("txtGameScore").GetComponent<Text>();
-		}
-
-		/// <summary>A named object at a local position.</summary>
-		static GameObject At(string name, GameObject parent, float x, float y, float z = 0f)
-		{
-			GameObject go = GameHost.Build.Obj(name, parent);
-			go.transform.localPosition = new Vector3(x, y, z);
-			return go;
-		}
-
-		static BoxCollider2D Box(GameObject go, float width, float height, bool trigger = false)
-		{
-			BoxCollider2D box = GameHost.Build.Add<BoxCollider2D>(go);
-			box.size = new Vector2(width, height);
-			box.isTrigger = trigger;
-			return box;
 		}
 
 		/// <summary>A hidden text with the "Faster" banner animation.</summary>

@@ -5,6 +5,7 @@
 // y -5..5.
 using UnityEngine;
 using UnityEngine.UI;
+using static GameHost.Build;
 
 namespace GameHost
 {
@@ -356,21 +357,6 @@ namespace GameHost
 			GameObject hud = Build.Obj("HUD");
 			score = Build.Text("txtGameScore", hud, "0");
 			return hud;
-		}
-
-		static GameObject At(string name, GameObject parent, float x, float y, float z = 0f)
-		{
-			GameObject go = Build.Obj(name, parent);
-			go.transform.localPosition = new Vector3(x, y, z);
-			return go;
-		}
-
-		static BoxCollider2D Box(GameObject go, float width, float height, bool trigger = false)
-		{
-			BoxCollider2D box = Build.Add<BoxCollider2D>(go);
-			box.size = new Vector2(width, height);
-			box.isTrigger = trigger;
-			return box;
 		}
 
 		/// <summary>A kinematic body without gravity, so its collider gets trigger messages.</summary>

@@ -42,21 +42,21 @@ namespace GameHost
 			GameObject floor = ToolsLevels.Root("Floor");
 			floor.transform.position = new Vector3(0.5f, -1f, 0f);
 			floor.GetComponent<BoxCollider2D>().size = new Vector2(7f, 1f);
-			GameObject floor2 = ToolsLevels.Obj("Floor2", 13f, -1f);
+			GameObject floor2 = GameHost.Build.Obj("Floor2", 13f, -1f);
 			floor2.layer = ground;
-			ToolsLevels.Box(floor2, 14f, 1f, false);
+			GameHost.Build.Box(floor2, 14f, 1f, false);
 
-			GameObject platform = ToolsLevels.Obj("MovingPlatform", -6f, -1f);
+			GameObject platform = GameHost.Build.Obj("MovingPlatform", -6f, -1f);
 			platform.layer = ground;
-			ToolsLevels.Box(platform, 3f, 1f, false);
+			GameHost.Build.Box(platform, 3f, 1f, false);
 			platform.AddComponent<Carrrier>();
 			MoveInOneDirection move = platform.AddComponent<MoveInOneDirection>();
 			move.speed = 1f;
 			move.xAxis = true;
 
-			GameObject pit = ToolsLevels.Obj("PitFloor", 30f, -13f);
+			GameObject pit = GameHost.Build.Obj("PitFloor", 30f, -13f);
 			pit.layer = ground;
-			ToolsLevels.Box(pit, 20f, 1f, false);
+			GameHost.Build.Box(pit, 20f, 1f, false);
 
 			Camera camera = Camera.main;
 			CameraFollow follow = camera.gameObject.AddComponent<CameraFollow>();
@@ -69,36 +69,36 @@ namespace GameHost
 			follow.Player = bunny.transform;
 			camera.transform.position = new Vector3(bunny.transform.position.x + follow.xOffset, 0f, -10f);
 
-			GameObject whipPieces = ToolsLevels.Obj("WhipPieces", 3f, 3f);
+			GameObject whipPieces = GameHost.Build.Obj("WhipPieces", 3f, 3f);
 			whipPieces.layer = ground;
-			ToolsLevels.Box(whipPieces, 3f, 0.3f, false);
+			GameHost.Build.Box(whipPieces, 3f, 0.3f, false);
 			WhipController whip = bunny.AddComponent<WhipController>();
 			whip.whipPieces = new[] { whipPieces };
 			whip.whipTime = WhipTime;
-			GameObject whipSwitch = ToolsLevels.Obj("WhipSwitch", 2f, 0f);
+			GameObject whipSwitch = GameHost.Build.Obj("WhipSwitch", 2f, 0f);
 			whipSwitch.tag = "Whip";
-			ToolsLevels.Box(whipSwitch, 0.5f, 1f, true);
+			GameHost.Build.Box(whipSwitch, 0.5f, 1f, true);
 
-			GameObject trampoline = ToolsLevels.Obj("Trampoline", 9f, -0.4f);
-			ToolsLevels.Box(trampoline, 0.8f, 0.2f, true);
+			GameObject trampoline = GameHost.Build.Obj("Trampoline", 9f, -0.4f);
+			GameHost.Build.Box(trampoline, 0.8f, 0.2f, true);
 			trampoline.AddComponent<AudioSource>();
-			ToolsLevels.Obj("BouncyBall", 0f, 0f, trampoline.transform).AddComponent<Animator>();
+			GameHost.Build.Obj("BouncyBall", 0f, 0f, trampoline.transform).AddComponent<Animator>();
 			Trampoline bounce = trampoline.AddComponent<Trampoline>();
 			bounce.jumpPower = 8f;
 			bounce.aud_JumpTrampoline = new AudioClip("JumpTrampoline", 0.3f);
 
-			GameObject leap = ToolsLevels.Obj("LeapOfFaith", 20.5f, -2f);
-			ToolsLevels.Box(leap, 1f, 3f, true);
+			GameObject leap = GameHost.Build.Obj("LeapOfFaith", 20.5f, -2f);
+			GameHost.Build.Box(leap, 1f, 3f, true);
 			leap.AddComponent<AudioSource>().clip = new AudioClip("LeapOfFaith", 1f);
 			leap.AddComponent<LeapOfFaith>();
 
-			GameObject hay = ToolsLevels.Obj("Haystack", 22f, -12f);
-			ToolsLevels.Box(hay, 2f, 1f, true);
+			GameObject hay = GameHost.Build.Obj("Haystack", 22f, -12f);
+			GameHost.Build.Box(hay, 2f, 1f, true);
 			hay.AddComponent<AudioSource>().clip = new AudioClip("Haystack", 0.5f);
 			hay.AddComponent<ACHaystack>();
 
-			GameObject end = ToolsLevels.Obj(index == GoalLevel ? "Goal" : "WayOn", GoalX, -12f);
-			ToolsLevels.Box(end, 1f, 2f, true);
+			GameObject end = GameHost.Build.Obj(index == GoalLevel ? "Goal" : "WayOn", GoalX, -12f);
+			GameHost.Build.Box(end, 1f, 2f, true);
 			if (index == GoalLevel)
 			{
 				end.AddComponent<ReachGoalScript>().disableListAtLevelEnd = new[] { whipSwitch };
@@ -114,7 +114,7 @@ namespace GameHost
 		/// <summary>The player's bunny, standing on the moving platform.</summary>
 		static GameObject Bunny(LayerMask groundMask, CameraFollow follow)
 		{
-			GameObject bunny = ToolsLevels.Obj("Bunny", -6f, -0.1f);
+			GameObject bunny = GameHost.Build.Obj("Bunny", -6f, -0.1f);
 			bunny.tag = "Player";
 			bunny.layer = LayerMask.NameToLayer("Bunny");
 			Rigidbody2D body = bunny.AddComponent<Rigidbody2D>();
@@ -131,7 +131,7 @@ namespace GameHost
 			movement.leftSensor = ToolsLevels.SensorChild(bunny, "LeftSensor", new Vector2(-0.3f, 0f), new Vector2(-0.5f, 0f), groundMask);
 			movement.groundSensor = ToolsLevels.SensorChild(bunny, "GroundSensor", new Vector2(0f, -0.3f), new Vector2(0f, -0.5f), groundMask);
 
-			ToolsLevels.Obj("GroundCheck", 0f, -0.4f, bunny.transform);
+			GameHost.Build.Obj("GroundCheck", 0f, -0.4f, bunny.transform);
 			BunnyControlScript control = bunny.AddComponent<BunnyControlScript>();
 			control.bunnyMovementScript = movement;
 			control.jumpSpeed = 6f;
@@ -150,13 +150,13 @@ namespace GameHost
 			destroyOnTrap.dieFromFire = new AudioClip("DieFromFire", 0.5f);
 			destroyOnTrap.dieFromElectricity = new AudioClip("DieFromElectricity", 0.5f);
 			destroyOnTrap.trapClip = new AudioClip("Trap", 0.5f);
-			destroyOnTrap.FireEffect = ToolsLevels.Obj("FireEffect", 0f, 0f, bunny.transform);
+			destroyOnTrap.FireEffect = GameHost.Build.Obj("FireEffect", 0f, 0f, bunny.transform);
 			destroyOnTrap.FireEffect.AddComponent<ParticleSystem>();
-			destroyOnTrap.LightningEffect = ToolsLevels.Obj("LightningEffect", 0f, 0f, bunny.transform);
+			destroyOnTrap.LightningEffect = GameHost.Build.Obj("LightningEffect", 0f, 0f, bunny.transform);
 			destroyOnTrap.LightningEffect.AddComponent<ParticleSystem>();
 			destroyOnTrap.tintEffectScript = bunny.AddComponent<TintFlash>();
-			destroyOnTrap.bunnyhitSource = ToolsLevels.Obj("BunnyHitSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
-			destroyOnTrap.otherSfxSource = ToolsLevels.Obj("OtherSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
+			destroyOnTrap.bunnyhitSource = GameHost.Build.Obj("BunnyHitSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
+			destroyOnTrap.otherSfxSource = GameHost.Build.Obj("OtherSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
 			bunny.AddComponent<RegisterBunnyDeath>();
 			return bunny;
 		}

@@ -6,6 +6,7 @@
 // the offline notices. Whoever opens it turns on the part it needs.
 using UnityEngine;
 using UnityEngine.UI;
+using static GameHost.Build;
 
 namespace GameHost
 {
@@ -80,17 +81,6 @@ namespace GameHost
 
 			Build.Prefab(go);
 			return panel;
-		}
-
-		/// <summary>A UI text with its RectTransform (the count-over moves it).</summary>
-		static Text UiText(string name, GameObject parent, string text)
-		{
-			GameObject go = new GameObject(name);
-			go.AddComponent<RectTransform>();
-			go.transform.SetParent(parent.transform, false);
-			Text t = go.AddComponent<Text>();
-			t.text = text;
-			return t;
 		}
 
 		static AudioSource Sfx(string name, GameObject parent)

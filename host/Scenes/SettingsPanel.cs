@@ -5,6 +5,7 @@
 // (LanguageTextSwitch, LanguageTextMeshSwitch, IfArabicMoveTo) are on the panel's title and labels.
 using UnityEngine;
 using UnityEngine.UI;
+using static GameHost.Build;
 
 namespace GameHost
 {
@@ -121,18 +122,6 @@ namespace GameHost
 			SettingsScrollUpdate update = go.AddComponent<SettingsScrollUpdate>();
 			update.isMusicScroll = music;
 			update.isSoundScroll = !music;
-		}
-
-		/// <summary>A UI object (with a RectTransform) under parent.</summary>
-		public static GameObject Ui(string name, GameObject parent)
-		{
-			GameObject go = new GameObject(name);
-			go.AddComponent<RectTransform>();
-			if (parent != null)
-			{
-				go.transform.SetParent(parent.transform, false);
-			}
-			return go;
 		}
 
 		static void Build_Image(GameObject go)

@@ -4,6 +4,7 @@
 // start menu, whose button leads to the story (UIManager.AgeRangeToStory).
 using UnityEngine;
 using UnityEngine.UI;
+using static GameHost.Build;
 
 namespace GameHost
 {
@@ -56,7 +57,7 @@ namespace GameHost
 		{
 			Persistent.Ensure();
 			Prefabs.MainCamera(true);
-			GameObject canvas = Ui("Canvas_Story", null);
+			GameObject canvas = Ui("Canvas_Story");
 
 			GameObject story = Build.Obj("Story");
 			story.AddComponent<Animator>();
@@ -102,7 +103,7 @@ namespace GameHost
 			gameState.enabled = false;
 			Prefabs.AddLoadingManager(gameStateObject);
 
-			GameObject canvas = Ui("Canvas_Map", null);
+			GameObject canvas = Ui("Canvas_Map");
 			MapIdleManager idle = Build.Obj("MapIdleManager", canvas).AddComponent<MapIdleManager>();
 			MapMovementManager map = Build.Obj("MapMovementManager", canvas).AddComponent<MapMovementManager>();
 			idle.movementRef = map;
@@ -157,7 +158,7 @@ namespace GameHost
 			LevelPlayerPrefsStrings keys = Build.Obj("LevelPlayerPrefsStrings").AddComponent<LevelPlayerPrefsStrings>();
 			keys.playerPrefsLevelStrings = LevelScene.ScoreKeys();
 
-			GameObject canvas = Ui("Canvas_EndResult", null);
+			GameObject canvas = Ui("Canvas_EndResult");
 			LevelsMenuScores scores = Build.Obj("EndGameScores", canvas).AddComponent<LevelsMenuScores>();
 			scores.myLevelPlayerPrefsStrings = keys;
 			scores.timeToFillGlobalBar = 2f;
@@ -239,9 +240,5 @@ namespace GameHost
 			return image;
 		}
 
-		static GameObject Ui(string name, GameObject parent)
-		{
-			return SettingsPanel.Ui(name, parent);
-		}
 	}
 }

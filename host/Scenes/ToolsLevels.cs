@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using static GameHost.Build;
 
 namespace GameHost
 {
@@ -329,19 +330,5 @@ namespace GameHost
 			return sensor;
 		}
 
-		public static GameObject Obj(string name, float x, float y, Transform parent = null)
-		{
-			GameObject go = GameHost.Build.Obj(name, parent);
-			go.transform.localPosition = new Vector3(x, y, 0f);
-			return go;
-		}
-
-		public static BoxCollider2D Box(GameObject go, float width, float height, bool trigger)
-		{
-			BoxCollider2D box = go.AddComponent<BoxCollider2D>();
-			box.size = new Vector2(width, height);
-			box.isTrigger = trigger;
-			return box;
-		}
 	}
 }

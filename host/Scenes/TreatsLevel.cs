@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using static GameHost.Build;
 
 namespace GameHost
 {
@@ -393,12 +394,5 @@ namespace GameHost
 			ui._winScreenStats.cagedUnlock = new Sprite { name = "CagedUnlock" };
 		}
 
-		static GameObject Ui(string name, GameObject parent)
-		{
-			GameObject go = new GameObject(name);
-			go.AddComponent<RectTransform>();
-			go.transform.SetParent(parent.transform, false);
-			return go;
-		}
 	}
 }
