@@ -187,6 +187,20 @@ namespace GameHost
 			{
 				line += ": \"" + mesh.text + "\"";
 			}
+			// Where a tappable object stands, and the clip it plays.
+			Collider2D collider = t.GetComponent<Collider2D>();
+			if (collider != null && collider.enabled)
+			{
+				line += " at (" + collider.bounds.center.x.ToString("0.0", CultureInfo.InvariantCulture) + ", " + collider.bounds.center.y.ToString("0.0", CultureInfo.InvariantCulture) + ")";
+			}
+			Animation animation = t.GetComponent<Animation>();
+			if (animation != null && animation.isPlaying)
+			{
+				foreach (AnimationState state in animation)
+				{
+					if (animation.IsPlaying(state.name)) line += " playing " + state.name;
+				}
+			}
 			lines.Add(line);
 			foreach (Transform child in t)
 			{
