@@ -33,8 +33,6 @@ namespace GameHost
 
 		static void BuildFeedMe()
 		{
-			// The buttons list their food while enabled (a static list); a fresh scene starts it empty.
-			GameManager_KBH.possibles.Clear();
 			Persistent.Ensure();
 			GameObject go = GameHost.Build.Obj("GameManager_KBH");
 			MiniGameFrame f = MiniGameFrame.Build(go, "Feed the bunny the food it thinks of", "StartGame", 5, 10, 20);
