@@ -48,11 +48,6 @@ namespace UnityEngine.Advertisements
 			return initialized;
 		}
 
-		public static bool IsReady(string placementId)
-		{
-			return initialized;
-		}
-
 		public static void Show(string placementId, ShowOptions options)
 		{
 			ShowCount++;

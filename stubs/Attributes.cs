@@ -1,15 +1,12 @@
 // Stand-in for the Unity engine's script attributes (UnityEngine): inspector and editor marks
-// (SerializeField, HideInInspector, Header, Range, Space, Tooltip, TextArea, Multiline,
-// AddComponentMenu, ExecuteInEditMode, DisallowMultipleComponent, ContextMenu) that carry their
-// values and do nothing else here, and RequireComponent, whose type the engine reads.
+// (SerializeField, HideInInspector, Header, Range, Space, AddComponentMenu, ExecuteInEditMode)
+// that carry their values and do nothing else here, and RequireComponent, whose type the engine reads.
 using System;
 
 namespace UnityEngine
 {
 	public abstract class PropertyAttribute : Attribute
 	{
-		public int order { get; set; }
-
 		protected PropertyAttribute() { }
 	}
 
@@ -38,20 +35,8 @@ namespace UnityEngine
 	{
 		public readonly float height;
 
-		public SpaceAttribute() { height = 8f; }
 		public SpaceAttribute(float height) { this.height = height; }
 	}
-
-	public class TooltipAttribute : PropertyAttribute
-	{
-		public readonly string tooltip;
-
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
-	}
-
-	public sealed class TextAreaAttribute : PropertyAttribute { }
-
-	public sealed class MultilineAttribute : PropertyAttribute { }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
@@ -69,13 +54,4 @@ namespace UnityEngine
 	}
 
 	public sealed class ExecuteInEditMode : Attribute { }
-
-	public sealed class DisallowMultipleComponent : Attribute { }
-
-	public sealed class ContextMenu : Attribute
-	{
-		public readonly string menuItem;
-
-		public ContextMenu(string itemName) { menuItem = itemName; }
-	}
 }

@@ -200,12 +200,6 @@ namespace UnityEngine
 
 		internal static string ActiveSceneName { get { return activeIndex < 0 ? "" : buildList[activeIndex].Key; } }
 
-		internal static Scene SceneOf(GameObject go)
-		{
-			if (go.transform.root.gameObject.sceneHandle == DontDestroyHandle) return new Scene("DontDestroyOnLoad", -1);
-			return SceneManager.GetActiveScene();
-		}
-
 		static void LoadNow(int index, bool notify)
 		{
 			foreach (GameObject go in objects.ToArray())
@@ -707,7 +701,6 @@ namespace UnityEngine
 
 	public class AsyncOperation : YieldInstruction
 	{
-		public bool isDone { get { return true; } }
 	}
 
 	public static class Resources
@@ -723,7 +716,6 @@ namespace UnityEngine
 		public static float timeSinceLevelLoad { get; internal set; }
 		public static float realtimeSinceStartup { get; private set; }
 		public static float fixedDeltaTime { get { return Engine.FrameTime; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 		public static float timeScale = 1f;
 		static float frameDelta;
 		internal static bool inFixedStep;
@@ -751,20 +743,14 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Write(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Engine.Write("WARNING: " + message); }
 		public static void LogError(object message) { Engine.Write("ERROR: " + message); }
-		public static void LogException(Exception e) { Engine.LogException(e); }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
 	}
 
 	public static class Application
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return true; } }
 		public static string persistentDataPath { get; internal set; }
 		public static string version { get { return "1.0"; } }
 		public static string identifier { get { return "com.standin.game"; } }
@@ -775,7 +761,6 @@ namespace UnityEngine
 		public static void LoadLevel(int index) { Engine.RequestLoad(index); }
 		public static void LoadLevel(string name) { Engine.RequestLoad(name); }
 		public static void OpenURL(string url) { StandIn.Record("url", url); }
-		public static void Quit() { Engine.Quit(); }
 	}
 }
 

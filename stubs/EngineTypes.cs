@@ -125,13 +125,6 @@ namespace UnityEngine
 		GradientColorKey[] colorKeys = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
 		GradientAlphaKey[] alphaKeys = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
 
-		public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys) {
-			this.colorKeys = (GradientColorKey[])colorKeys.Clone();
-			this.alphaKeys = (GradientAlphaKey[])alphaKeys.Clone();
-			Array.Sort(this.colorKeys, (p, q) => p.time.CompareTo(q.time));
-			Array.Sort(this.alphaKeys, (p, q) => p.time.CompareTo(q.time));
-		}
-
 		public Color Evaluate(float time) {
 			Color c = Color.white;
 			int n = colorKeys.Length;

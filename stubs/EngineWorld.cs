@@ -15,7 +15,6 @@ namespace UnityEngine
 		public Vector2 position { get; internal set; }
 		public Vector2 deltaPosition { get; internal set; }
 		public TouchPhase phase { get; internal set; }
-		public int tapCount { get { return 1; } }
 	}
 
 	public struct AccelerationEvent
@@ -77,13 +76,11 @@ namespace UnityEngine
 				pressed = Physics2D.TopmostAt(pointerWorld);
 				if (pressed != null) pressed.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 			}
-			else if (held && pressed != null) pressed.SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver);
 			else if (!held && wasHeld && pressed != null)
 			{
 				GameObject target = pressed;
 				pressed = null;
 				target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
-				if (Physics2D.TopmostAt(pointerWorld) == target) target.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
 			}
 			foreach (Action click in clicks.ToArray())
 			{
@@ -109,7 +106,6 @@ namespace UnityEngine
 		public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
 		public static Touch GetTouch(int index) { return frameTouches[index]; }
 		public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
 
 		public static bool GetButtonDown(string name)
 		{
@@ -125,7 +121,6 @@ namespace UnityEngine
 			float v;
 			if (axes.TryGetValue(name, out v)) return v;
 			if (name == "Horizontal") return keysDown.Contains(KeyCode.RightArrow) ? 1f : keysDown.Contains(KeyCode.LeftArrow) ? -1f : 0f;
-			if (name == "Vertical") return keysDown.Contains(KeyCode.UpArrow) ? 1f : keysDown.Contains(KeyCode.DownArrow) ? -1f : 0f;
 			return 0f;
 		}
 	}
@@ -238,8 +233,6 @@ namespace UnityEngine
 		}
 
 		public bool OverlapPoint(Vector2 point) { return Contains(point, 0f); }
-
-		internal bool Live { get { return enabled && !destroyed && gameObject.activeInHierarchy; } }
 	}
 
 	public sealed class BoxCollider2D : Collider2D
@@ -300,19 +293,12 @@ namespace UnityEngine
 	public class Collision2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Collider2D otherCollider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody2D rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Vector2 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 
 	public static class Physics2D
@@ -427,7 +413,7 @@ namespace UnityEngine
 
 		static void NotifyOne(Collider2D self, Collider2D other, string message, bool trigger)
 		{
-			object arg = trigger ? (object)other : new Collision2D { collider = other, otherCollider = self };
+			object arg = trigger ? (object)other : new Collision2D { collider = other };
 			self.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
 			Rigidbody2D body = self.attachedRigidbody;
 			if (body != null && body.gameObject != self.gameObject) body.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
@@ -490,7 +476,7 @@ namespace UnityEngine
 				if (tMin < bestT)
 				{
 					bestT = tMin;
-					best = new RaycastHit2D { collider = c, distance = tMin, point = origin + dir * tMin };
+					best = new RaycastHit2D { collider = c };
 				}
 			}
 			return best;
@@ -542,11 +528,8 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
 		public void SetTrigger(string name) { parameters[name] = true; }
-		public void ResetTrigger(string name) { parameters.Remove(name); }
 		public void SetLayerWeight(int layer, float weight) { parameters["layer " + layer] = weight; }
 		public void StopPlayback() { }
 	}
@@ -607,7 +590,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void Stop() { foreach (AnimationState s in states.Values) { s.playing = false; s.time = 0f; } }
 		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.playing = false; s.time = 0f; } }
 
 		void OnEnable() { if (playAutomatically && clip != null && !isPlaying) Play(clip.name); }
@@ -648,7 +630,6 @@ namespace UnityEngine
 		public float volume = 1f;
 		public float pitch = 1f;
 		public bool loop;
-		public bool mute;
 		public bool playOnAwake = true;
 		float endTime = -1f;
 
@@ -656,9 +637,7 @@ namespace UnityEngine
 
 		public void Play() { endTime = Time.time + (clip == null ? 0f : clip.length / Mathf.Max(0.01f, Mathf.Abs(pitch))); if (clip == null) endTime = -1f; }
 		public void Stop() { endTime = -1f; }
-		public void Pause() { endTime = -1f; }
 		public void PlayOneShot(AudioClip oneShot) { }
-		public void PlayOneShot(AudioClip oneShot, float volumeScale) { }
 
 		void OnEnable() { if (playOnAwake && clip != null && !isPlaying) Play(); }
 	}
@@ -694,14 +673,10 @@ namespace UnityEngine
 		}
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
 
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static void SetFloat(string key, float value) { Values[key] = value; }

@@ -135,12 +135,6 @@ namespace UnityEngine
 					materialOwners.AddOrUpdate(value, this);
 			}
 		}
-
-		public Material sharedMaterial
-		{
-			get { return rendererSharedMaterial; }
-			set { rendererSharedMaterial = value; }
-		}
 	}
 
 	public class SpriteRenderer : Renderer
@@ -172,8 +166,7 @@ namespace UnityEngine
 	// Emits nothing; keeps whether it is playing and whether emission is on.
 	public class ParticleSystem : Component
 	{
-		// A handle on its particle system, as in Unity: setting `enabled` on a copy turns the
-		// system's emission on or off.
+		// A handle on its particle system, as in Unity.
 		public struct EmissionModule
 		{
 			readonly ParticleSystem system;
@@ -181,16 +174,6 @@ namespace UnityEngine
 			internal EmissionModule(ParticleSystem system)
 			{
 				this.system = system;
-			}
-
-			public bool enabled
-			{
-				get { return system != null && system.enableEmission; }
-				set
-				{
-					if (system != null)
-						system.enableEmission = value;
-				}
 			}
 		}
 

@@ -1,19 +1,13 @@
 // Stand-in for Unity's Social API (UnityEngine.Social and UnityEngine.SocialPlatforms), a plain
 // stand-in for a service that is not rebuilt (shared/design.md, "Services that are not rebuilt"):
-// sign-in gives a local user at once, and achievement progress, scores and the platform's UI are
-// recorded and logged through StandIn.Record; every report answers success.
+// sign-in gives a local user at once, and achievement progress is recorded and logged through
+// StandIn.Record; every report answers success.
 using System;
 using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.SocialPlatforms
 {
-	public interface IUserProfile
-	{
-		string userName { get; }
-		string id { get; }
-	}
-
-	public interface ILocalUser : IUserProfile
+	public interface ILocalUser
 	{
 		void Authenticate(Action<bool> callback);
 		bool authenticated { get; }
@@ -26,11 +20,6 @@ namespace UnityEngine.SocialPlatforms
 		public string userName
 		{
 			get { return "Player"; }
-		}
-
-		public string id
-		{
-			get { return "local"; }
 		}
 
 		public bool authenticated
@@ -70,25 +59,6 @@ namespace UnityEngine
 			{
 				callback(true);
 			}
-		}
-
-		public static void ReportScore(long score, string board, Action<bool> callback)
-		{
-			StandIn.Record(Service, "ReportScore(" + score + ", " + board + ")");
-			if (callback != null)
-			{
-				callback(true);
-			}
-		}
-
-		public static void ShowAchievementsUI()
-		{
-			StandIn.Record(Service, "ShowAchievementsUI");
-		}
-
-		public static void ShowLeaderboardUI()
-		{
-			StandIn.Record(Service, "ShowLeaderboardUI");
 		}
 	}
 }

@@ -127,13 +127,6 @@ namespace UnityEngine.UI
 
 	public class Slider : Selectable
 	{
-		float sliderValue;
-
-		public float value
-		{
-			get { return sliderValue; }
-			set { sliderValue = Mathf.Clamp01(value); }
-		}
 	}
 
 	public class Scrollbar : Selectable
