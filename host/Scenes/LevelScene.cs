@@ -242,6 +242,23 @@ namespace GameHost
 
 		// ---- Parts ----
 
+		/// <summary>A bunny's walker: its body's collider, sound, animator and sprite, and the
+		/// movement with its right, left and ground sensors.</summary>
+		public static PlatformerBunnyMovement Walker(GameObject bunny, LayerMask groundMask)
+		{
+			bunny.AddComponent<CircleCollider2D>().radius = 0.4f;
+			bunny.AddComponent<AudioSource>();
+			bunny.AddComponent<Animator>();
+			bunny.AddComponent<SpriteRenderer>();
+			PlatformerBunnyMovement movement = bunny.AddComponent<PlatformerBunnyMovement>();
+			movement.movingSpeed = 3.2f;
+			movement.hitWall = new AudioClip("HitWall", 0.3f);
+			movement.rightSensor = ToolsLevels.SensorChild(bunny, "RightSensor", new Vector2(0.3f, 0f), new Vector2(0.5f, 0f), groundMask);
+			movement.leftSensor = ToolsLevels.SensorChild(bunny, "LeftSensor", new Vector2(-0.3f, 0f), new Vector2(-0.5f, 0f), groundMask);
+			movement.groundSensor = ToolsLevels.SensorChild(bunny, "GroundSensor", new Vector2(0f, -0.3f), new Vector2(0f, -0.5f), groundMask);
+			return movement;
+		}
+
 		static GameObject BunnyTemplate(LayerMask groundMask, int bunnyLayer)
 		{
 			GameObject bunny = new GameObject("Bunny");
@@ -249,21 +266,10 @@ namespace GameHost
 			bunny.layer = bunnyLayer;
 			Rigidbody2D body = bunny.AddComponent<Rigidbody2D>();
 			body.gravityScale = 0f;
-			CircleCollider2D circle = bunny.AddComponent<CircleCollider2D>();
-			circle.radius = 0.4f;
-			bunny.AddComponent<AudioSource>();
-			bunny.AddComponent<Animator>();
-			bunny.AddComponent<SpriteRenderer>();
-
-			PlatformerBunnyMovement movement = bunny.AddComponent<PlatformerBunnyMovement>();
-			movement.movingSpeed = 3.2f;
-			movement.hitWall = new AudioClip("HitWall", 0.3f);
-			movement.rightSensor = ToolsLevels.SensorChild(bunny, "RightSensor", new Vector2(0.3f, 0f), new Vector2(0.5f, 0f), groundMask);
-			movement.leftSensor = ToolsLevels.SensorChild(bunny, "LeftSensor", new Vector2(-0.3f, 0f), new Vector2(-0.5f, 0f), groundMask);
-			movement.groundSensor = ToolsLevels.SensorChild(bunny, "GroundSensor", new Vector2(0f, -0.3f), new Vector2(0f, -0.5f), groundMask);
+			PlatformerBunnyMovement movement = Walker(bunny, groundMask);
 
 			SaveOnGoal saveOnGoal = bunny.AddComponent<SaveOnGoal>();
-			saveOnGoal.myCollider = circle;
+			saveOnGoal.myCollider = bunny.GetComponent<CircleCollider2D>();
 			ScaleRepeate scale = bunny.AddComponent<ScaleRepeate>();
 			scale.scaleVectorUp = Vector3.one;
 			scale.scaleVectorDown = Vector3.zero;

@@ -119,17 +119,8 @@ namespace GameHost
 			bunny.layer = LayerMask.NameToLayer("Bunny");
 			Rigidbody2D body = bunny.AddComponent<Rigidbody2D>();
 			body.gravityScale = 1f;
-			bunny.AddComponent<CircleCollider2D>().radius = 0.4f;
-			bunny.AddComponent<AudioSource>();
-			Animator animator = bunny.AddComponent<Animator>();
-			bunny.AddComponent<SpriteRenderer>();
-
-			PlatformerBunnyMovement movement = bunny.AddComponent<PlatformerBunnyMovement>();
-			movement.movingSpeed = 3.2f;
-			movement.hitWall = new AudioClip("HitWall", 0.3f);
-			movement.rightSensor = ToolsLevels.SensorChild(bunny, "RightSensor", new Vector2(0.3f, 0f), new Vector2(0.5f, 0f), groundMask);
-			movement.leftSensor = ToolsLevels.SensorChild(bunny, "LeftSensor", new Vector2(-0.3f, 0f), new Vector2(-0.5f, 0f), groundMask);
-			movement.groundSensor = ToolsLevels.SensorChild(bunny, "GroundSensor", new Vector2(0f, -0.3f), new Vector2(0f, -0.5f), groundMask);
+			PlatformerBunnyMovement movement = LevelScene.Walker(bunny, groundMask);
+			Animator animator = bunny.GetComponent<Animator>();
 
 			GameHost.Build.Obj("GroundCheck", 0f, -0.4f, bunny.transform);
 			BunnyControlScript control = bunny.AddComponent<BunnyControlScript>();
