@@ -179,33 +179,46 @@ namespace GameTests
 		}
 
 		[Fact]
-		public void TheWireAndTheTrainKill()
+		public void TheWireKillsOnlyInItsDangerAndTheTrainStillKills()
 		{
-			// The danger cycle runs from the level's start: safe 4 s, warning 2 s, danger 2 s, again.
+			// The wire's cycle from the level's start: safe 4 s, warning 2 s, danger 2 s (live 6-8,
+			// 14-16, 22-24 s). The train warns at 12-14 s and sweeps the way 14-18 s.
 			Start(ToolsLevels.Wire);
 			AudioSource trainSound = Find("TrainCrossing").GetComponent<AudioSource>();
-			GameObject train = Find("Train");
-			// The first danger (6 to 8 s) sent the train across: it runs 4 s, from x -9.5 to 10.5.
-			UntilLevelTime(10.1f);
-			Assert.InRange(train.transform.position.x, 10.4f, 10.7f);
+			GameObject wire = Find("ElectricWire");
+			SpriteRenderer wireSprite = wire.GetComponent<SpriteRenderer>();
+			Color wireColor = wireSprite.color;
 
-			// In the safe time a bunny walks into the wire and is electrocuted.
-			WalkOneBunny(3f);
-			Assert.Equal(1, State.lostBunnies);
-			Assert.True(Achieved("ELECTROCUTED"));
-			Assert.Equal(0f, trainSound.volume, 3);
+			// In the safe time a bunny crosses the wire there and back, and is saved.
+			WalkOneBunny(4.5f);
+			Assert.Equal(1, State.savedBunnies);
+			Assert.Equal(0, State.lostBunnies);
 
-			// In the warning (12 to 14 s) the train's sound fades in.
+			// In the warning the wire blinks, still off, and the train's sound fades in.
+			UntilLevelTime(12.1f);
+			Assert.NotEqual(wireColor, wireSprite.color);
+			Assert.False(wire.GetComponent<Collider2D>().enabled);
 			UntilLevelTime(13f);
 			Assert.InRange(trainSound.volume, 0.3f, 0.7f);
-			// In the danger (from 14 s) the train crosses again from its start; a bunny under it dies.
-			UntilLevelTime(14.1f);
-			Assert.True(train.transform.position.x < -9f);
-			UntilLevelTime(15f);
+
+			// A bunny reaching the wire in its danger is electrocuted; the blink has ended.
+			UntilLevelTime(13.5f);
+			WalkOneBunny(2f);
+			Assert.Equal(1, State.lostBunnies);
+			Assert.True(Achieved("ELECTROCUTED"));
+			Assert.Equal(wireColor, wireSprite.color);
+
+			// The train, crossing from 14 s, still kills.
+			UntilLevelTime(15.5f);
 			TapHat();
 			run.Do("wait 0.2");
-			Assert.Equal(2, State.lostBunnies);
 			Assert.Equal(new[] { "ElectricWire", "Train" }, Killers());
+
+			// After the train two more bunnies cross the safe wire: the level is won.
+			UntilLevelTime(18f);
+			TapHat(2, 0.3f);
+			run.Until(() => State.levelComplete, 6f);
+			Assert.Equal(3, State.savedBunnies);
 			Assert.Empty(Errors());
 		}
 
@@ -322,8 +335,9 @@ namespace GameTests
 		[Fact]
 		public void TheOlderWireScriptElectrocutesToo()
 		{
+			// The wire is live from 14 s; the bunny reaches it after that.
 			Start(ToolsLevels.OldWire);
-			run.Do("wait 2");
+			run.Do("wait 5.5");
 			TapHat();
 			run.Do("wait 1.2");
 			Assert.Equal(1, State.lostBunnies);

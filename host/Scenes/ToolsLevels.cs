@@ -25,15 +25,17 @@ namespace GameHost
 	///   bunnies right (disrupting their walk), they land on the floor that ends at x 6, fall 12 units
 	///   into the pit, the camera waves, and they walk into the goal hat at x 10 down there.
 	/// - 34 Wire and 36 OldWire (walk reaches the wire at x 2.5): the electric wire (a Trap, or the
-	///   ElectricWire script at 36) kills; the train crossing (ElectricWireController: safe 4 s,
-	///   warning 2 s, danger 2 s, from the level's start) fades the train's sound in on the warning
-	///   and runs the 10-wide train (a Trap) from x -9.5 to 10.5 in 4 s from each danger.
+	///   ElectricWire script at 36) under its own ElectricWireController (safe 4 s, warning 2 s with
+	///   a red blink, danger 2 s, from the level's start) kills only in its danger; the train crossing
+	///   (safe 12 s, warning 2 s, danger 2 s) fades the train's sound in on the warning and runs the
+	///   10-wide train (a Trap) from x -9.5 to 10.5 in 4 s from each danger (14-18 s, 30-34 s).
 	/// </summary>
 	public static class ToolsLevels
 	{
 		public const int Walls = 29, Drag = 30, Lure = 31, Switches = 32, Trampoline = 33, Wire = 34, OldWire = 36;
 		public const float WallLife = 4f;
 		public const float SafeTime = 4f, WarningTime = 2f, DangerTime = 2f;
+		public const float TrainSafeTime = 12f;
 
 		public static bool Has(int index)
 		{
@@ -259,8 +261,13 @@ namespace GameHost
 		static void WireLevel(bool oldWire)
 		{
 			Root("FireTrap").SetActive(false);
-			GameObject wire = Obj("ElectricWire", 2.5f, 0f);
+			// The wire stands under its own danger cycle, which blinks it red in the warning.
+			GameObject wireCycle = Obj("WireCycle", 2.5f, 0f);
+			Cycle(wireCycle, SafeTime);
+			wireCycle.AddComponent<RedBlinkWarning>();
+			GameObject wire = Obj("ElectricWire", 0f, 0f, wireCycle.transform);
 			Box(wire, 0.5f, 1f, true);
+			wire.AddComponent<SpriteRenderer>().sprite = new Sprite();
 			wire.AddComponent<Animator>();
 			wire.AddComponent<AudioSource>();
 			if (oldWire)
@@ -281,10 +288,7 @@ namespace GameHost
 			}
 
 			GameObject crossing = Obj("TrainCrossing", 0.5f, 0f);
-			ElectricWireController cycle = crossing.AddComponent<ElectricWireController>();
-			cycle.safeTime = SafeTime;
-			cycle.warningTime = WarningTime;
-			cycle.dangerTime = DangerTime;
+			ElectricWireController cycle = Cycle(crossing, TrainSafeTime);
 			GameObject train = Obj("Train", -9.5f, 0f);
 			train.transform.SetParent(crossing.transform, true);
 			Box(train, 10f, 1f, true);
@@ -298,6 +302,15 @@ namespace GameHost
 		}
 
 		// ---- Small builders ----
+
+		static ElectricWireController Cycle(GameObject go, float safeTime)
+		{
+			ElectricWireController cycle = go.AddComponent<ElectricWireController>();
+			cycle.safeTime = safeTime;
+			cycle.warningTime = WarningTime;
+			cycle.dangerTime = DangerTime;
+			return cycle;
+		}
 
 		/// <summary>The scene's root object of that name (the first made, or the one at x).</summary>
 		public static GameObject Root(string name, float? x = null)
