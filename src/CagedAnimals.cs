@@ -21,6 +21,8 @@ public class CagedAnimals : MonoBehaviour {
 		freed = true;
 		GameState.Instance.SendMessage("CaughtAnimals");
 		GameState.Instance.SendMessage("OnAnimalsRescued", SendMessageOptions.DontRequireReceiver);
+		SocialAchievementSystem socialAchievement = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
+		socialAchievement.SendMessage("UnlockSaveAnimalsAchievement");
 		Destroy(gameObject);
 	}
 }

@@ -37,6 +37,8 @@ public class NativeShareManager : MonoBehaviour {
 
 		if (!isProcessing) {
 			isProcessing = true;
+			SocialAchievementSystem socialAchievement = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
+			socialAchievement.SendMessage("UnlockShareGameAchievement");
 
 			showLoading ();
 

@@ -73,6 +73,8 @@ public class RingMasterEvents : MonoBehaviour {
 	/// event again.
 	/// </summary>
 	void StartRMEvent(){
+		SocialAchievementSystem socialAchievement = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
+		socialAchievement.SendMessage("UnlockGetRMEventAchievement");
 		if(isInvertScreen && !invertScreenDone){
 			StartCoroutine(RingMasterAnimation("InvertScreen"));
 		}

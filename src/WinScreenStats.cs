@@ -301,6 +301,7 @@ public class WinScreenStats : MonoBehaviour {
     {
         happyMeter.fillAmount = happyMeterPoints;
         happyMeterGlow.fillAmount = happyMeterPoints;
+        happyMeterPointsText.text = (happyMeter.fillAmount * 100).ToString("00") + "%";
 
         if (happyMeterPoints >= 1f)
         {

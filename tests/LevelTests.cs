@@ -68,6 +68,7 @@ namespace GameTests
 			Assert.Equal(1, Count("Progression Complete Circus:Sc_Level_01 score=100"));
 			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Win-J"));
 			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Win-J/WinScreenStats/ResultsRibbon/Text_Perfect"));
+			Assert.Equal("100%", GameObject.Find("Canvas_InGame/Panel_Win-J/WinScreenStats/HappyMeter/HappyMeterPoints").GetComponent<UnityEngine.UI.Text>().text);
 			Assert.True(HostRun.Shown("Canvas_InGame/Panel_Win-J/Panel_ShareControls"));
 			Assert.Equal("5", GameObject.Find("Canvas_InGame/Panel_Win-J/WinScreenStats/BunnyBankAvatar/BunnyBankCount").GetComponent<UnityEngine.UI.Text>().text);
 			Assert.Empty(Errors());

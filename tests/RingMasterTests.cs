@@ -53,6 +53,7 @@ namespace GameTests
 			Assert.All(Bunnies(), b => Assert.True(b.disrupted));
 			Assert.True(HostRun.Shown("RingMasterAnimation"));
 			Assert.True(GameObject.Find("RingMasterAnimation").GetComponent<Animation>().IsPlaying("anim__RingMasterEventIntro"));
+			Assert.True(Achieved("RM_EVENT"));
 			Wait(EventDelay + 0.2f);
 			Assert.True(HostRun.Shown("EventQuotesInvert"));
 			Assert.True(HostRun.Shown("EventQuotesFlip"));

@@ -226,6 +226,7 @@ namespace GameTests
 			Assert.Equal("[Handheld] StopActivityIndicator", StandIn.Records.Last(r => r.StartsWith("[Handheld]")));
 			Assert.False(Handheld.activityIndicatorRunning);
 			Assert.False(HostRun.Shown("ShareText"));
+			Assert.True(Achieved("SHARE_GAME"));
 
 			run.Do("tap btn_HouseAd");
 			Assert.Contains("[url] " + MenuServices.HouseAdLink, StandIn.Records);

@@ -157,6 +157,7 @@ namespace GameTests
 			Engine.Frame();
 			Assert.Null(GameObject.Find("CagedAnimals"));
 			Assert.Single(State.CagedAnimalsInScene);
+			Assert.True(Achieved("SAVE_ANIMALS"));
 
 			TapHat(2, 1f);
 			Assert.True(run.Until(() => State.levelComplete, 15f));
