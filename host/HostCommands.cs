@@ -83,9 +83,14 @@ namespace GameHost
 			return go;
 		}
 
-		/// <summary>Its interactable Button is clicked, else its collider is pressed and released.</summary>
+		/// <summary>Its interactable Button is clicked, else its collider is pressed and released; a zero-size object takes no tap.</summary>
 		public static void Tap(GameObject go)
 		{
+			Vector3 scale = go.transform.lossyScale;
+			if (scale.x == 0f || scale.y == 0f)
+			{
+				throw new ArgumentException(go.name + " has no size and takes no tap");
+			}
 			Button button = go.GetComponent<Button>();
 			if (button != null && button.interactable && button.isActiveAndEnabled)
 			{
@@ -174,6 +179,11 @@ namespace GameHost
 			return lines;
 		}
 
+		static string Point(Vector2 p)
+		{
+			return "(" + p.x.ToString("0.0", CultureInfo.InvariantCulture) + ", " + p.y.ToString("0.0", CultureInfo.InvariantCulture) + ")";
+		}
+
 		static void LookAt(Transform t, int depth, HashSet<GameObject> active, List<string> lines)
 		{
 			string line = new string(' ', depth * 2) + t.gameObject.name;
@@ -187,11 +197,21 @@ namespace GameHost
 			{
 				line += ": \"" + mesh.text + "\"";
 			}
-			// Where a tappable object stands, and the clip it plays.
+			// Where a tappable object or a UI object stands, the music and the clip it plays.
 			Collider2D collider = t.GetComponent<Collider2D>();
+			RectTransform rect = t as RectTransform;
 			if (collider != null && collider.enabled)
 			{
-				line += " at (" + collider.bounds.center.x.ToString("0.0", CultureInfo.InvariantCulture) + ", " + collider.bounds.center.y.ToString("0.0", CultureInfo.InvariantCulture) + ")";
+				line += " at " + Point(collider.bounds.center);
+			}
+			else if (rect != null)
+			{
+				line += " at " + Point(rect.anchoredPosition);
+			}
+			AudioSource music = t.GetComponent<AudioSource>();
+			if (music != null && music.loop && music.isPlaying && music.clip != null)
+			{
+				line += " music " + music.clip.name + " volume " + music.volume.ToString("0.00", CultureInfo.InvariantCulture);
 			}
 			Animation animation = t.GetComponent<Animation>();
 			if (animation != null && animation.isPlaying)

@@ -385,20 +385,27 @@ namespace UnityEngine
 			foreach (Collider2D c in all) Land(c, all);
 		}
 
-		// The one collision response here: a falling body under gravity comes to rest a hair above
-		// the top of a solid collider it sank into (after the contact was reported).
+		// The collision responses here (after the contact was reported): a falling body under
+		// gravity comes to rest a hair above the top of a solid collider it sank into, and a dynamic
+		// body moving sideways into a static one (a wall) stops a hair before its side.
 		static void Land(Collider2D own, List<Collider2D> all)
 		{
 			Rigidbody2D body = own.attachedRigidbody;
-			if (own.isTrigger || own.destroyed || body == null || body.isKinematic || body.gravityScale == 0f || body.velocity.y > 0f) return;
+			if (own.isTrigger || own.destroyed || body == null || body.isKinematic) return;
 			foreach (Collider2D ground in all)
 			{
-				if (ground.isTrigger || ground.destroyed || ground.attachedRigidbody == body) continue;
+				if (ground.isTrigger || ground.destroyed || ground.attachedRigidbody == body || !Overlap(own, ground)) continue;
 				Bounds b = own.bounds, g = ground.bounds;
-				if (b.center.y > g.max.y && b.min.y < g.max.y && Overlap(own, ground))
+				if (body.gravityScale != 0f && body.velocity.y <= 0f && b.center.y > g.max.y && b.min.y < g.max.y)
 				{
 					body.transform.position = body.transform.position + new Vector3(0f, g.max.y + 0.001f - b.min.y, 0f);
 					body.velocity = new Vector2(body.velocity.x, 0f);
+				}
+				else if (ground.attachedRigidbody == null && b.center.y < g.max.y && b.center.y > g.min.y && body.velocity.x * (g.center.x - b.center.x) > 0f)
+				{
+					float shift = body.velocity.x > 0f ? g.min.x - 0.001f - b.max.x : g.max.x + 0.001f - b.min.x;
+					body.transform.position = body.transform.position + new Vector3(shift, 0f, 0f);
+					body.velocity = new Vector2(0f, body.velocity.y);
 				}
 			}
 		}
@@ -420,7 +427,7 @@ namespace UnityEngine
 		}
 
 		// The object whose collider (2D, or 3D as a box) lies under a world point, the nearest to the
-		// camera first, then the latest made.
+		// camera first, then the latest made; an object of zero size is not hit.
 		internal static GameObject TopmostAt(Vector3 world)
 		{
 			GameObject best = null;
@@ -430,7 +437,8 @@ namespace UnityEngine
 				bool hit = false;
 				if (o is Collider2D c2) hit = c2.enabled && c2.OverlapPoint(world);
 				else if (o is Collider c3) hit = c3.enabled && c3.bounds.Contains(new Vector3(world.x, world.y, c3.bounds.center.z));
-				if (!hit) continue;
+				Vector3 scale = ((Component)o).transform.lossyScale;
+				if (!hit || scale.x == 0f || scale.y == 0f) continue;
 				float z = ((Component)o).transform.position.z;
 				if (z <= bestZ) { best = ((Component)o).gameObject; bestZ = z; }
 			}

@@ -272,6 +272,9 @@ namespace GameTests
 			Start(Boss2);
 			Assert.Equal(1, MapCount());
 			Vector3 blue = GameObject.Find("Button_Blue").transform.localPosition;
+			// Hidden at scale 0, the barrel button takes no tap.
+			HostCommands.Run("tap Button_Barrel");
+			Assert.Null(GameObject.Find("Barrel(Clone)"));
 			PlayRound();
 			run.Do("wait 1.5");
 			Assert.Equal(1.925f, GameObject.Find("Button_Barrel").transform.localScale.x, 3);

@@ -151,9 +151,8 @@ namespace GameTests
 		{
 			Start(PlatformerLevel.GoalLevel);
 			GameObject bunny = Bunny;
-			// The fire trap put on the platform, in the bunny's way.
-			Find("FireTrap").transform.position = new Vector3(-5f, 0f, 0f);
-			run.Do("wait 0.5");
+			// No jump at the gap: the bunny falls into the trap in the pit.
+			run.Do("wait 1.5", "axis Horizontal 1", "wait 4");
 			Assert.Contains(Engine.Log, line => line == "I am in Platformer");
 			Assert.Equal(0, State.lostBunnies);
 			Assert.False(State.levelLost);

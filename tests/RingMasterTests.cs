@@ -88,9 +88,12 @@ namespace GameTests
 			PlatformerBunnyMovement bunny = Bunnies().Single();
 			Assert.True(bunny.disrupted);
 
+			// Held, it kept its speed into the wall at x 4.5, which stopped it short of the trap behind.
 			Wait(EventDelay + 0.2f);
 			Assert.False(bunny.disrupted);
 			Assert.False(State.isPaused);
+			Assert.InRange(bunny.transform.position.x, 3f, 4.25f);
+			Assert.Equal(0, State.lostBunnies);
 			Assert.Empty(Errors());
 		}
 

@@ -80,7 +80,7 @@ namespace GameHost
 			gameState.targetBunnies = TargetBunnies;
 			gameState.lostBunniesLimit = LostBunniesLimit;
 			gameState.winScreenDelay = 1f;
-			gameState.episodeName = "Circus";
+			gameState.episodeName = new[] { WorldLevelManager.world01Name, WorldLevelManager.world02Name, WorldLevelManager.world03Name, WorldLevelManager.world04Name }[WorldLevelManager.WhatsCurrentWorld(index)];
 			gameState.persistentLevelDataTemplate = levelDataTemplate.transform;
 			gameState.myLevelPlayerPrefsStrings = prefsStrings;
 			gameState.cagedAnimalsWinPanel = new GameObject[0];
@@ -341,7 +341,7 @@ namespace GameHost
 			stats.portalBadge = Badge("PortalBadge", statsObject.transform);
 			stats.virtualCurrencyBadge = Hidden(Ui("VirtualCurrencyBadge", statsObject.transform));
 			stats.currencyRewardText = UiText("CurrencyReward", stats.virtualCurrencyBadge.transform, "0");
-			stats.totalCurrencyCountText = UiText("TotalCurrencyCount", stats.virtualCurrencyBadge.transform, "0");
+			stats.totalCurrencyCountText = UiText("TotalCurrencyCount", stats.virtualCurrencyBadge.transform, "");
 			stats.currencyPointTweener = UiText("CurrencyPointTweener", stats.virtualCurrencyBadge.transform, "");
 			stats.currencyPointTweener.gameObject.SetActive(false);
 			stats.Pickups = UiText("Pickups", statsObject.transform, "");

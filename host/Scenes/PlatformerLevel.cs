@@ -14,7 +14,7 @@ namespace GameHost
 	/// - at x 20 the ground ends (LeapOfFaith), the pit floor lies 12.5 units lower (x 20 to 40), with
 	///   the haystack (ACHaystack) at x 22 and, at x 28, the goal (ReachGoalScript, level 37) or the
 	///   way on (NextEnvironmentTrigger to NextScene, level 38);
-	/// - the camera follows the bunny (CameraFollow); a fire trap waits far off at x 40.
+	/// - the camera follows the bunny (CameraFollow); the fire trap lies in the pit under the gap (x 5, y -3).
 	/// </summary>
 	public static class PlatformerLevel
 	{
@@ -35,10 +35,12 @@ namespace GameHost
 			LayerMask groundMask = ToolsLevels.Mask(ground);
 
 			ToolsLevels.Root("GameState").GetComponent<GameState>().isPlatformer = true;
-			// The ordinary level's walls, goal hat and trap are out of the way.
+			// The ordinary level's walls and goal hat are out of the way; its trap lies in the pit under the gap.
 			ToolsLevels.Root("Wall", 4.5f).SetActive(false);
 			ToolsLevels.Root("GoalHat").transform.position = new Vector3(-40f, 0f, 0f);
-			ToolsLevels.Root("FireTrap").transform.position = new Vector3(40f, 0f, 0f);
+			GameObject trap = ToolsLevels.Root("FireTrap");
+			trap.transform.position = new Vector3(5f, -3f, 0f);
+			trap.GetComponent<BoxCollider2D>().size = new Vector2(2f, 1f);
 			GameObject floor = ToolsLevels.Root("Floor");
 			floor.transform.position = new Vector3(0.5f, -1f, 0f);
 			floor.GetComponent<BoxCollider2D>().size = new Vector2(7f, 1f);

@@ -194,7 +194,8 @@ namespace GameHost
 		/// </summary>
 		static void Tiger(bool horizontal)
 		{
-			GameObject.Find("FireTrap").transform.position = new Vector3(7f, 0f, 0f);
+			// Behind the right wall both before the mirror (x 4.5) and after it (x 7.5).
+			GameObject.Find("FireTrap").transform.position = new Vector3(9f, 0f, 0f);
 
 			GameObject eventsObject = GameHost.Build.Obj("NewRingMasterEvents");
 			NewRingMasterEvents events = eventsObject.AddComponent<NewRingMasterEvents>();

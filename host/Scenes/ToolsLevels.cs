@@ -80,7 +80,7 @@ namespace GameHost
 			GameObject oneWay = Obj("DirectionalWall", -2f, 0.5f);
 			oneWay.tag = "DirectionalWall";
 			oneWay.layer = ground;
-			Box(oneWay, 0.3f, 3f, false);
+			Box(oneWay, 0.3f, 3f, true);
 			oneWay.AddComponent<DirectionalWall>().direction = DirectionalWall.Direction.LEFT;
 		}
 
@@ -124,8 +124,10 @@ namespace GameHost
 			Post("PenWall", 0.9f, animalWalls);
 			GameObject rightWall = Post("RightWall", 10.5f, ground);
 			rightWall.tag = "Ground";
-			// The fire trap behind the wall is not part of this level.
+			// The fire trap behind the wall is not part of this level; the hedgehog lured by the
+			// banana walks through the wall, which only turns walkers by their rays.
 			Root("FireTrap").SetActive(false);
+			Root("Wall", 4.5f).GetComponent<Collider2D>().isTrigger = true;
 
 			GameObject hedgehog = Obj("Hedgehog", 3f, 0f);
 			hedgehog.tag = "MovingAnimal";
@@ -326,11 +328,12 @@ namespace GameHost
 			return new LayerMask { value = value };
 		}
 
+		/// <summary>A post; one off the Ground layer (a drag limit, an animal wall) is only seen by rays, and bodies pass it.</summary>
 		static GameObject Post(string name, float x, int layer)
 		{
 			GameObject post = Obj(name, x, 0.5f);
 			post.layer = layer;
-			Box(post, 0.2f, 3f, false);
+			Box(post, 0.2f, 3f, layer != LayerMask.NameToLayer("Ground"));
 			return post;
 		}
 
