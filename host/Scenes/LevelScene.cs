@@ -259,6 +259,27 @@ namespace GameHost
 			return movement;
 		}
 
+		/// <summary>A bunny's death in a trap: its sounds, the fire and lightning effects and the tint.</summary>
+		public static void TrapDeath(GameObject bunny)
+		{
+			DestroyOnTrap destroyOnTrap = bunny.AddComponent<DestroyOnTrap>();
+			destroyOnTrap.capturedBunny = new AudioClip("CapturedBunny", 0.5f);
+			destroyOnTrap.dieFromFire = new AudioClip("DieFromFire", 0.5f);
+			destroyOnTrap.dieFromElectricity = new AudioClip("DieFromElectricity", 0.5f);
+			destroyOnTrap.dieSlowMotion = new AudioClip("DieSlowMotion", 0.5f);
+			destroyOnTrap.crocClip = new AudioClip("Croc", 0.5f);
+			destroyOnTrap.trapClip = new AudioClip("Trap", 0.5f);
+			destroyOnTrap.bunnyGotHit = new AudioClip("BunnyGotHit", 0.5f);
+			destroyOnTrap.FireEffect = Obj("FireEffect", 0f, 0f, bunny.transform);
+			destroyOnTrap.FireEffect.AddComponent<ParticleSystem>();
+			destroyOnTrap.LightningEffect = Obj("LightningEffect", 0f, 0f, bunny.transform);
+			destroyOnTrap.LightningEffect.AddComponent<ParticleSystem>();
+			destroyOnTrap.tintEffectScript = bunny.AddComponent<TintFlash>();
+			destroyOnTrap.bunnyhitSource = Obj("BunnyHitSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
+			destroyOnTrap.bunnyhitSource.clip = destroyOnTrap.bunnyGotHit;
+			destroyOnTrap.otherSfxSource = Obj("OtherSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
+		}
+
 		static GameObject BunnyTemplate(LayerMask groundMask, int bunnyLayer)
 		{
 			GameObject bunny = new GameObject("Bunny");
@@ -276,22 +297,7 @@ namespace GameHost
 			scale.timeToScale = 0.5f;
 			bunny.AddComponent<RegisterBunnyDeath>();
 
-			DestroyOnTrap destroyOnTrap = bunny.AddComponent<DestroyOnTrap>();
-			destroyOnTrap.capturedBunny = new AudioClip("CapturedBunny", 0.5f);
-			destroyOnTrap.dieFromFire = new AudioClip("DieFromFire", 0.5f);
-			destroyOnTrap.dieFromElectricity = new AudioClip("DieFromElectricity", 0.5f);
-			destroyOnTrap.dieSlowMotion = new AudioClip("DieSlowMotion", 0.5f);
-			destroyOnTrap.crocClip = new AudioClip("Croc", 0.5f);
-			destroyOnTrap.trapClip = new AudioClip("Trap", 0.5f);
-			destroyOnTrap.bunnyGotHit = new AudioClip("BunnyGotHit", 0.5f);
-			destroyOnTrap.FireEffect = Obj("FireEffect", 0f, 0f, bunny.transform);
-			destroyOnTrap.FireEffect.AddComponent<ParticleSystem>();
-			destroyOnTrap.LightningEffect = Obj("LightningEffect", 0f, 0f, bunny.transform);
-			destroyOnTrap.LightningEffect.AddComponent<ParticleSystem>();
-			destroyOnTrap.tintEffectScript = bunny.AddComponent<TintFlash>();
-			destroyOnTrap.bunnyhitSource = Obj("BunnyHitSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
-			destroyOnTrap.bunnyhitSource.clip = destroyOnTrap.bunnyGotHit;
-			destroyOnTrap.otherSfxSource = Obj("OtherSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
+			TrapDeath(bunny);
 			SlowMotionDeath slowMotion = bunny.AddComponent<SlowMotionDeath>();
 			slowMotion.activeTime = 0.5f;
 			slowMotion.slowAmmount = 0.3f;

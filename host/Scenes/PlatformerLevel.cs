@@ -138,18 +138,7 @@ namespace GameHost
 			fall._followCamera = follow;
 			bunny.AddComponent<HopBunny>();
 
-			DestroyOnTrap destroyOnTrap = bunny.AddComponent<DestroyOnTrap>();
-			destroyOnTrap.capturedBunny = new AudioClip("CapturedBunny", 0.5f);
-			destroyOnTrap.dieFromFire = new AudioClip("DieFromFire", 0.5f);
-			destroyOnTrap.dieFromElectricity = new AudioClip("DieFromElectricity", 0.5f);
-			destroyOnTrap.trapClip = new AudioClip("Trap", 0.5f);
-			destroyOnTrap.FireEffect = GameHost.Build.Obj("FireEffect", 0f, 0f, bunny.transform);
-			destroyOnTrap.FireEffect.AddComponent<ParticleSystem>();
-			destroyOnTrap.LightningEffect = GameHost.Build.Obj("LightningEffect", 0f, 0f, bunny.transform);
-			destroyOnTrap.LightningEffect.AddComponent<ParticleSystem>();
-			destroyOnTrap.tintEffectScript = bunny.AddComponent<TintFlash>();
-			destroyOnTrap.bunnyhitSource = GameHost.Build.Obj("BunnyHitSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
-			destroyOnTrap.otherSfxSource = GameHost.Build.Obj("OtherSound", 0f, 0f, bunny.transform).AddComponent<AudioSource>();
+			LevelScene.TrapDeath(bunny);
 			bunny.AddComponent<RegisterBunnyDeath>();
 			return bunny;
 		}
