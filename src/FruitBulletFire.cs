@@ -20,6 +20,7 @@ public class FruitBulletFire : MonoBehaviour {
     public bool hasHitSomething;
     bool apexReached;
     bool depthReached;
+    bool landed;
 
     float percentCompletedScale;
     float percentCompletedUp;
@@ -84,11 +85,11 @@ public class FruitBulletFire : MonoBehaviour {
         fruitSprite.transform.localPosition = Vector3.Lerp(originalPos, new Vector3(originalPos.x, originalPos.y - apexHeight, originalPos.z + apexHeight), percentCompletedDown);
         percentCompletedDown += Time.deltaTime * throwTime * 2;
 
-        if(percentCompletedDown > 1)
+        // Landing queues DestroyAfterTime once, so the fruit's score is evaluated once.
+        if(percentCompletedDown > 1 && !landed)
         {
+            landed = true;
             EnableCollision();
-            // Nothing here stops this from being called again on each frame after landing, which
-            // queues many calls to DestroyAfterTime.
             Invoke("DestroyAfterTime", 0.1f);
         }
     }

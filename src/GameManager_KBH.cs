@@ -360,8 +360,7 @@ public class GameManager_KBH : MonoBehaviour
 
     void LoseBunny()
     {
-        // After this reaches zero, this method still shows the win screen, resets the clock and
-        // starts a new round.
+        // Reaching zero shows the win screen, and no new round starts after it.
         numberOfBunniesLeft -= 1;
         bunnyNormalFace.SetActive(false);
         bunnyHappyFace.SetActive(false);
@@ -378,7 +377,10 @@ public class GameManager_KBH : MonoBehaviour
         Clock = clockTime;
         GetComponent<AudioSource>().clip = bunnySad;
         GetComponent<AudioSource>().Play();
-        StartCoroutine(FoodDontShow());
+        if (isGameActive)
+        {
+            StartCoroutine(FoodDontShow());
+        }
     }
 
     void UpdateUIKeys()

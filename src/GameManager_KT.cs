@@ -169,6 +169,7 @@ public class GameManager_KT : MonoBehaviour {
 
         // A new best pays the base reward times the multiplier; otherwise only the base is paid,
         // and only if no new best was set earlier in this session.
+        reward = 0;
         if (myScore > currentLevelHighScore)
         {
             currentLevelHighScore = myScore;

@@ -116,27 +116,28 @@ public class Hat_WAM : MonoBehaviour {
         yield return new WaitForSeconds(1);
 		randomContentNumber = getNextContent(); 	//the next content comes from the wave
 		
-		// The collider is kept in a local variable because randomContentNumber is a field, and
-		// another run on this hat may overwrite it.
-		BoxCollider2D bCol = HatContents[randomContentNumber].GetComponent<BoxCollider2D>();
+		// The content and its collider are kept in local variables because randomContentNumber
+		// is a field, and another run on this hat may overwrite it.
+		Target_WAM myContent = HatContents[randomContentNumber];
+		BoxCollider2D bCol = myContent.GetComponent<BoxCollider2D>();
 		bCol.enabled = true;
-		HatContents[randomContentNumber].GetComponent<Animation> ().Play ("Anim_TargetUp_01");  //content goes up
-		HatContents[randomContentNumber].isActive = true;		//it is now active
+		myContent.GetComponent<Animation> ().Play ("Anim_TargetUp_01");  //content goes up
+		myContent.isActive = true;		//it is now active
 
 		//waits for the given time
 		yield return new WaitForSeconds(time);
 
 		// If the target was hit, ActivateTarget already played the down animation and cleared
 		// isActive.
-		if (HatContents [randomContentNumber].isActive) 
+		if (myContent.isActive) 
 		{												//if the content is still up
-            HatContents[randomContentNumber].GetComponent<Animation>().Play("Anim_TargetDown_01");//content goes down
+            myContent.GetComponent<Animation>().Play("Anim_TargetDown_01");//content goes down
 		}
 
         //Gives the time of the animation TargetDown to the WaitForSeconds so that the Hat can hide the target before the next Target comes up  
-		yield return new WaitForSeconds (HatContents [randomContentNumber].GetComponent<Animation>()["Anim_TargetDown_01"].length/animationTimeHitScale);
+		yield return new WaitForSeconds (myContent.GetComponent<Animation>()["Anim_TargetDown_01"].length/animationTimeHitScale);
 
-		HatContents[randomContentNumber].isActive = false;		//it is not active  
+		myContent.isActive = false;		//it is not active  
 		redCross.SetActive (false);
 		greenCross.SetActive (false);
 

@@ -151,7 +151,7 @@ public class RingMaster_TS : MonoBehaviour
 			}
 			
 			// Medium Score = Medium Mode
-			if (myGameManager.ticketsSlashed > myGameManager.easyMaxDifficulty && myGameManager.ticketsSlashed < myGameManager.mediumMaxDifficulty)
+			if (myGameManager.ticketsSlashed > myGameManager.easyMaxDifficulty && myGameManager.ticketsSlashed <= myGameManager.mediumMaxDifficulty)
 			{
 				// Time they look away - setting TimeWait via a random so it is not static. Refer to inspector settings
 				timeToWait = Random.Range(this.easyTimeToLookAway, this.mediumTimeToLookAway);

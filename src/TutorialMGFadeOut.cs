@@ -37,14 +37,13 @@ public class TutorialMGFadeOut : MonoBehaviour {
 			
 			myImage.color = c;
 			
-			// Unscaled time lets the fade run during a pause, but the WaitForSeconds after the
-			// loop still waits in scaled time.
+			// Unscaled time lets the fade, and the wait after it, run during a pause.
 			totalTime += Time.unscaledDeltaTime;
 			
 			yield return null;
 		}
 		
-		yield return new WaitForSeconds(fadeTime);
+		yield return new WaitForSecondsRealtime(fadeTime);
         myMGGameManager.SendMessage(messageString);
 
 	}

@@ -49,12 +49,15 @@ namespace GameTests
 				{
 					FeedWrong(run, gm);
 				}
+				bool[] thoughtsAtTheEnd = gm.foodThoughts.Select(f => f.activeSelf).ToArray();
 				run.Do("wait 1");
 				AssertEndScreen("3", "Bunny_LowScore", NewBestCoins);
 				Assert.True(HostRun.Shown("txtNewHighScore"));
 				Assert.Equal(3f, SavedBest(MiniGamesPart1.FeedMe));
 				run.Do("wait 3");
 				Assert.Equal(NewBestCoins.ToString(), Text("txtCoinsCurrency"));
+				// No new food thought comes after the end.
+				Assert.Equal(thoughtsAtTheEnd, gm.foodThoughts.Select(f => f.activeSelf));
 
 				// Restart through the pause menu: the new best asks for the static ad.
 				run.Do("tap btn_Pause", "tap btn_Restart", "wait 0.5");
@@ -98,6 +101,17 @@ namespace GameTests
 				run.Do("wait 0.6");
 				Assert.Equal(1, gm.numberOfBunniesLeft);
 				Assert.False(HostRun.Shown("BunnyLife_2"));
+			}
+		}
+
+		[Fact]
+		public void FeedMeStartsWhenTheTutorialFadeEndsInAPause()
+		{
+			using (HostRun run = new HostRun())
+			{
+				run.Start(Scene(MiniGamesPart1.FeedMe));
+				run.Do("wait 0.5", "tap btn_TutorialPlay", "tap btn_Pause", "wait 1.2");
+				Assert.True(Find<GameManager_KBH>().isGameActive);
 			}
 		}
 
@@ -200,9 +214,10 @@ namespace GameTests
 
 		// ---- Whack Crocs ----
 
+		/// <summary>A raised target of the kind, alone in its hat (a tap on a hat reaches its topmost target).</summary>
 		static Target_WAM Raised(bool croc)
 		{
-			return Object.FindObjectsOfType<Target_WAM>().FirstOrDefault(t => t.isActive && (croc ? t.isCroc : t.isBunny) && t.GetComponent<BoxCollider2D>().enabled);
+			return Object.FindObjectsOfType<Target_WAM>().FirstOrDefault(t => t.isActive && (croc ? t.isCroc : t.isBunny) && t.myHat.HatContents.Count(c => c.GetComponent<BoxCollider2D>().enabled) == 1);
 		}
 
 		[Fact]
@@ -232,6 +247,10 @@ namespace GameTests
 				AssertEndScreen("3", "Bunny_LowScore", NewBestCoins);
 				Assert.Equal(3f, SavedBest(MiniGamesPart1.WhackCrocs));
 				AssertNoErrors();
+				// Every raised target went down again, though hats were raised by the loop and
+				// by their own timers at once.
+				run.Do("wait 5");
+				Assert.DoesNotContain(Object.FindObjectsOfType<Target_WAM>(), t => t.isActive || t.GetComponent<BoxCollider2D>().enabled);
 			}
 		}
 
