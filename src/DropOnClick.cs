@@ -34,7 +34,8 @@ public class DropOnClick : MonoBehaviour
 	
 	void Update () 
 	{
-        if (GameState.Instance.isPaused) return;
+        // With multi-touch off, OnMouseDown alone handles the tap.
+        if (GameState.Instance.isPaused || registerClick) return;
 
 
         for (int i = 0; i < Input.touchCount; i++ ){

@@ -42,21 +42,21 @@ public class FadeIn: MonoBehaviour {
 				isFirstTime = false;
 			} else {
 				if (isImage) {
-					// Takes the component's current color as the target and starts from the same
-					// color at alpha 0.
+					// Takes the target's current color (its own, when attached) as the end and
+					// starts from the same color at alpha 0.
 					if (isAttached) {
 						
 						targetImage = GetComponent<Image> ();
-						ColorTo = targetImage.color;
-						ColorFrom = new Color (ColorTo.r, ColorTo.g, ColorTo.b, 0);
 					}
+					ColorTo = targetImage.color;
+					ColorFrom = new Color (ColorTo.r, ColorTo.g, ColorTo.b, 0);
 					targetImage.color = ColorFrom;
 				} else {
 					if (isAttached) {
 						targetText = GetComponent<Text> ();
-						ColorTo = targetText.color;
-						ColorFrom = new Color (ColorTo.r, ColorTo.g, ColorTo.b, 0);
 					}
+					ColorTo = targetText.color;
+					ColorFrom = new Color (ColorTo.r, ColorTo.g, ColorTo.b, 0);
 					targetText.color = ColorFrom;
 				}
 				// The listed objects stay hidden until the fade completes.
@@ -210,9 +210,9 @@ public class FadeIn: MonoBehaviour {
 	}
 
 	public void TriggerFadeIn(){
-		// A destroyed first image compares equal to null, so the lists are rebuilt. Otherwise the
-		// saved colors are reused and the panel is only blanked again.
-		if (gamePanelImages [0] == null) {
+		// An empty list, or a destroyed first image (it compares equal to null), rebuilds the
+		// lists. Otherwise the saved colors are reused and the panel is only blanked again.
+		if (gamePanelImages.Count == 0 || gamePanelImages [0] == null) {
 			GetImagesAndText ();
 		}else{
 			SetZeroAlpha ();	

@@ -28,7 +28,7 @@ public class FadeOut : MonoBehaviour
 		{
             if (!usedForSettingsPanel)
             {
-                StartFade();
+                StartCoroutine(StartFade());
             }
             else
             {
@@ -40,9 +40,11 @@ public class FadeOut : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
+		// Setting isFadeOn starts one fade.
 		if(isFadeOn)
 		{
-			StartFade();
+			isFadeOn = false;
+			StartCoroutine(StartFade());
 		}
 	}
 	
@@ -103,8 +105,8 @@ public class FadeOut : MonoBehaviour
     public void TriggerFadeOut()
     {
         // Builds the lists on demand if this object was never enabled with usedForSettingsPanel
-        // set.
-        if (gamePanelImages == null)
+        // set (a list set in the inspector is empty, not null).
+        if (gamePanelImages == null || gamePanelImages.Count == 0)
         {
             GetImagesAndText();
             

@@ -81,9 +81,9 @@ public class LevelNameDisplay : MonoBehaviour {
 	{
 		Image myImage = GetComponent<Image>();
 		float totalTime = 0f;
-		// Holds fully visible for waitTime, then fades the text and backdrop using unscaled time
+		// Holds fully visible for waitTime, then fades the text and backdrop, both in unscaled time
 		// so a paused game still fades.
-		yield return new WaitForSeconds(waitTime);
+		yield return new WaitForSecondsRealtime(waitTime);
 		totalTime = 0f;
 		while(totalTime < fadeTime)
 		{

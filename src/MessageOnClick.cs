@@ -12,8 +12,8 @@ public class MessageOnClick : MonoBehaviour
     Touch tempTouch;
 
     /// <summary>
-    /// When multi-touch is on, taps are handled in Update and OnMouseDown is ignored, so one tap is
-    /// never sent twice.
+    /// When multi-touch is on, taps are handled in Update and OnMouseDown is ignored; when it is
+    /// off, only OnMouseDown handles them, so one tap is never sent twice.
     /// </summary>
     void Start () {
         //If multi-touch is disabled, use the classic OnMouseDown() event
@@ -23,7 +23,7 @@ public class MessageOnClick : MonoBehaviour
 
     void Update () {
 
-        if (GameState.Instance.isPaused) { return; }
+        if (GameState.Instance.isPaused || registerClick) { return; }
 
         //Iterate all touches in the current frame to know if raycast should be done or not
         for(int i = 0; i < Input.touchCount; i++) {

@@ -26,7 +26,7 @@ public class PlaceChildOnClick2 : MonoBehaviour
             // SendMessage reports an error.
             SendMessage("PlaceChild", go.gameObject);
 
-            if(pie1Transform.rotation.z <= 190)
+            if(pie1Transform.eulerAngles.z <= 190)
             {
                 Debug.Log(objectTemplate.localRotation);
             }

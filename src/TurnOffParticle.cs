@@ -14,15 +14,15 @@ public class TurnOffParticle : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Runs until alpha is 0.01 or less; the fade is computed from Time.time, not from when the
-	/// fade began.
+	/// Runs until alpha is 0.01 or less, fading over fadeTime from when the fade began.
 	/// </summary>
 	private IEnumerator FadeEffect()
 	{
+		float startTime = Time.time;
 		while (alphaValue > .01) 
 		{
 			Color c = this.GetComponent<Renderer>().material.GetColor("_TintColor");
-			c.a = Mathf.Lerp(1f, 0, Time.time);
+			c.a = Mathf.Lerp(1f, 0, (Time.time - startTime) / fadeTime);
 			this.GetComponent<Renderer>().material.SetColor("_TintColor", c);
 			alphaValue = c.a;
 			yield return null;

@@ -131,13 +131,12 @@ public class UIManager_inGame : MonoBehaviour {
         restartThisLvl = Application.loadedLevelName;
         currentLevelIndex = Application.loadedLevel;
 
-        // Both branches do the same thing, so any inspector-assigned pause panel is replaced by
-        // the scene object named "Panel_Pause-J", which must be active at load for Find to see it.
+        // Without an inspector-assigned pause panel, the scene object named "Panel_Pause-J" is
+        // used, which must be active at load for Find to see it.
         if (PauseMenu == null) {
             PauseMenu = GameObject.Find("Panel_Pause-J");
             PauseMenu.SetActive(false);
         } else {
-            PauseMenu = GameObject.Find("Panel_Pause-J");
             PauseMenu.SetActive(false);
         }
 

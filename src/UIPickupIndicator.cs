@@ -22,6 +22,7 @@ public class UIPickupIndicator : MonoBehaviour
 	/// </summary>
 	private float animationScale = 1.5f;
 	private float animationTime = 0.5f;
+	private Vector3 restScale;
 
     void Start()
     {
@@ -78,10 +79,13 @@ public class UIPickupIndicator : MonoBehaviour
     }
 
 	/// <summary>
-	/// Only sets the flag; it takes effect when Start disables the image.
+	/// Before Start only the flag is set; Start then disables the image.
 	/// </summary>
 	public void Hide() {
 		hidden = true;
+		if (pickupImage != null) {
+			pickupImage.enabled = false;
+		}
 	}
 
 	public void Show() {
@@ -98,9 +102,12 @@ public class UIPickupIndicator : MonoBehaviour
 		RectTransform rectTransform = GetComponent<RectTransform>();
 
 
-		// The current scale is the end point, so a pulse started mid-pulse settles on a larger
-		// scale.
-		Vector3 targetScale = rectTransform.localScale;
+		// The scale before the first pulse is the end point, so a pulse started mid-pulse settles
+		// on it too.
+		if (restScale == Vector3.zero) {
+			restScale = rectTransform.localScale;
+		}
+		Vector3 targetScale = restScale;
 		Vector3 startingScale = targetScale * animationScale;
 
 		rectTransform.localScale = startingScale;

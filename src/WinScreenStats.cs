@@ -463,7 +463,7 @@ public class WinScreenStats : MonoBehaviour {
     }
     /// <summary>
     /// The refill panel appears after showButtonsDelay, and the buttons panel after a second
-    /// showButtonsDelay.
+    /// showButtonsDelay, unless the new mini game's popup shows it.
     /// </summary>
     IEnumerator setResultScreenStats() {
        
@@ -472,7 +472,10 @@ public class WinScreenStats : MonoBehaviour {
         yield return new WaitForSeconds(showButtonsDelay);
         WinScreenManager.Instance.RefillPanel.gameObject.SetActive(true);
         showBunnyBankAvatar();
-        Invoke("showButtonsPanel", showButtonsDelay);
+        if (!isNewMgUnlocked)
+        {
+            Invoke("showButtonsPanel", showButtonsDelay);
+        }
     }
     void showBunnyBankAvatar()
     {

@@ -229,6 +229,10 @@ namespace GameTests
 			// The new mini game's notice on the win screen.
 			Assert.True(run.Until(() => HostRun.Shown("Canvas_InGame/PopUpMiniGameNotice/MiniGameName1"), 8f));
 			Assert.Equal(1, ObscuredPrefs.GetInt("MGPOPUPORDER", 0));
+			// The buttons panel shows once: one launch counted.
+			Assert.True(run.Until(() => HostRun.Shown("Panel_ShareControls"), 8f));
+			run.Do("wait 8");
+			Assert.Equal(1, WinScreenStats.CurrentGameLaunch);
 			Assert.Empty(Errors());
 		}
 
