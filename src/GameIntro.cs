@@ -156,7 +156,7 @@ public class GameIntro : MonoBehaviour
         // leaderboard script is only read once the first two checks pass.
         if (chkInternet && chkInternet.isInternetAvailable && !lbScript.isLoggedIn)
         {
-            loadingPanel.SetActive(false);
+            loadingPanel.SetActive(true);
             SocialAchievementSystem lbSocial = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
             lbSocial.StartMenuLgin(yGameIntro);
         }

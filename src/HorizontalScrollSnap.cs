@@ -55,7 +55,8 @@ public class HorizontalScrollSnap : UIBehaviour, IEndDragHandler, IBeginDragHand
 		// motion.
 		eventData.delta = Camera.main.ScreenToWorldPoint(eventData.position) - dragStartPosition;
 		
-		StartCoroutine(SnapRect(eventData));
+		// Started by name, so the next drag's StopCoroutine("SnapRect") stops it.
+		StartCoroutine("SnapRect", eventData);
 	}
 	
 	IEnumerator SnapRect(PointerEventData eventData)

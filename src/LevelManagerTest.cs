@@ -13,7 +13,7 @@ public class LevelManagerTest : MonoBehaviour {
 	}
 	
 	void TestLoad(){
-		LevelManager.Load ("sc_V_lvl01_newUI");
+		LevelManager.Load (loadThisLevel);
 	}
 
 }

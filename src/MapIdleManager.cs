@@ -116,7 +116,8 @@ public class MapIdleManager : MonoBehaviour {
         {
             ObjectScaleTween(new Vector3(scaleUpNum, scaleUpNum, scaleUpNum), s_forestParent.transform.localScale, 1f, s_forestParent);
         }
-        if (movementRef.currentScene == MapMovementManager.transition.FarmComplete) 
+        if (movementRef.currentScene == MapMovementManager.transition.ForestComplete || 
+			movementRef.currentScene == MapMovementManager.transition.FarmComplete) 
         {
             ObjectScaleTween(new Vector3(scaleUpNum, scaleUpNum, scaleUpNum), s_farmParent.transform.localScale, 1f, s_farmParent);
         }
@@ -207,7 +208,7 @@ public class MapIdleManager : MonoBehaviour {
 		if(movementRef.currentScene == MapMovementManager.transition.CityComplete || movementRef.currentScene == MapMovementManager.transition.ForestComplete) {
 			LocationScaleDown (forestMask, forest, (int)MapMovementManager.transition.ForestComplete);
 		}
-		if(movementRef.currentScene == MapMovementManager.transition.FarmComplete){
+		if(movementRef.currentScene == MapMovementManager.transition.ForestComplete || movementRef.currentScene == MapMovementManager.transition.FarmComplete){
 			LocationScaleDown (farmMask, farm, (int)MapMovementManager.transition.FarmComplete);
 		}
 	}

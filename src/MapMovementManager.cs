@@ -76,8 +76,7 @@ public class MapMovementManager : MonoBehaviour {
 	                                          				city.rectTransform.position.y,
 	                                          				city.rectTransform.position.z);
 	        	StartTween(city, -1);
-				// Quaternion built from raw components, not Euler angles.
-				bunny.rectTransform.localRotation = new Quaternion(0f, 180f, 0f, 1f);
+				bunny.rectTransform.localRotation = Quaternion.Euler(0f, 180f, 0f);
 			}
 	
 			if (count == 2) {
@@ -201,7 +200,7 @@ public class MapMovementManager : MonoBehaviour {
 			count++;
 		}
 		if (currentScene == transition.ForestComplete) {
-			bunny.rectTransform.localRotation = new Quaternion(0f, 180f, 0f, 1f);
+			bunny.rectTransform.localRotation = Quaternion.Euler(0f, 180f, 0f);
 			LeanTween.move (bunny.gameObject, forest.rectTransform.position, 1f).setEase (bunnyFinish);
 			LeanTween.scale (bunny.rectTransform, new Vector3 (0, 0, 0), 1f).setOnComplete (TriggerNextLevel).setEase (bunnyBegin);
 			count++;

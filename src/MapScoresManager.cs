@@ -40,8 +40,8 @@ public class MapScoresManager : MonoBehaviour {
 	//Tween for the score, takes account for a direction, which is controlled by the dir mod, dependant on the direction the tweening bunny is going
 	void MoveScorePosition(float dirMod, GameObject score){
 		score.SetActive (true);
-		// The x target uses world position while the y target uses local position.
-		LeanTween.move (score.gameObject.GetComponent<RectTransform>(), new Vector2 (score.gameObject.transform.position.x + scoreLocationOffset * dirMod, 									
-	                                                   score.gameObject.transform.localPosition.y), moveTime).setEase (scoreTween);					
+		// The target is an anchored position, as the tween moves the RectTransform's.
+		LeanTween.move (score.gameObject.GetComponent<RectTransform>(), new Vector2 (score.GetComponent<RectTransform>().anchoredPosition.x + scoreLocationOffset * dirMod, 									
+	                                                   score.GetComponent<RectTransform>().anchoredPosition.y), moveTime).setEase (scoreTween);					
 	}
 }

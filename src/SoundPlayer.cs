@@ -12,6 +12,7 @@ public class SoundPlayer : MonoBehaviour
 	private float volumeForNext = 1;
 	
 	private List<AudioSource> sfxPlaying = new List<AudioSource>();
+	private Dictionary<AudioSource, Coroutine> sfxFades = new Dictionary<AudioSource, Coroutine>();
 
 	public void PlaySound()
 	{
@@ -55,6 +56,7 @@ public class SoundPlayer : MonoBehaviour
 					Destroy(sfxPlaying[i]);
 					//remove from list
 					sfxPlaying.Remove(sfxPlaying[i]);
+					i--;
 				}
 			}
 		}
@@ -67,13 +69,18 @@ public class SoundPlayer : MonoBehaviour
 		// full-volume effect in half a second.
 		for(int i = 0; i < sfxPlaying.Count; i++)
 		{
-			StartCoroutine(FadeAudio(sfxPlaying[i], speed));
+			sfxFades[sfxPlaying[i]] = StartCoroutine(FadeAudio(sfxPlaying[i], speed));
 		}
 	}
 
 	void StopFade(int index)
 	{
-		StopCoroutine(FadeAudio(sfxPlaying[index], 1));
+		Coroutine fade;
+		if (sfxFades.TryGetValue(sfxPlaying[index], out fade))
+		{
+			StopCoroutine(fade);
+			sfxFades.Remove(sfxPlaying[index]);
+		}
 	}
 	
 	IEnumerator FadeAudio(AudioSource source, float speed)
