@@ -117,14 +117,14 @@ public class EventNewTiger : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggles the y rotation component between 0 and 180 on every trigger. The position is kept
-    /// unchanged.
+    /// Turns the icon half a turn about y on every trigger, so it toggles between 0 and 180. The
+    /// position is kept unchanged.
     /// </summary>
     void changeIcoPosition()
     {
         var rock = gameObject.GetComponent<Transform>();
         var rot = transform.rotation;
-        rot.y = (rot.y == 0) ? 180 : 0;
+        rot = Quaternion.Euler(0f, 180f, 0f) * rot;
         var pos = transform.position;
 
         transform.SetPositionAndRotation(pos, rot);

@@ -454,9 +454,9 @@ public class GameState : MonoBehaviour
 
 
     /// <summary>
-    /// The average stored score for the first world. Indices start at 1, and the sum is divided by
-    /// the world size. For example, values summing to 450 with a size of 10 give 450*100/(10*100) =
-    /// 45.
+    /// The average stored score for the first world. Indices 1 to the world size are read, and the
+    /// sum is divided by the world size. For example, values summing to 450 with a size of 10 give
+    /// 450*100/(10*100) = 45.
     /// </summary>
     float GetCircusScores()
     {
@@ -464,7 +464,7 @@ public class GameState : MonoBehaviour
 
         int amountOfLevels = WorldLevelManager.WhatsWorldLevelSize(0);
 
-        for (int i = 1; i < amountOfLevels; i++)
+        for (int i = 1; i <= amountOfLevels; i++)
         {
             totalScore = totalScore + ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[i]);
 
@@ -475,9 +475,9 @@ public class GameState : MonoBehaviour
     }
 
     /// <summary>
-    /// The range starts after the first world and ends before the combined size of worlds 0 and 1,
-    /// and the sum is divided by that combined size. For example, sizes 10 and 12 read indices
-    /// 11..21 and divide by 22.
+    /// The range starts after the first world and ends at the combined size of worlds 0 and 1, and
+    /// the sum is divided by the size of world 1. For example, sizes 10 and 12 read indices 11..22
+    /// and divide by 12.
     /// </summary>
     float GetCityScores()
     {
@@ -488,17 +488,17 @@ public class GameState : MonoBehaviour
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(0);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(1);
 
-        for (int i = firstLevel; i < amountOfLevels; i++)
+        for (int i = firstLevel; i <= amountOfLevels; i++)
         {
             totalScore = totalScore + ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[i]);
         }
-        totalScore = totalScore * 100f / ((amountOfLevels) * 100);
+        totalScore = totalScore * 100f / (WorldLevelManager.WhatsWorldLevelSize(1) * 100);
         return totalScore;
     }
 
     /// <summary>
-    /// The range runs from after worlds 0 and 1 up to, but not including, the combined size of
-    /// worlds 0 to 2, which is also the divisor.
+    /// The range runs from after worlds 0 and 1 up to the combined size of worlds 0 to 2, and the
+    /// sum is divided by the size of world 2.
     /// </summary>
     float GetForestScores()
     {
@@ -510,17 +510,17 @@ public class GameState : MonoBehaviour
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(0);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(1);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(2);
-        for (int i = firstLevel; i < amountOfLevels; i++)
+        for (int i = firstLevel; i <= amountOfLevels; i++)
         {
             totalScore = totalScore + ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[i]);
         }
-        totalScore = totalScore * 100f / ((amountOfLevels) * 100);
+        totalScore = totalScore * 100f / (WorldLevelManager.WhatsWorldLevelSize(2) * 100);
         return totalScore;
     }
 
     /// <summary>
-    /// The range runs from after worlds 0 to 2 up to, but not including, the combined size of
-    /// worlds 0 to 3, which is also the divisor.
+    /// The range runs from after worlds 0 to 2 up to the combined size of worlds 0 to 3, and the
+    /// sum is divided by the size of world 3.
     /// </summary>
     float GetHappyFarmScores()
     {
@@ -535,11 +535,11 @@ public class GameState : MonoBehaviour
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(1);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(2);
         amountOfLevels += WorldLevelManager.WhatsWorldLevelSize(3);
-        for (int i = firstLevel; i < amountOfLevels; i++)
+        for (int i = firstLevel; i <= amountOfLevels; i++)
         {
             totalScore = totalScore + ObscuredPrefs.GetFloat(myLevelPlayerPrefsStrings.playerPrefsLevelStrings[i]);
         }
-        totalScore = totalScore * 100f / ((amountOfLevels) * 100);
+        totalScore = totalScore * 100f / (WorldLevelManager.WhatsWorldLevelSize(3) * 100);
         return totalScore;
     }
 

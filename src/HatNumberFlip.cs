@@ -31,7 +31,7 @@ public class HatNumberFlip : MonoBehaviour
 		{
 			if(!isBlueHat)
 			{
-				transform.Rotate(transform.rotation.x, 180, transform.rotation.z);
+				transform.Rotate(0, 180, 0);
 			}
 		}
 		
@@ -39,7 +39,7 @@ public class HatNumberFlip : MonoBehaviour
 		{
 			if(isBlueHat)
 			{
-				transform.Rotate(transform.rotation.x, 180, transform.rotation.z);
+				transform.Rotate(0, 180, 0);
 			}
 		}
 		
@@ -47,7 +47,7 @@ public class HatNumberFlip : MonoBehaviour
 		{
 			if(isBlueHat)
 			{
-				transform.Rotate(transform.rotation.x, transform.rotation.y, 90);
+				transform.Rotate(0, 0, 90);
 			}
 		}
 		
@@ -55,7 +55,7 @@ public class HatNumberFlip : MonoBehaviour
 		{
 			if(isBlueHat)
 			{
-				transform.Rotate(transform.rotation.x, transform.rotation.y, -90);
+				transform.Rotate(0, 0, -90);
 			}
 		}
 	}
@@ -81,7 +81,7 @@ public class HatNumberFlip : MonoBehaviour
 		{
 			if(isBlueHat)
 			{
-				transform.Rotate(transform.rotation.x, transform.rotation.y, 180);
+				transform.Rotate(0, 0, 180);
 			}
 		}
 	}

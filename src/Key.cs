@@ -38,8 +38,8 @@ public class Key : MonoBehaviour {
 				if(actionTutorial != null)
 				{
 					actionTutorial.OnSetActive();
-					// A listener is added each time the tutorial opens, so the callback list grows
-					// with every pickup.
+					// Removed first, so the callback is listed once however often the tutorial opens.
+					actionTutorial.CallbackEvent.RemoveListener(OnTutorialClosed);
 					actionTutorial.CallbackEvent.AddListener(OnTutorialClosed);		
 				}
 			}

@@ -19,7 +19,8 @@ public class NewRingMasterEvents : MonoBehaviour
         for (int i = 0; i < sPlatforms.Length; i++)
         {
             Quaternion rot = sPlatforms[i].transform.rotation;
-            rot.y = (rot.y == 0) ? 180 : 0;
+            // Half a turn about y; the next mirror turns it back.
+            rot = Quaternion.Euler(0f, 180f, 0f) * rot;
 
             Vector3 pos = sPlatforms[i].transform.position;
             // Mirrors around x = 0, so a platform at x = 12 moves to x = -12.
@@ -38,7 +39,8 @@ public class NewRingMasterEvents : MonoBehaviour
         for (int i = 0; i < sPlatforms.Length; i++)
         {
             Quaternion rot = sPlatforms[i].transform.rotation;
-            rot.x = (rot.x == 0) ? 180 : 0;
+            // Half a turn about x; the next flip turns it back.
+            rot = Quaternion.Euler(180f, 0f, 0f) * rot;
 
             Vector3 pos = sPlatforms[i].transform.position;
             pos.y = pos.y * -1;

@@ -81,9 +81,9 @@ public class Portal : MonoBehaviour {
 	void CheckPortalLevelData()
 	{
 		// SECRETLEVELORDER counts how many secret levels have been handed out so far; the value
-		// saved for this level index, if there is one, overrides it.
+		// saved for this level index, if there is one, overrides it, even once all are handed out.
 		currentSecretLevelOrder = ObscuredPrefs.GetInt("SECRETLEVELORDER",currentSecretLevelOrder);
-		if(currentSecretLevelOrder == secretLvlName.Length)
+		if(currentSecretLevelOrder == secretLvlName.Length && ObscuredPrefs.GetInt("secretLevel_"+Application.loadedLevel,-1) < 0)
 		{
 			isRandomLevel = true;
 		}
@@ -183,7 +183,10 @@ public class Portal : MonoBehaviour {
 
 				DiscoBall discoball = FindObjectOfType(typeof(DiscoBall)) as DiscoBall;
 				// FindObjectOfType gives null when the scene has no DiscoBall.
-				discoball.StartDiscoBall();
+				if(discoball)
+				{
+					discoball.StartDiscoBall();
+				}
 
 			}
 

@@ -64,9 +64,9 @@ public class ShuffleButtons : MonoBehaviour {
 				}
 			}
 
-			// The early stop from the fourth button on keeps the last one from looping when the
-			// only unused target is its own spot.
-			if(foundButton && i >= 3)
+			// The early stop at the last button keeps it from looping when the only unused target
+			// is its own spot.
+			if(foundButton && i == Buttons.Count - 1)
 			{
 				return;
 			}

@@ -178,8 +178,8 @@ public class SpawnHatLevelIntro : MonoBehaviour {
         sinkCounter.text = hatCount.ToString();
         spawnHat.startAnimation();
 
-        // Finishes the intro once the hat count equals the number spawned so far.
-        if (spawningCount == hatCount)
+        // Finishes the intro once every bunny to spawn has reached the hat.
+        if (hatCount == spawnAmmount)
         {
             finishIntro();
         }

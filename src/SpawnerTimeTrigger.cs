@@ -28,11 +28,11 @@ public class SpawnerTimeTrigger : MonoBehaviour
 		{
 			// The first wait uses the shorter interval so the first object appears sooner; later
 			// waits are restarted from OnSpawn with spawnInterval.
-			StartCoroutine(WaitAndSpawn(immediateSpawnInterval));
+			StartCoroutine("WaitAndSpawn", immediateSpawnInterval);
 		}
 		else
 		{
-			StartCoroutine(WaitAndSpawn(spawnInterval));
+			StartCoroutine("WaitAndSpawn", spawnInterval);
 		}
 	}
 
@@ -82,21 +82,20 @@ public class SpawnerTimeTrigger : MonoBehaviour
 
 	void OnSpawnerDisabled()
 	{
-		// StopCoroutine by name only stops coroutines started by name, and these were started from
-		// an IEnumerator.
+		// The waits are started by name, so stopping by name ends them.
 		StopCoroutine("WaitAndSpawn");
 	}
 
 	void OnSpawnerEnabled()
 	{
-		StartCoroutine(WaitAndSpawn(spawnInterval));
+		StartCoroutine("WaitAndSpawn", spawnInterval);
 	}
 
 	void OnSpawn(Transform spawnedObject)
 	{
 		// Stopping before restarting keeps at most one pending wait when a spawn happens mid-wait.
 		StopCoroutine ("WaitAndSpawn");
-		StartCoroutine (WaitAndSpawn (spawnInterval));
+		StartCoroutine ("WaitAndSpawn", spawnInterval);
 	}
 
 	#endregion

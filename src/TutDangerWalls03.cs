@@ -93,6 +93,8 @@ public class TutDangerWalls03 : MonoBehaviour
         {
             isWarningSpawned = true;
             actionTutorial.OnSetActive();
+            // Removed first, so the callback is listed once however often the tutorial opens.
+            actionTutorial.CallbackEvent.RemoveListener(OnTutorialClosed);
             actionTutorial.CallbackEvent.AddListener(OnTutorialClosed);
         }
     }

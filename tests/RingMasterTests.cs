@@ -187,6 +187,8 @@ namespace GameTests
 			Wait(1f);
 
 			Assert.Equal(before.Select(x => -x), walls.Select(w => w.transform.position.x));
+			// Half a turn about y: each wall faces the other way.
+			Assert.All(walls, w => Assert.Equal(-1f, (w.transform.rotation * Vector3.right).x, 3));
 			Assert.False(Bunnies().Single().disrupted);
 			Assert.False(GameObject.FindGameObjectWithTag("GreenBarrel").GetComponent<ArrowAnimation>().enabled);
 			Assert.Equal(new Vector3(-28f, -4f, 0f), GameObject.FindGameObjectWithTag("GreenBarrel").transform.position);
@@ -203,6 +205,7 @@ namespace GameTests
 			Wait(1.5f);
 
 			Assert.Equal(-2f, platform.transform.position.y);
+			Assert.Equal(-1f, (platform.transform.rotation * Vector3.up).y, 3);
 			Assert.Equal(2, platform.GetComponent<SpriteRenderer>().sortingOrder);
 			Assert.Equal(new Vector3(45f, 0f, 0f), GameObject.FindGameObjectWithTag("BlueBarrel").transform.position);
 			Assert.True(GameObject.Find("TigerFlip").GetComponent<EventNewTiger>().isGreen);
