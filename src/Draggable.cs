@@ -284,9 +284,8 @@ public class Draggable : MonoBehaviour
 		
 		Bounds bounds = GetComponent<Collider2D>().bounds;
 		float verticalOffset = bounds.size.y / horizontalRaySections;
-		// The left rays start 0.5 outside the collider but the right ones only 0.1; the gizmos
-		// draw the same points.
-		Vector2 startPointLeft = new Vector2 (bounds.min.x - 0.5f, bounds.max.y);
+		// The rays start 0.1 outside the collider on both sides; the gizmos draw the same points.
+		Vector2 startPointLeft = new Vector2 (bounds.min.x - 0.1f, bounds.max.y);
 		Vector2 startPointRight = new Vector2 (bounds.max.x + 0.1f, bounds.max.y);
 		
 		// Starting at 1 and stopping before the last slice skips the top and bottom corners; with
@@ -391,8 +390,7 @@ public class Draggable : MonoBehaviour
 			
 			float limit = ray.collider.bounds.min.y;
 			
-			// This ray starts one unit lower than the obstacle ray.
-			ray = Physics2D.Raycast (startPoint - Vector2.up, Vector2.up, Mathf.Infinity, playerLayerMask.value);
+			ray = Physics2D.Raycast (startPoint, Vector2.up, Mathf.Infinity, playerLayerMask.value);
 			
 			if (ray.collider != null) {
 				if (ray.collider.bounds.min.y < limit) 
@@ -433,7 +431,7 @@ public class Draggable : MonoBehaviour
 		}
 		
 		float verticalOffset = bounds.size.y / verticalRaySections;
-		Vector2 startPointLeft = new Vector2 (bounds.min.x - 0.5f, bounds.max.y);
+		Vector2 startPointLeft = new Vector2 (bounds.min.x - 0.1f, bounds.max.y);
 		Vector2 startPointRight = new Vector2 (bounds.max.x + 0.1f, bounds.max.y);
 		
 		for (int i = 1; i < horizontalRaySections; i++)

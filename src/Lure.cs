@@ -26,6 +26,7 @@ public class Lure : MonoBehaviour {
 	
 	void ResetLure() {
 		rigidbody2D.isKinematic = true; 
+		rigidbody2D.velocity = Vector2.zero;
 		transform.position = initialPosition;
 
 		anim.SetBool("isIdle", true);

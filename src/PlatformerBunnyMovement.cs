@@ -57,8 +57,9 @@ public class PlatformerBunnyMovement : MonoBehaviour {
 		if(anim){
 			anim.SetBool("IsFacingRight", isFacingRight);
 			anim.SetBool("Reset", true);
-			// A bunny the player drives keeps the speed its BunnyControlScript ramps up.
-			if(GetComponent<BunnyControlScript>() == null) movingSpeed = 3.2f;
+			// A turn ends a lure's speed-up: back to the speed set at Start. A bunny the player
+			// drives keeps the speed its BunnyControlScript ramps up.
+			if(GetComponent<BunnyControlScript>() == null) movingSpeed = moveSpeedOrignal;
 			// Invoke looks the method up by name, so reset must keep this exact name.
 			Invoke("reset", .2f);
 		}
@@ -224,12 +225,13 @@ public class PlatformerBunnyMovement : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sets the flag directly rather than through the disruptor list.
+	/// Sets the flag directly rather than through the disruptor list; a disruptor still listed
+	/// keeps it set after the pause.
 	/// </summary>
 	IEnumerator PauseMovement () {
 		disrupted = true;
 		yield return new WaitForSeconds(1.6f);
-		disrupted = false;
+		disrupted = distuptors.Count > 0;
 
 	}
 		

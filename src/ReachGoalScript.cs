@@ -21,8 +21,7 @@ public class ReachGoalScript : MonoBehaviour
     }
 
     /// <summary>
-    /// This runs for any collider entering, so the listed objects are hidden even when the collider
-    /// is not the player.
+    /// Only the player ends the level and hides the listed objects.
     /// </summary>
     void OnTriggerEnter2D(Collider2D other)
 
@@ -32,13 +31,12 @@ public class ReachGoalScript : MonoBehaviour
         {
             GameState.Instance.setPlaterformLevelEnd();
 
-        }
+            for (int i = 0; i < disableListAtLevelEnd.Length; i++)
+            {
 
-        for (int i = 0; i < disableListAtLevelEnd.Length; i++)
-        {
+                disableListAtLevelEnd[i].gameObject.SetActive(false);
 
-            disableListAtLevelEnd[i].gameObject.SetActive(false);
-
+            }
         }
 
 

@@ -29,9 +29,9 @@ public class TrainController : MonoBehaviour {
 		// train further along.
 		train.transform.position = initialPosition;	
 		while(animationTime < (controller.dangerTime*2)){
-			// A Y rotation of exactly 180 means the train faces left and moves toward negative X;
-			// other angles move it right.
-			if(train.transform.rotation.eulerAngles.y == 180)
+			// A Y rotation of 180 (to the nearest degree) means the train faces left and moves toward
+			// negative X; other angles move it right.
+			if(Mathf.Round(train.transform.rotation.eulerAngles.y) == 180)
 				train.transform.position -= Vector3.right * speed * Time.deltaTime;
 			else 
 				train.transform.position += Vector3.right * speed * Time.deltaTime;

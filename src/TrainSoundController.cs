@@ -20,6 +20,7 @@ public class TrainSoundController : MonoBehaviour {
 	
 	void OnDangerDeactivate()
 	{
+		StopCoroutine("FadeIn");
 		StartCoroutine("fadeOut", this.fadeOutTime);
 	}
 	
@@ -46,5 +47,6 @@ public class TrainSoundController : MonoBehaviour {
 				audio.volume = 0;
 			yield return null;
 		}
+		audio.volume = 0;
 	}
 }

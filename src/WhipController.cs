@@ -30,8 +30,8 @@ public class WhipController : MonoBehaviour {
 			whipActive = true;
 			Destroy(other.gameObject);
 			ApplyState();
-			// Each pickup starts its own timer, so an earlier timer can switch the whip off before
-			// the later one ends.
+			// Each pickup restarts the timer, so the whip lasts whipTime from the latest pickup.
+			if(timed) StopCoroutine("DeactivateAfterTime");
 			if(timed) StartCoroutine("DeactivateAfterTime");
 		}
 	}

@@ -45,6 +45,10 @@ namespace GameTests
 			Start(GoalLevel);
 			Spawner spawner = UnityEngine.Object.FindObjectOfType<Spawner>();
 			Assert.False(spawner.enabled);
+			// The bank bunnies walk to the intro hat at the intro's speed.
+			Assert.True(run.Until(() => UnityEngine.Object.FindObjectsOfType<PlatformerBunnyMovement>().Length > 0, IntroTime));
+			run.Do("wait 0.1");
+			Assert.All(UnityEngine.Object.FindObjectsOfType<PlatformerBunnyMovement>(), b => Assert.Equal(10f, b.movingSpeed));
 			run.Do("wait " + IntroTime);
 			// The bank bunnies went into the intro hat, the hat flew to the spawn hat, the spawner is on.
 			Assert.True(spawner.enabled);

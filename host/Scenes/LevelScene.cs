@@ -425,14 +425,14 @@ namespace GameHost
 			GameObject introHat = Hidden(Ui("IntroHat", panel.transform));
 			introHat.transform.localPosition = Vector3.zero;
 			BoxCollider2D introHatCollider = introHat.AddComponent<BoxCollider2D>();
-			introHatCollider.size = new Vector2(1f, 200f);
+			introHatCollider.size = new Vector2(4f, 200f);
 			introHatCollider.isTrigger = true;
 			PanelSizeAnimation hatPop = introHat.AddComponent<PanelSizeAnimation>();
 			hatPop.maxScale = new Vector3(1.2f, 1.2f, 1f);
 
 			GameObject bunnies = Ui("IntroBunnies", panel.transform);
 			GameObject spawnPoint = Ui("IntroSpawnPosition", panel.transform);
-			spawnPoint.transform.localPosition = new Vector3(-5f, 0f, 0f);
+			spawnPoint.transform.localPosition = new Vector3(-16f, 0f, 0f);
 
 			// The bank bunny: walks right into the intro hat and reports to the intro there.
 			GameObject bankBunny = new GameObject("BunnyBank");
