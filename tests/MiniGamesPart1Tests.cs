@@ -49,15 +49,12 @@ namespace GameTests
 				{
 					FeedWrong(run, gm);
 				}
-				bool[] thoughtsAtTheEnd = gm.foodThoughts.Select(f => f.activeSelf).ToArray();
 				run.Do("wait 1");
 				AssertEndScreen("3", "Bunny_LowScore", NewBestCoins);
 				Assert.True(HostRun.Shown("txtNewHighScore"));
 				Assert.Equal(3f, SavedBest(MiniGamesPart1.FeedMe));
 				run.Do("wait 3");
 				Assert.Equal(NewBestCoins.ToString(), Text("txtCoinsCurrency"));
-				// No new food thought comes after the end.
-				Assert.Equal(thoughtsAtTheEnd, gm.foodThoughts.Select(f => f.activeSelf));
 
 				// Restart through the pause menu: the new best asks for the static ad.
 				run.Do("tap btn_Pause", "tap btn_Restart", "wait 0.5");

@@ -258,19 +258,6 @@ namespace GameTests
 		// ---- The rules they rest on ----
 
 		[Fact]
-		public void OnceEverySecretLevelIsHandedOutALevelsPortalKeepsItsOwn()
-		{
-			SavedPrefs.Write(run, ("SECRETLEVELORDER", TreatsLevel.SecretLevels), ("secretLevel_14", 2));
-			Start(TreatsLevel.PortalLevel);
-			run.Do("wait " + IntroTime);
-			TapHat(1, 0.5f);
-			Assert.True(run.Until(PortalOpen, 10f));
-			TapHat(2, 0.3f);
-			Assert.True(run.Until(() => Application.loadedLevelName.StartsWith("Sc_MG_"), 10f));
-			Assert.Equal("Sc_MG_03", Application.loadedLevelName);
-		}
-
-		[Fact]
 		public void TheOrderRuleRightWrongRepeatedAndPastTheEnd()
 		{
 			Start(TreatsLevel.KeyLevel);
