@@ -41,7 +41,8 @@ public class MapScoresManager : MonoBehaviour {
 	void MoveScorePosition(float dirMod, GameObject score){
 		score.SetActive (true);
 		// The target is an anchored position, as the tween moves the RectTransform's.
-		LeanTween.move (score.gameObject.GetComponent<RectTransform>(), new Vector2 (score.GetComponent<RectTransform>().anchoredPosition.x + scoreLocationOffset * dirMod, 									
-	                                                   score.GetComponent<RectTransform>().anchoredPosition.y), moveTime).setEase (scoreTween);					
+		RectTransform scoreRect = score.GetComponent<RectTransform>();
+		LeanTween.move (scoreRect, new Vector2 (scoreRect.anchoredPosition.x + scoreLocationOffset * dirMod, 									
+	                                                   scoreRect.anchoredPosition.y), moveTime).setEase (scoreTween);					
 	}
 }

@@ -104,5 +104,6 @@ public class SoundPlayer : MonoBehaviour
 			Destroy(sfxPlaying[i]);
 		}
 		sfxPlaying.Clear();
+		sfxFades.Clear();
 	}
 }

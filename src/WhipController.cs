@@ -31,8 +31,10 @@ public class WhipController : MonoBehaviour {
 			Destroy(other.gameObject);
 			ApplyState();
 			// Each pickup restarts the timer, so the whip lasts whipTime from the latest pickup.
-			if(timed) StopCoroutine("DeactivateAfterTime");
-			if(timed) StartCoroutine("DeactivateAfterTime");
+			if(timed) {
+				StopCoroutine("DeactivateAfterTime");
+				StartCoroutine("DeactivateAfterTime");
+			}
 		}
 	}
 

@@ -214,7 +214,7 @@ namespace GameTests
 		/// <summary>A raised target of the kind, alone in its hat (a tap on a hat reaches its topmost target).</summary>
 		static Target_WAM Raised(bool croc)
 		{
-			return Object.FindObjectsOfType<Target_WAM>().FirstOrDefault(t => t.isActive && (croc ? t.isCroc : t.isBunny) && t.myHat.HatContents.Count(c => c.GetComponent<BoxCollider2D>().enabled) == 1);
+			return Object.FindObjectsOfType<Target_WAM>().FirstOrDefault(t => t.isActive && (croc ? t.isCroc : t.isBunny) && t.GetComponent<BoxCollider2D>().enabled && t.myHat.HatContents.Count(c => c.GetComponent<BoxCollider2D>().enabled) == 1);
 		}
 
 		[Fact]
