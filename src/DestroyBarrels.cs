@@ -27,10 +27,10 @@ public class DestroyBarrels : MonoBehaviour {
 		Vector2 scaledSize = Vector2.Scale(size, transform.lossyScale);
 		// The box is built from two opposite corners around the centre. OverlapAreaAll accepts
 		// corners in any order.
-		Vector2 topLeft = transform.position + transform.localToWorldMatrix.MultiplyVector(offset) - (Vector3) scaledSize / 2;
-		Vector2 bottomRight = transform.position + transform.localToWorldMatrix.MultiplyVector(offset) + (Vector3) scaledSize / 2;
+		Vector2 bottomLeft = transform.position + transform.localToWorldMatrix.MultiplyVector(offset) - (Vector3) scaledSize / 2;
+		Vector2 topRight = transform.position + transform.localToWorldMatrix.MultiplyVector(offset) + (Vector3) scaledSize / 2;
 
-		Collider2D[] hits = Physics2D.OverlapAreaAll(topLeft, bottomRight, barrelMask);
+		Collider2D[] hits = Physics2D.OverlapAreaAll(bottomLeft, topRight, barrelMask);
 		foreach(Collider2D hit in hits) {
 			Destroy(hit.gameObject);
 		}

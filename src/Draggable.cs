@@ -204,27 +204,27 @@ public class Draggable : MonoBehaviour
 	private void checkForObstacles() 
 	{
 		
-		Collider2D rightObstacle;
+		Collider2D obstacle;
 		
 		if (movementDirection == MovementDirection.HORIZONTAL) 
 		{
 			
-			rightObstacle = checkForObstacle(new Vector2(-1f, 0f));
+			obstacle = checkForObstacle(new Vector2(-1f, 0f));
 			
-			if (rightObstacle != null) 
+			if (obstacle != null) 
 			{
-				leftLimitOffset = (rightObstacle.bounds.size.x + boundsOffsetMargin);
+				leftLimitOffset = (obstacle.bounds.size.x + boundsOffsetMargin);
 			}
 			else
 			{
 				leftLimitOffset = 0;
 			}
 			
-			rightObstacle = checkForObstacle(new Vector2(1f, 0f));
+			obstacle = checkForObstacle(new Vector2(1f, 0f));
 			
-			if (rightObstacle != null) 
+			if (obstacle != null) 
 			{
-				rightLimitOffset = (rightObstacle.bounds.size.x + boundsOffsetMargin);
+				rightLimitOffset = (obstacle.bounds.size.x + boundsOffsetMargin);
 			} 
 			else 
 			{
@@ -233,22 +233,22 @@ public class Draggable : MonoBehaviour
 		}
 		else 
 		{
-			rightObstacle = checkForObstacle(new Vector2(0f, 1f));
+			obstacle = checkForObstacle(new Vector2(0f, 1f));
 			
-			if (rightObstacle != null) 
+			if (obstacle != null) 
 			{
-				topLimitOffset = (rightObstacle.bounds.size.y + boundsOffsetMargin);
+				topLimitOffset = (obstacle.bounds.size.y + boundsOffsetMargin);
 			} 
 			else 
 			{
 				topLimitOffset = 0;
 			}
 			
-			rightObstacle = checkForObstacle(new Vector2(0f, -1f));
+			obstacle = checkForObstacle(new Vector2(0f, -1f));
 			
-			if (rightObstacle != null) 
+			if (obstacle != null) 
 			{
-				bottomLimitOffset = (rightObstacle.bounds.size.y + boundsOffsetMargin);
+				bottomLimitOffset = (obstacle.bounds.size.y + boundsOffsetMargin);
 			} 
 			else 
 			{

@@ -54,7 +54,7 @@ public class FadeScale : MonoBehaviour
 	{
 		float totalTime = 0f;
 		// Shrinks toward 75% of the current scale while fading out, the reverse of ScaleUp.
-		Vector3 originalScale = rt.localScale * scale;
+		Vector3 targetScale = rt.localScale * scale;
 		Vector3 startingScale = rt.localScale;
 		Color c = image.color;
 		c.a = 0f;
@@ -62,7 +62,7 @@ public class FadeScale : MonoBehaviour
 		{
 			c.a = 1f - (totalTime / animationTime);
 			image.color = c;
-			rt.localScale = Vector3.Lerp (startingScale, originalScale, totalTime / animationTime);
+			rt.localScale = Vector3.Lerp (startingScale, targetScale, totalTime / animationTime);
 			totalTime += Time.deltaTime;
 			yield return null;
 		}
