@@ -61,7 +61,7 @@ public class EventNewTiger : MonoBehaviour
             movingObject.RemoveDisruptor(this);
         }
 
-        changeIcoPosition();
+        changeIcoRotation();
     }
 
     IEnumerator animateIconVertical()
@@ -87,7 +87,7 @@ public class EventNewTiger : MonoBehaviour
         }
 
         changeIcoColor(flipThingy);
-        changeIcoPosition();
+        changeIcoRotation();
     }
 
     /// <summary>
@@ -120,9 +120,8 @@ public class EventNewTiger : MonoBehaviour
     /// Turns the icon half a turn about y on every trigger, so it toggles between 0 and 180. The
     /// position is kept unchanged.
     /// </summary>
-    void changeIcoPosition()
+    void changeIcoRotation()
     {
-        var rock = gameObject.GetComponent<Transform>();
         var rot = transform.rotation;
         rot = Quaternion.Euler(0f, 180f, 0f) * rot;
         var pos = transform.position;
