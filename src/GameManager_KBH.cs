@@ -144,9 +144,9 @@ public class GameManager_KBH : MonoBehaviour
         WinScreen.SetActive(true);
         WinScreen.GetComponent<Animation>().Play("anim_WinScreenMG");
         WinScreen.SendMessage("StartFadeEffect");
-        CrowdReaction crowdScript = (CrowdReaction)FindObjectOfType(typeof(CrowdReaction)) as CrowdReaction;
+        CrowdReaction crowdScript = FindObjectOfType(typeof(CrowdReaction)) as CrowdReaction;
         crowdScript.SendMessage("ShowCrowdReaction", myScore);
-        LevelRecordingManager myLevelRecordingManager = (LevelRecordingManager)FindObjectOfType(typeof(LevelRecordingManager)) as LevelRecordingManager;
+        LevelRecordingManager myLevelRecordingManager = FindObjectOfType(typeof(LevelRecordingManager)) as LevelRecordingManager;
         myLevelRecordingManager.levelScore = myScore;
         myLevelRecordingManager.SendMessage("OnLevelComplete");
 
@@ -184,7 +184,7 @@ public class GameManager_KBH : MonoBehaviour
             GAManager.instance.ResourceEvent(GameAnalyticsSDK.GAResourceFlowType.Source, "Coins", BunnyBank.REWARD_VIRTUAL_CURRENCY_BASE_MG, "MiniGameReward", "Coin");
         }
 
-        SocialAchievementSystem myScript = (SocialAchievementSystem)FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
+        SocialAchievementSystem myScript = FindObjectOfType(typeof(SocialAchievementSystem)) as SocialAchievementSystem;
         myScript.SendMessage("UnlockPlayMGAchievement");
 
         StartCoroutine(PlayCoinAnimation());

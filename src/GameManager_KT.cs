@@ -155,9 +155,9 @@ public class GameManager_KT : MonoBehaviour {
         WinScreen.SetActive(true);
         WinScreen.GetComponent<Animation>().Play("anim_WinScreenMG");
         WinScreen.SendMessage("StartFadeEffect");
-        CrowdReaction crowdScript = (CrowdReaction)FindObjectOfType(typeof(CrowdReaction)) as CrowdReaction;
+        CrowdReaction crowdScript = FindObjectOfType(typeof(CrowdReaction)) as CrowdReaction;
         crowdScript.SendMessage("ShowCrowdReaction", myScore);
-        LevelRecordingManager myLevelRecordingManager = (LevelRecordingManager)FindObjectOfType(typeof(LevelRecordingManager)) as LevelRecordingManager;
+        LevelRecordingManager myLevelRecordingManager = FindObjectOfType(typeof(LevelRecordingManager)) as LevelRecordingManager;
         myLevelRecordingManager.levelScore = myScore;
         myLevelRecordingManager.SendMessage("OnLevelComplete");
       
