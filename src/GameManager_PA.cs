@@ -162,7 +162,7 @@ public class GameManager_PA : MonoBehaviour
         else {
 
             //currency additions
-            reward = (int)BunnyBank.REWARD_VIRTUAL_CURRENCY_BASE_MG;
+            reward = BunnyBank.REWARD_VIRTUAL_CURRENCY_BASE_MG;
             BunnyBank.AddToVirtualCurrency(reward);
 
             GAManager.instance.ResourceEvent
@@ -339,25 +339,25 @@ public class GameManager_PA : MonoBehaviour
 
         if (isEasyLevels)
         {
-            randomLevelValue = (int)AdvancedRandom.Range(0, gameEasyLevels.Length);
+            randomLevelValue = AdvancedRandom.Range(0, gameEasyLevels.Length);
 
-            Instantiate(gameEasyLevels[(int)randomLevelValue], new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(gameEasyLevels[randomLevelValue], new Vector3(0, 0, 0), Quaternion.identity);
             currentLevelNeededValues = gameEasyLevelNeededValues[randomLevelValue];
         }
 
         if (isMeduimLevels)
         {
-            randomLevelValue = (int)AdvancedRandom.Range(0, gameMediumLevels.Length);
+            randomLevelValue = AdvancedRandom.Range(0, gameMediumLevels.Length);
 
-            Instantiate(gameMediumLevels[(int)randomLevelValue], new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(gameMediumLevels[randomLevelValue], new Vector3(0, 0, 0), Quaternion.identity);
             currentLevelNeededValues = gameMediumLevelNeededValues[randomLevelValue];
         }
 
         if (isHardLevels)
         {
-            randomLevelValue = (int)AdvancedRandom.Range(0, gameHardLevels.Length);
+            randomLevelValue = AdvancedRandom.Range(0, gameHardLevels.Length);
 
-            Instantiate(gameHardLevels[(int)randomLevelValue], new Vector3(0, 0, 0), Quaternion.identity);
+            Instantiate(gameHardLevels[randomLevelValue], new Vector3(0, 0, 0), Quaternion.identity);
             currentLevelNeededValues = gameHardLevelNeededValues[randomLevelValue];
         }
 

@@ -138,7 +138,7 @@ public class GameManager_SS : MonoBehaviour
 
 
             //currency additions
-            reward = (int)BunnyBank.REWARD_VIRTUAL_CURRENCY_BASE_MG;
+            reward = BunnyBank.REWARD_VIRTUAL_CURRENCY_BASE_MG;
             BunnyBank.AddToVirtualCurrency(reward);
 
             GAManager.instance.ResourceEvent
