@@ -13,10 +13,10 @@ public class FindObjectsWithComponent2 : MonoBehaviour
   void Start()
   {
 	  // Find all active scripts of type LoadingImage in the entire game
-	  LoadingImage[] array = FindObjectsOfType(typeof(LoadingImage)) as LoadingImage[];
+	  LoadingImage[] scripts = FindObjectsOfType(typeof(LoadingImage)) as LoadingImage[];
 
 	  // Output their names to the console
-	  foreach (LoadingImage script in array)
+	  foreach (LoadingImage script in scripts)
 		  Debug.Log("LoadingImage in: " + script.gameObject.name);
 
   }

@@ -218,10 +218,10 @@ public class GameManager_BL : MonoBehaviour {
 			limit ++;
 			Instantiate (fly, new Vector3(0f, 0f, 0f), Quaternion.identity);
 			// Values 71..99 pass, so about a 29% chance of an extra fly within 0–2 s.
-			int h = Random.Range(0,100);
-			if (h > 70) {
-				float g = Random.Range(0f, 2f);
-				Invoke("SpawnExtra", g);
+			int roll = Random.Range(0,100);
+			if (roll > 70) {
+				float delay = Random.Range(0f, 2f);
+				Invoke("SpawnExtra", delay);
 			}
 		}
 		isSpawning = false;
