@@ -64,23 +64,23 @@ public class GuageArm : MonoBehaviour
     }
     void tweenArm()
     {
-        int mul = 25;
+        int settleAngle = 25;
         // Reward 5 lands between 0 and 84 degrees, 7 between 0 and -60, 10 between -61 and -90.
         // Any other reward sits at 25.
         if (Reward == 5)
         {
-            mul = Random.Range(0, 85);
+            settleAngle = Random.Range(0, 85);
         }
         else if (Reward == 7)
         {
-            mul = Random.Range(0, -60);
+            settleAngle = Random.Range(0, -60);
         }
         else if (Reward == 10)
         {
-            mul = Random.Range(-61, -90);
+            settleAngle = Random.Range(-61, -90);
         }
         // Estimated time lets the settle tween run while timeScale is 0.
-        LeanTween.rotateZ(gameObject, mul, timeToTween).setEase(tweenType).setUseEstimatedTime(true);
+        LeanTween.rotateZ(gameObject, settleAngle, timeToTween).setEase(tweenType).setUseEstimatedTime(true);
         _Text.SetActive(true);
         _numberTween.targetNumber = Reward;
         _numberTween.startNumbersAnimation();

@@ -13,9 +13,9 @@ public class LevelManager : MonoBehaviour {
 	/// fixed scene is always loaded.
 	/// </summary>
 	public static void Load (string name) {
-		GameObject x = new GameObject("LevelManager");
-		LevelManager y = x.AddComponent<LevelManager>();
-		y.StartCoroutine(y.InnerLoad(name));
+		GameObject loaderObject = new GameObject("LevelManager");
+		LevelManager loader = loaderObject.AddComponent<LevelManager>();
+		loader.StartCoroutine(loader.InnerLoad(name));
 	}
 
 
