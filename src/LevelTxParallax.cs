@@ -30,7 +30,7 @@ public class LevelTxParallax : MonoBehaviour {
 		swipeInfluence = setSwipeInfuence;
 		originalRotation = gameObject.transform.rotation;
 		swiper = GameObject.Find ("ScrollView");
-		// Missing from this class: if ScrollView has no HorizontalScrollSnap, localScrollRef stays
+		// If ScrollView has no HorizontalScrollSnap, localScrollRef stays
 		// null and Update throws.
 		if (swiper.GetComponent<HorizontalScrollSnap> () != null) {
 			localScrollRef = swiper.GetComponent<HorizontalScrollSnap>();
