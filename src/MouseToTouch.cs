@@ -20,12 +20,12 @@ public class MouseToTouch : MonoBehaviour {
 	}
 
 	void Update () {
-		bool up = false;
+		bool pressed = false;
 		// A new drag can start only while no other locking drag holds GameState's touch lock.
 		if (!dragging && !GameState.Instance.touchLocked) {
-			up = Input.GetMouseButtonDown (0) && checkOnMouse ();
+			pressed = Input.GetMouseButtonDown (0) && checkOnMouse ();
 		}
-		if (up) {
+		if (pressed) {
 			dragging = true;
 			// With lockTouch set, this drag blocks every other MouseToTouch from starting until
 			// the button is released.
