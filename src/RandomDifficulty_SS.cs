@@ -28,9 +28,8 @@ public class RandomDifficulty_SS : MonoBehaviour
 		
 		else if(firstTimePlaying == 1)
 		{
-			// The cast to int assumes the upper bound is exclusive, so the index stays within 0 to
-			// Length - 1.
-			myRandomNumber = (int)AdvancedRandom.Range(0, myDifficulies.Length);
+			// The upper bound is exclusive, so the index stays within 0 to Length - 1.
+			myRandomNumber = AdvancedRandom.Range(0, myDifficulies.Length);
 			myDifficulies[myRandomNumber].SetActive(true);
 		}
 	}
