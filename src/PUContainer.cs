@@ -4,7 +4,7 @@ public class PUContainer : MonoBehaviour
 {
 
     /// <summary>
-    /// The pie's look is driven by animator bools; the sprites are not applied in the code shown.
+    /// The pie's look is driven by animator bools; the sprites are not applied by this script.
     /// </summary>
     public Sprite normalState, grayState, goldState;
 
