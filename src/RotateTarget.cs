@@ -26,16 +26,16 @@ public class RotateTarget : MonoBehaviour {
 
     void Update () {
 
-        float tempRotateSpeed = Time.deltaTime;
+        float deltaTime = Time.deltaTime;
 
         if (rotate)
         {
-            this.gameObject.transform.Rotate(0f, 0f, tempRotateSpeed * rotateSpeed);
+            this.gameObject.transform.Rotate(0f, 0f, deltaTime * rotateSpeed);
         }
         
         // The speed keeps rising even after Stop, so it is only reset through OnDisable or
         // SetRotationSpeed.
-        rotateSpeed += tempRotateSpeed * rotateSpeedUpRate;
+        rotateSpeed += deltaTime * rotateSpeedUpRate;
         
 	}
 

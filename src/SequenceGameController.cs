@@ -69,10 +69,10 @@ public class SequenceGameController : MonoBehaviour {
 
 		// Clamps to the last index both arrays share, e.g. lengths 3 and 3 keep level at 2 or
 		// below.
-		int leen = Mathf.Min(times.Length, sizes.Length) - 1;
+		int lastLevel = Mathf.Min(times.Length, sizes.Length) - 1;
 
-		if(level > leen) {
-			level = leen;
+		if(level > lastLevel) {
+			level = lastLevel;
 		}
 
 		NewSequence();

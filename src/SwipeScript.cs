@@ -54,28 +54,27 @@ public class SwipeScript : MonoBehaviour {
 						
 					case TouchPhase.Ended:
 						
-						float startDistance = Time.time - fingerStartTime;
+						float swipeTime = Time.time - fingerStartTime;
 						float swipeDistance = (touch.position - fingerStartPos).magnitude;
 					
 
-						// startDistance is elapsed seconds, not a distance.
-						if (isSwipe && startDistance < maxSwipeTime && swipeDistance > minSwipeDist )
+						if (isSwipe && swipeTime < maxSwipeTime && swipeDistance > minSwipeDist )
 						{
 							Vector2 tempDistance = touch.position - fingerStartPos;
-							Vector2 i = Vector2.zero;
+							Vector2 direction = Vector2.zero;
 							
 							// Every direction sets the same flag, so the direction result only
 							// decides which branch runs.
 							if(Mathf.Abs(tempDistance.x) > Mathf.Abs(tempDistance.y)){
-								i = Vector2.right * Mathf.Sign(tempDistance.x);
+								direction = Vector2.right * Mathf.Sign(tempDistance.x);
 							}
 							
 							else{
-								i = Vector2.up * Mathf.Sign(tempDistance.y);
+								direction = Vector2.up * Mathf.Sign(tempDistance.y);
 							}
 							
-							if(i.x != 0){
-								if(i.x > 0){
+							if(direction.x != 0){
+								if(direction.x > 0){
 									print("Touched");
 									
 									myTicketDetector.isSwiped = true;
@@ -90,8 +89,8 @@ public class SwipeScript : MonoBehaviour {
 								
 							}
 							
-							if(i.y != 0) {
-								if(i.y > 0){
+							if(direction.y != 0) {
+								if(direction.y > 0){
 									print("Touched");
 									
 									myTicketDetector.isSwiped = true;
