@@ -241,7 +241,7 @@ public class ShowAdManager : MonoBehaviour
         bool canPlayAny = false;
         int outOfNumber = 22;
         // Scans the mini games (build indexes 65 to 73) and keeps the highest unlocked index.
-        for (int i = 65; i < 74; i++)
+        for (int i = mgStartlvlNumber; i < 74; i++)
         {
 
             if (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt(i + "_unlocked", 0) == 1)
