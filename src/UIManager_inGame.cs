@@ -300,7 +300,7 @@ public class UIManager_inGame : MonoBehaviour {
     public float getHappyMeterPoints(){
         // Fraction of the 100-point maximum reached; can be negative when lost-bunny penalties
         // outweigh gains.
-        return (float)HMpoints / (float)HPMax;
+        return HMpoints / HPMax;
     }
 
     void LoadHighScore(){

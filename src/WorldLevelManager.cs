@@ -24,8 +24,7 @@ public class WorldLevelManager : MonoBehaviour
     /// </summary>
     public static int WhatsWorldLevelSize(int worldNumber)
     {
-        int size = myLevelSizes[worldNumber];
-        return size;
+        return myLevelSizes[worldNumber];
     }
 
     // The build order: worlds of 13, 15, 17 and 19 levels (each ending with its boss), then the mini games.
