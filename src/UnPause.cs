@@ -25,8 +25,8 @@ public class UnPause : MonoBehaviour
             UIManager_inGame.instance.myTutorialCanvas.SetActive(true);
         }
         
-        float g = ObscuredPrefs.GetFloat("MUSICVOLUME", 1);
-        UIManager_inGame.instance.myMusicManage.GetComponent<AudioSource>().volume = g;
+        float musicVolume = ObscuredPrefs.GetFloat("MUSICVOLUME", 1);
+        UIManager_inGame.instance.myMusicManage.GetComponent<AudioSource>().volume = musicVolume;
         UIManager_inGame.instance.PauseMenu.SetActive(false);
         Time.timeScale = 1;
         GameState.Instance.isPaused = false;
@@ -40,8 +40,8 @@ public class UnPause : MonoBehaviour
         UIManager_PauseMenu.Instance.PauseMenu.SetActive(false);
         UIManager_PauseMenu.Instance.isGamePaused = false;
         Time.timeScale = 1;
-        float g = ObscuredPrefs.GetFloat("MUSICVOLUME", 1);
-        UIManager_PauseMenu.Instance.myMusicManager.GetComponent<AudioSource>().volume = g;
+        float musicVolume = ObscuredPrefs.GetFloat("MUSICVOLUME", 1);
+        UIManager_PauseMenu.Instance.myMusicManager.GetComponent<AudioSource>().volume = musicVolume;
     }
     public void ResumeGameLvl()
     {
