@@ -208,7 +208,7 @@ public class WinScreenStats : MonoBehaviour {
         if (isFirstLevel)
         {
             happyMeterPoints = 1;
-            currencyReward = 5;
+            currencyReward = BunnyBank.REWARD_VIRTUAL_CURRENCY_BASE;
         }
 
 
