@@ -18,7 +18,7 @@ public class RandomImage : MonoBehaviour {
 		int i = Mathf.FloorToInt(Random.Range(0, possibleImages.Length));
 		image.sprite = possibleImages[i];
 
-		// Widens the x scale for each of the first three sprites; any other index keeps the
+		// Changes the x scale for each of the first three sprites; any other index keeps the
 		// current scale.
 		if (i == 0) {
 			transform.localScale += new Vector3(-0.1229171f, 0, 0);
